@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// This component has no members, so attaching it adds no behaviour.
+/// </summary>
+public class DHStoreKitPreLoading : MonoBehaviour {
+	 
+
+
+	
+}

@@ -1,0 +1,202 @@
+using UnityEngine;
+using System;
+using System.Collections.Generic;
+
+public class DHStoreKit_pack4 : MonoBehaviour {
+	
+
+	bool canMakePayments = false;
+
+
+private int ga_amount;
+private string ga_currency = "USD";
+
+private string productidentifier="com.example.zhunter.editorpack";
+
+private string ga_signature = "YOUR_GOOGLE_PLAY_PUBLIC_KEY";
+
+
+
+	private string preciotext;
+	public GameObject precioobj;
+	public GameObject master;
+	public tk2dTextMesh precioenpantalla;
+
+
+
+	public GameObject banner;
+
+
+
+	// Initialization
+
+	void Start() {
+		precioobj.SetActive(false);
+		DeadHunter.is_ui_window_opened = true;
+		string iseditorpack = PlayerPrefs.GetString("editorplus","A");
+		if (iseditorpack=="Z"){
+			this.gameObject.SetActive(false);
+			return;
+		}
+		
+		if (!IAPManager.IAPlist_PRE_loaded){
+			IAPManager.Load_IAPs();
+		}
+
+
+
+
+		GoogleIAB.init(DeadHunter.iabbillingid);
+		GoogleIAB.setAutoVerifySignatures(true);
+	}
+	void Update () {
+	}
+	void open_purchasepack(){ 
+		DeadHunter.is_ui_window_opened = true;
+		master.SetActive(true);
+	}
+	
+	void close_purchasepack(){
+		DeadHunter.is_ui_window_opened = false;
+		master.SetActive(false);
+		Destroy(this.gameObject);
+	}
+	
+	void purchase_pack(){
+		if (canMakePayments){
+			GoogleIAB.purchaseProduct(productidentifier );	
+		}
+		
+	}
+	
+
+	
+	void OnEnable() {
+		// Listen to  all events for illustration purposes
+		GoogleIABManager.billingSupportedEvent += billingSupportedEvent;
+		GoogleIABManager.billingNotSupportedEvent += billingNotSupportedEvent;
+		GoogleIABManager.queryInventorySucceededEvent += queryInventorySucceededEvent;
+		GoogleIABManager.queryInventoryFailedEvent += queryInventoryFailedEvent;
+		GoogleIABManager.purchaseCompleteAwaitingVerificationEvent += purchaseCompleteAwaitingVerificationEvent;
+		GoogleIABManager.purchaseSucceededEvent += purchaseSucceededEvent;
+		GoogleIABManager.purchaseFailedEvent += purchaseFailedEvent;
+		GoogleIABManager.consumePurchaseSucceededEvent += consumePurchaseSucceededEvent;
+		GoogleIABManager.consumePurchaseFailedEvent += consumePurchaseFailedEvent;
+	}
+	
+	
+	void OnDisable() {
+		// Remove all event handlers
+		GoogleIABManager.billingSupportedEvent -= billingSupportedEvent;
+		GoogleIABManager.billingNotSupportedEvent -= billingNotSupportedEvent;
+		GoogleIABManager.queryInventorySucceededEvent -= queryInventorySucceededEvent;
+		GoogleIABManager.queryInventoryFailedEvent -= queryInventoryFailedEvent;
+		GoogleIABManager.purchaseCompleteAwaitingVerificationEvent -= purchaseCompleteAwaitingVerificationEvent;
+		GoogleIABManager.purchaseSucceededEvent -= purchaseSucceededEvent;
+		GoogleIABManager.purchaseFailedEvent -= purchaseFailedEvent;
+		GoogleIABManager.consumePurchaseSucceededEvent -= consumePurchaseSucceededEvent;
+		GoogleIABManager.consumePurchaseFailedEvent -= consumePurchaseFailedEvent;
+	}
+	
+	
+	void billingSupportedEvent() {
+		Debug.Log("billingSupportedEvent");
+		canMakePayments = true;
+		string[] _products = new string[IAPManager.NumPacks];
+		for (int i=0;i < IAPManager.NumPacks;i++) {
+			_products[i] = IAPManager.GetId(i);
+			Debug.Log("GoogleIAB SKU:" + _products[i]);
+		}
+		GoogleIAB.queryInventory( _products );
+	}
+	
+	
+	void billingNotSupportedEvent( string error ) {
+		canMakePayments = false;
+		Debug.Log( "billingNotSupportedEvent: " + error );
+	}
+	
+	
+	void queryInventorySucceededEvent( List<GooglePurchase> purchases, List<GoogleSkuInfo> skus ) {
+		Debug.Log( string.Format( "queryInventorySucceededEvent. total purchases: {0}, total skus: {1}", purchases.Count, skus.Count ) );
+		Debug.Log("productListReceivedEvent. total products received: " + skus.Count);
+		
+		IAPManager.IAPlist_loaded = true;
+
+		foreach (var sku in skus) {
+			
+			Debug.Log(sku.ToString() + "\n");
+			if (sku.productId == productidentifier){
+				preciotext = sku.price;
+				precioobj.SetActive(true);
+				precioenpantalla.text = sku.price;
+				precioenpantalla.Commit();
+
+
+
+				ga_currency = sku.priceCurrencyCode;
+				int.TryParse(sku.price, out ga_amount);
+			}
+			}
+	}
+	
+	
+	void queryInventoryFailedEvent( string error ) {
+		Debug.Log( "queryInventoryFailedEvent: " + error );
+	}
+	
+	
+	void purchaseCompleteAwaitingVerificationEvent( string purchaseData, string signature ) {
+	}
+	
+	
+	void purchaseSucceededEvent( GooglePurchase purchase ) {
+		Debug.Log( "productPurchaseAwaitingConfirmationEvent: " + purchase.productId );
+		
+		
+		if (purchase.productId==productidentifier){
+			PlayerPrefs.SetString("editorpurchased","Z");
+			PlayerPrefs.SetInt("extraHearts",1);
+			SaveLoadData.saveInt("usuarioPago",1);
+			int totalCompras = PlayerPrefs.GetInt("comprasIAP",0);
+			PlayerPrefs.SetInt("comprasIAP",totalCompras+1);
+			
+			Metricas.flurry_logCompraIAP(productidentifier,DeadHunter.ultima_pantalla_visitada);
+			
+			if (DeadHunter.sendGA){
+				GameAnalyticsSDK.GA_Business.NewEventGooglePlay(this.ga_currency,this.ga_amount,"Pack", purchase.productId, "shop", purchase.signature,ga_signature);
+			}
+
+			DeadHunter.is_ui_window_opened = false;
+			if (DeadHunter.ALLOW_LOGGER){
+				ScreenCapture.logger_add_line("COMPRA EL IAP:"+productidentifier);
+				ScreenCapture.activaEnvioLogger(productidentifier);
+			}
+			Application.LoadLevel("ServerMaps");
+		}
+		
+	}
+	
+	
+	void consumePurchaseSucceededEvent( GooglePurchase purchase ) {
+		Debug.Log( "consumePurchaseSucceededEvent: " + purchase );
+		if (PlayerPrefs.HasKey("consumopendiente")){
+			if (PlayerPrefs.GetString("consumopendiente",string.Empty)==purchase.productId){
+				PlayerPrefs.DeleteKey("consumopendiente");
+				
+			}
+		}
+	}
+	
+	
+	void purchaseFailedEvent( string error, int response ) {
+		Debug.Log( "purchaseFailedEvent: " + error + ", response: " + response );
+	}
+	
+	
+	void consumePurchaseFailedEvent( string error ) {
+		Debug.Log( "consumePurchaseFailedEvent: " + error );
+
+	}
+	
+}

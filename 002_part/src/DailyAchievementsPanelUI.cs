@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class DailyAchievementsPanelUI : MonoBehaviour {
+
+	void Start () {
+	
+	}
+	
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+public class DebugOffersParams : MonoBehaviour 
+{
+	void Awake()
+	{
+	}
+}

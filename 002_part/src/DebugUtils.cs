@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class DebugUtils : MonoBehaviour {
+
+	// Use this for initialization
+	void Awake () {
+	}
+}
