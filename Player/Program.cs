@@ -1,0 +1,89 @@
+// The start: does the Unity player's part and no more. It registers the scene builder (which of the game's root
+// components each scene that the code loads holds), builds the first scene and runs frames, taking a few commands
+// from standard input: tap <object> <method> [arg], load <scene>, wait <seconds>, quit.
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public static class Scenes
+{
+	// One line a scene: the game's root components that the scene holds.
+	public static readonly Dictionary<string, string[]> Roots = new Dictionary<string, string[]>
+	{
+		{ "intro0", new[] { "Intro" } },
+		{ "intro", new[] { "DeadHunter" } },
+		{ "main", new string[0] },
+	};
+
+	public static void Register()
+	{
+		// Loads the game's assembly, so that the engine finds its components by name.
+		GC.KeepAlive(typeof(Intro).Assembly);
+		Engine.SceneBuilder = Build;
+	}
+
+	static void Build(string scene)
+	{
+		string[] roots;
+		if (!Roots.TryGetValue(scene, out roots))
+		{
+			Debug.LogError("Scene not in the Player's list: " + scene);
+			return;
+		}
+		Console.WriteLine("[scene] " + scene);
+		foreach (string root in roots)
+			Engine.CreateSceneObject(root);
+	}
+
+	// Builds the first scene and runs until the start has settled.
+	public static void Start(float seconds)
+	{
+		Register();
+		Application.LoadLevel("intro0");
+		Engine.Run(seconds);
+	}
+}
+
+public static class Program
+{
+	public static int Main(string[] args)
+	{
+		Scenes.Start(3f);
+		string line;
+		while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
+		{
+			string[] w = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+			if (w.Length == 0)
+				continue;
+			switch (w[0])
+			{
+				case "tap":
+					if (w.Length < 3) { Console.WriteLine("usage: tap <object> <method> [arg]"); continue; }
+					GameObject go = GameObject.Find(w[1]);
+					if (go == null) { Console.WriteLine("no object " + w[1]); continue; }
+					if (w.Length > 3)
+						go.SendMessage(w[2], string.Join(" ", w, 3, w.Length - 3), SendMessageOptions.RequireReceiver);
+					else
+						go.SendMessage(w[2], SendMessageOptions.RequireReceiver);
+					Engine.Run(0.5f);
+					break;
+				case "load":
+					if (w.Length < 2) { Console.WriteLine("usage: load <scene>"); continue; }
+					Application.LoadLevel(w[1]);
+					Engine.Run(1f);
+					break;
+				case "wait":
+					float s;
+					if (w.Length < 2 || !float.TryParse(w[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out s)) { Console.WriteLine("usage: wait <seconds>"); continue; }
+					Engine.Run(s);
+					break;
+				case "quit":
+					return 0;
+				default:
+					Console.WriteLine("commands: tap <object> <method> [arg], load <scene>, wait <seconds>, quit");
+					break;
+			}
+		}
+		return 0;
+	}
+}

@@ -1,0 +1,87 @@
+// Stand-in for 2D Toolkit's UI classes (tk2dUIItem, tk2dUIScrollableArea, tk2dUIProgressBar, tk2dUITextInput,
+// tk2dUIManager): a plain stand-in, no touches arrive. tk2dUIItem.Click() does what a tap on the button does.
+using System;
+using System.Reflection;
+using UnityEngine;
+
+public class tk2dUIItem : MonoBehaviour
+{
+	// A property, so that a scene's blank placeholder never stands in for the target: unset, it is this object.
+	public GameObject sendMessageTarget { get; set; }
+	public string SendMessageOnDownMethodName = "";
+	public string SendMessageOnUpMethodName = "";
+	public string SendMessageOnClickMethodName = "";
+	public string SendMessageOnReleaseMethodName = "";
+	// The game's own addition: when set, the button does nothing while DeadHunter.is_ui_window_opened is true.
+	public bool dont_work_if_ui_window_opened;
+
+	public event Action OnDown;
+	public event Action OnUp;
+	public event Action OnClick;
+	public event Action OnRelease;
+
+	static FieldInfo windowOpened;
+
+	// A tap: down, up (still over the button), click, release; each raises its event and sends its message.
+	public void Click()
+	{
+		if (dont_work_if_ui_window_opened)
+		{
+			windowOpened ??= Engine.FindType("DeadHunter")?.GetField("is_ui_window_opened");
+			if (windowOpened != null && (bool)windowOpened.GetValue(null)) return;
+		}
+		Raise(OnDown, SendMessageOnDownMethodName);
+		Raise(OnUp, SendMessageOnUpMethodName);
+		Raise(OnClick, SendMessageOnClickMethodName);
+		Raise(OnRelease, SendMessageOnReleaseMethodName);
+	}
+
+	void Raise(Action e, string method)
+	{
+		e?.Invoke();
+		if (!string.IsNullOrEmpty(method))
+			(sendMessageTarget ? sendMessageTarget : gameObject).SendMessage(method, SendMessageOptions.DontRequireReceiver);
+	}
+}
+
+public class tk2dUIScrollableArea : MonoBehaviour
+{
+	public float ContentLength;
+	[SerializeField] float value;
+
+	public float Value { get => value; set => this.value = Mathf.Clamp01(value); }
+
+	public void SetScrollPercentWithoutEvent(float percent) { Value = percent; }
+}
+
+public class tk2dUIProgressBar : MonoBehaviour
+{
+	[SerializeField] float value;
+
+	public float Value { get => value; set => this.value = Mathf.Clamp01(value); }
+}
+
+public class tk2dUITextInput : MonoBehaviour
+{
+	public tk2dTextMesh inputLabel;
+	[SerializeField] string text = "";
+
+	public string Text
+	{
+		get => text;
+		set
+		{
+			text = value ?? "";
+			if (inputLabel)
+			{
+				inputLabel.text = text;
+				inputLabel.Commit();
+			}
+		}
+	}
+}
+
+public class tk2dUIManager : MonoBehaviour
+{
+	public bool UseMultiTouch;
+}

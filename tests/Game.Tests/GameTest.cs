@@ -1,0 +1,30 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Every test starts on an empty engine and an empty save, in a data folder of the test run.
+public abstract class GameTest : IDisposable
+{
+	static GameTest()
+	{
+		Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId));
+	}
+
+	protected readonly StringWriter Output = new StringWriter();
+	readonly TextWriter console = Console.Out;
+
+	protected GameTest()
+	{
+		Engine.Reset();
+		PlayerPrefs.DeleteAll();
+		Console.SetOut(Output);
+	}
+
+	public void Dispose()
+	{
+		Console.SetOut(console);
+	}
+}

@@ -1,0 +1,63 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+public class StartTests : GameTest
+{
+	[Fact]
+	public void TheStartShowsTheLoadingTextAndReachesMainWithTheInstallDate()
+	{
+		Scenes.Start(3f);
+		Assert.Equal("main", Application.loadedLevelName);
+		Assert.Contains("[text] Intro/loading_text: LOADING...", Output.ToString());
+		Assert.True(EncryptedPlayerPrefs.HasKey("install_date"));
+		Assert.Equal(1, PlayerPrefs.GetInt("sesiones"));
+	}
+
+	[Fact]
+	public void SavedValuesSurviveARestart()
+	{
+		SaveLoadData.saveInt("coins", 120, true);
+		SaveLoadData.saveIntIncremental("coins", 5);
+		SaveLoadData.saveFloat("rank", 1.5f);
+		SaveLoadData.saveString("name", "hunter");
+		SaveLoadData.SaveLong("stamp", 1L << 40);
+		PlayerPrefs.Reload();
+		Assert.Equal(125, SaveLoadData.loadInt("coins", 0));
+		Assert.Equal(1.5f, SaveLoadData.loadFloat("rank", 0));
+		Assert.Equal("hunter", SaveLoadData.loadString("name", ""));
+		Assert.Equal(1L << 40, SaveLoadData.LoadLong("stamp", 0));
+		SaveLoadData.deleteKey("coins");
+		Assert.False(SaveLoadData.exist("coins"));
+	}
+
+	[Fact]
+	public void TheLanguageChangesAndFallsBackToEnglish()
+	{
+		LoadLanguage.change_language_to("es");
+		Assert.Equal("CARGANDO", LoadLanguage.gettext("LOADING"));
+		Assert.Equal("CAPACITY", LoadLanguage.gettext("CAPACIDAD"));
+		Assert.Equal("NO_SUCH_KEY", LoadLanguage.gettext("NO_SUCH_KEY"));
+		LoadLanguage.check_language();
+		Assert.Equal("es", LoadLanguage.language);
+		LoadLanguage.change_language_to("pt");
+		Assert.Equal("en", LoadLanguage.language);
+		Assert.Equal("LOADING", LoadLanguage.gettext("LOADING"));
+	}
+
+	[Fact]
+	public void DaysAreCountedFromTheInstallDate()
+	{
+		DateTime day = new DateTime(2026, 3, 10, 12, 0, 0);
+		DeadHunter.contar_dias(day);
+		Assert.Equal(0, DeadHunter.actualday);
+		DeadHunter.contar_dias(day.AddDays(1));
+		Assert.Equal(1, DeadHunter.actualday);
+		Assert.Equal(1, DeadHunter.dayslogged);
+		DeadHunter.contar_dias(day.AddDays(1).AddHours(3));
+		Assert.Equal(1, DeadHunter.dayslogged);
+		DeadHunter.contar_dias(day.AddDays(4));
+		Assert.Equal(4, DeadHunter.actualday);
+		Assert.Equal(0, DeadHunter.dayslogged);
+	}
+}
