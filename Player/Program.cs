@@ -1,6 +1,6 @@
 // The start: does the Unity player's part and no more. It registers the scene builder (which of the game's root
 // components each scene that the code loads holds), builds the first scene and runs frames, taking a few commands
-// from standard input: tap <object> <method> [arg], load <scene>, wait <seconds>, quit.
+// from standard input: tap <object> <method> [arg], load <scene>, wait <seconds>, key <KeyCode> (pressed for a frame), quit.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -11,8 +11,20 @@ public static class Scenes
 	public static readonly Dictionary<string, string[]> Roots = new Dictionary<string, string[]>
 	{
 		{ "intro0", new[] { "Intro" } },
-		{ "intro", new[] { "DeadHunter" } },
-		{ "main", new string[0] },
+		{ "intro", new[] { "DeadHunter", "AndroidTouchButtons" } },
+		{ "tienda", new[] { "Prefabs/WeaponShopControl" } },
+		{ "improveweapon", new[] { "CheckUpgradeWeapons", "Prefabs/MejoraArmaMenuControl" } },
+		{ "room", new[] { "SceneObjects/rooms/spawns", "SceneObjects/rooms/SpawnsPlayer", "SceneObjects/rooms/createmutantes" } },
+		{ "room2", new[] { "SceneObjects/rooms/spawns", "SceneObjects/rooms/SpawnsPlayer", "SceneObjects/rooms/createmutantes" } },
+		{ "room3", new[] { "SceneObjects/rooms/spawns", "SceneObjects/rooms/SpawnsPlayer", "SceneObjects/rooms/createmutantes" } },
+		{ "room4", new[] { "SceneObjects/rooms/spawns", "SceneObjects/rooms/SpawnsPlayer", "SceneObjects/rooms/createmutantes" } },
+		{ "room5", new[] { "SceneObjects/rooms/spawns", "SceneObjects/rooms/SpawnsPlayer", "SceneObjects/rooms/createmutantes" } },
+		{ "zombies", new[] { "ZombieScene" } },
+		{ "missions", new[] { "Prefabs/MissionControl" } },
+		{ "main", new[] { "MenuControl", "Prefabs/UIUpperMenu", "MainMenuGirlController", "Prefabs/DHFacebook", "DHGamecenter", "Prefabs/AppExitCreator", "admobScript", "push_sample", "galmeria_doblerewardcountdown", "PacksManager", "PROMOPACK_counterdown", "ServerOffersLoader", "Prefabs/ui_options", "Prefabs/ui_dailyachievements", "generatorCoins", "eventoBeZombieUI" } },
+		{ "ServerMaps", new[] { "ServerMapsRequest", "HeartsControl", "ServerMapsScene", "DHStoreKit_PowerUps" } },
+		{ "editorLocal", new[] { "CameraTouchActions", "ModeEditorLocal", "EditorLocalScene" } },
+		{ "editor", new[] { "SceneObjects/editor/CameraEditorLimits", "SceneObjects/editor/ModeEditor", "EditorScene" } },
 	};
 
 	public static void Register()
@@ -77,10 +89,18 @@ public static class Program
 					if (w.Length < 2 || !float.TryParse(w[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out s)) { Console.WriteLine("usage: wait <seconds>"); continue; }
 					Engine.Run(s);
 					break;
+				case "key":
+					KeyCode k;
+					if (w.Length < 2 || !Enum.TryParse(w[1], out k)) { Console.WriteLine("usage: key <KeyCode>"); continue; }
+					Input.held.Add(k);
+					Engine.Step();
+					Input.held.Remove(k);
+					Engine.Run(0.5f);
+					break;
 				case "quit":
 					return 0;
 				default:
-					Console.WriteLine("commands: tap <object> <method> [arg], load <scene>, wait <seconds>, quit");
+					Console.WriteLine("commands: tap <object> <method> [arg], load <scene>, wait <seconds>, key <KeyCode>, quit");
 					break;
 			}
 		}

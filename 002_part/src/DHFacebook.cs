@@ -1312,6 +1312,7 @@ public class DHFacebook : MonoBehaviour
 					idfriend
 				}
 			};
+			FB.AppRequest(dictionary["message"], new string[] { idfriend }, null, null, new int?(1), dictionary["data"], dictionary["title"], new FacebookDelegate(this.inviteFriendsCompletedEvent));
 		}
 		else
 		{

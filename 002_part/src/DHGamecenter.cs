@@ -199,7 +199,7 @@ public class DHGamecenter : MonoBehaviour
 		if(score>DeadHunter.max_zombies_killed){
 				score = 0;
 		}
-			PlayGameServices.submitScore("YOUR_LEADERBOARD_ID", (long)score);
+			PlayGameServices.submitScore(leaderboard_id, (long)score);
 			Debug.Log ("report Score: "+ score + " to GOOGLE PLAY");
 	}
 	

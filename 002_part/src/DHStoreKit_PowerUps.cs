@@ -12,7 +12,7 @@ private int ga_amount;
 
 private string ga_currency = "USD";
 
-private string productidentifier="com.example.zhunter.editorpack";
+private string productidentifier="com.peltara.zhunter.editorpack";
 
 private string ga_signature = "YOUR_GOOGLE_PLAY_PUBLIC_KEY";
 

@@ -11,7 +11,7 @@ public class DHStoreKit_pack4 : MonoBehaviour {
 private int ga_amount;
 private string ga_currency = "USD";
 
-private string productidentifier="com.example.zhunter.editorpack";
+private string productidentifier="com.peltara.zhunter.editorpack";
 
 private string ga_signature = "YOUR_GOOGLE_PLAY_PUBLIC_KEY";
 
@@ -155,7 +155,7 @@ private string ga_signature = "YOUR_GOOGLE_PLAY_PUBLIC_KEY";
 		
 		
 		if (purchase.productId==productidentifier){
-			PlayerPrefs.SetString("editorpurchased","Z");
+			PlayerPrefs.SetString("editorplus","Z");
 			PlayerPrefs.SetInt("extraHearts",1);
 			SaveLoadData.saveInt("usuarioPago",1);
 			int totalCompras = PlayerPrefs.GetInt("comprasIAP",0);

@@ -216,10 +216,9 @@ public class DHStorekit : MonoBehaviour {
         ui_purchasing_process.SetActive(false);
 
 
-        IAPManager.OnNewPacks+=NewPacksAvailable;
-
-
         if (!IAPManager.IAPlist_PRE_loaded) IAPManager.Load_IAPs();
+
+        IAPManager.OnNewPacks+=NewPacksAvailable;
 
         if (preload) { create_items(); }
 

@@ -7,6 +7,8 @@ public class DailyAchievementUI : MonoBehaviour {
 	GameObject achPanel;
 	[SerializeField]
 	GameObject achBtn;
+	[SerializeField]
+	tk2dTextMesh achText;
 
 	// Use this for initialization
 	void Start () {
@@ -29,7 +31,24 @@ public class DailyAchievementUI : MonoBehaviour {
 				achBtn.SetActive(false);
 			}
             DeadHunter.is_ui_window_opened = true;
+			show_achievements();
 		}
+	}
+
+	// One line an achievement: its goal, its progress and its prize.
+	void show_achievements() {
+		string texto = string.Empty;
+		foreach (DailyAchievement ach in DailyAchievementsManager.CurrentAchievements) {
+			KillZombiesReward kill = ach as KillZombiesReward;
+			TimesPlayedReward played = ach as TimesPlayedReward;
+			ObjectUsedReward used = ach as ObjectUsedReward;
+			if (kill != null) texto += LoadLanguage.gettext("Mata zombies") + " " + kill.ZombiesKilled + "/" + kill.ZombiesToKill;
+			if (played != null) texto += LoadLanguage.gettext("Juega misiones") + " " + played.MissionsPlayed + "/" + played.NumMissionsToPlay;
+			if (used != null) texto += LoadLanguage.gettext("Usa") + " " + used.ObjectToUse + " " + used.CurrentUses + "/" + used.Uses;
+			texto += ": " + ach.Prize + " " + ach.RewardName + "\n";
+		}
+		achText.text = texto;
+		achText.Commit();
 	}
 
 	public void CloseAchievementsPanel() {

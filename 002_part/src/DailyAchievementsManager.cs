@@ -23,6 +23,8 @@ public class DailyAchievementsManager
 	public  const string KEY_ACH1_DATA = "daily_ach_1_data";
 	public  const string KEY_ACH2_DATA = "daily_ach_2_data";
 	public  const string KEY_ACH3_DATA = "daily_ach_3_data";
+	private static readonly string[] KEYS_TYPE = { KEY_ACH1_TYPE, KEY_ACH2_TYPE, KEY_ACH3_TYPE };
+	private static readonly string[] KEYS_DATA = { KEY_ACH1_DATA, KEY_ACH2_DATA, KEY_ACH3_DATA };
 
 	// constant time of 24h in ticks
 	private const long TIMESPAN = 864000000000;
@@ -32,6 +34,7 @@ public class DailyAchievementsManager
 
 	// current list of achievements
 	private static List<DailyAchievement> currentAchs = new List<DailyAchievement>();
+	public static List<DailyAchievement> CurrentAchievements { get { return currentAchs; } }
 
 
 
@@ -51,6 +54,12 @@ public class DailyAchievementsManager
 	public static void LoadDailyAchievements() {
 		// A missing key starts the counter at 0.
 		nextId = SaveLoadData.loadInt(KEY_NEXT_ID, 0);
+		currentAchs = new List<DailyAchievement>();
+		for (int i = 0; i < 3 && SaveLoadData.exist(KEYS_DATA[i]); i++) {
+			DailyAchievementType type = (DailyAchievementType)SaveLoadData.loadInt(KEYS_TYPE[i], 0);
+			currentAchs.Add(deserializeReward(type, SaveLoadData.loadString(KEYS_DATA[i], string.Empty)));
+			currentAchs[i].AchType = type;
+		}
 
 		initialized = true;
 	}
@@ -88,6 +97,26 @@ public class DailyAchievementsManager
 		choosePool.Add( "missile" );
 		choosePool.Add( "dog" );
 		choosePool.Add( "spanky" );
+
+		// one achievement of each type, each paying a different object of the pool
+		currentAchs.Add(createNewZombieReward());
+		TimesPlayedReward played = createEmptyAchievement(DailyAchievementType.TIMES_PLAYED) as TimesPlayedReward;
+		played.NumMissionsToPlay = UnityEngine.Random.Range(2, 6);
+		currentAchs.Add(played);
+		ObjectUsedReward used = createEmptyAchievement(DailyAchievementType.USE_OBJECT) as ObjectUsedReward;
+		used.ObjectToUse = choosePool[UnityEngine.Random.Range(0, choosePool.Count)];
+		used.Uses = UnityEngine.Random.Range(1, 4);
+		currentAchs.Add(used);
+		for (int i = 0; i < currentAchs.Count; i++) {
+			int pick = UnityEngine.Random.Range(0, choosePool.Count);
+			currentAchs[i].ID = i + 1;
+			currentAchs[i].RewardName = choosePool[pick];
+			currentAchs[i].Prize = UnityEngine.Random.Range(1, 4);
+			choosePool.RemoveAt(pick);
+			SaveLoadData.saveInt(KEYS_TYPE[i], (int)currentAchs[i].AchType, false);
+			SaveLoadData.saveString(KEYS_DATA[i], serializeReward(currentAchs[i]), false);
+		}
+		SaveLoadData.SaveLong(KEY_GENERATED_ACH_DATE, DateTime.Now.Ticks);
 	}
 
 	private static DailyAchievement createEmptyAchievement(DailyAchievementType type) {
@@ -110,6 +139,7 @@ public class DailyAchievementsManager
 		}
 
 		//Assign Id
+		ach.AchType = type;
 		ach.UUID = nextId++;
 		// The counter is written on every increment, so a later reload of KEY_NEXT_ID continues
 		// past every UUID handed out.
@@ -129,7 +159,19 @@ public class DailyAchievementsManager
 
 		// pick a random number within (2-9)
 		int random = UnityEngine.Random.Range(2, 10);
+		reward.ZombiesToKill = random;
 		return reward;
+	}
+
+	private static string serializeReward(DailyAchievement ach) {
+		switch (ach.AchType) {
+			case DailyAchievementType.KILL_ZOMBIES:
+				return zombiesAchSerializer.Save((KillZombiesReward)ach);
+			case DailyAchievementType.TIMES_PLAYED:
+				return timesAchSerializer.Save((TimesPlayedReward)ach);
+			default:
+				return objectAchSerializer.Save((ObjectUsedReward)ach);
+		}
 	}
 
 	/// <summary>

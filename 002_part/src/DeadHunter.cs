@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Collections;
 using System.Collections.Generic;
 
 /// <summary>
@@ -171,8 +172,12 @@ public class DeadHunter : MonoBehaviour {
 	public static string URLLevel = string.Empty;
 	public static string TestScene = string.Empty;
 
-	void Start () {
+	IEnumerator Start () {
 		contar_dias(DateTime.Now);
+		// The built-in or saved config, then the server's if it is newer (ServerData).
+		ServerData.checkLocalPath();
+		ServerData.getLocalData();
+		yield return StartCoroutine(ServerData.GetServerData());
 		cargar_opciones();
 		Application.LoadLevel("main");
 	}

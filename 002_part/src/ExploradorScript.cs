@@ -682,7 +682,7 @@ public class ExploradorScript : MonoBehaviour
 		if(ExplorerActions.myLastAction.radar>0 && !esta_volviendo)
 		{
 			int t_amount = ExplorerActions.myLastAction.radar;
-			eventotxt+=".^5"+LoadLanguage.gettext("He encontrado Hollow Bullets")+" "+t_amount+"^2";
+			eventotxt+=".^5"+LoadLanguage.gettext("He encontrado Radares")+" "+t_amount+"^2";
 			boy_radar+=t_amount;
 			
 			PlayerPrefs.SetInt ("boy_radar"+ExplorerID,boy_radar);

@@ -178,7 +178,7 @@ check_tutorial();
 	}
 
 	// Handle swipe event
-	private void HandleOnSwipe(SwipeGesture gesture)
+	private void OnSwipe(SwipeGesture gesture)
 	{
         // Swipes are ignored while another window is open over the menu.
         if(DeadHunter.is_ui_window_opened)

@@ -886,8 +886,7 @@ public class Metricas : MonoBehaviour
 	public static int estadisticas_loadInt(string key, int defaultvalue)
 	{
 		// Filepath is resolved lazily, so these accessors work even if nothing has loaded the file
-		// yet. They only touch Datos, though; nothing reaches disk until estadisticas_save_to_file
-		// is called.
+		// yet. The save methods below write the file after each change.
 		if (filepath == string.Empty) {
 			checkpath();
 		}
@@ -918,6 +917,7 @@ public class Metricas : MonoBehaviour
 			string valueString = string.Empty+value;
 			Datos.Add(key, valueString);
 		}
+		estadisticas_save_to_file();
 	}
 	
 	public static void estadisticas_saveIntIncremental(string key, int value)
@@ -942,5 +942,6 @@ public class Metricas : MonoBehaviour
 			string valueString = string.Empty+value;
 			Datos.Add(key, valueString);
 		}
+		estadisticas_save_to_file();
 	}
 }

@@ -95,11 +95,14 @@ public class MisilTrigger : MonoBehaviour
                 Vector3 dir = other.transform.position - mytr.position + new Vector3(0, 5, 0);
                 float d = dir.magnitude;
                 Vector3 direccion = dir / d;
-                if (!pc.isdead)
+                bool vivo = !pc.isdead;
+                // Every person touched is pushed, dead or not, humans included.
+                pc.activaBody(WeaponsManager.selected_actual_power, 2, 1.5f * WeaponsManager.forceShoot[WeaponsManager.id_arma_selected] * direccion, pc.pecho, mytr.position, 3);
+                if (vivo)
                 {
                     // A zombie whose body parts enter separately is counted once, tracked by its
-                    // root PersonControl2.
-                    if (!pc.ishuman && !zombies_control.Contains(pc))
+                    // root PersonControl2, and only when the blast has killed it.
+                    if (!pc.ishuman && pc.isdead && !zombies_control.Contains(pc))
                     {
                         zombies_control.Add(pc);
                         zombies_alcanzados++;
@@ -109,9 +112,6 @@ public class MisilTrigger : MonoBehaviour
                         humanos_alcanzados++;
                     }
                 }
-
-                // Every person touched is pushed, dead or not, humans included.
-                pc.activaBody(WeaponsManager.selected_actual_power, 2, 1.5f * WeaponsManager.forceShoot[WeaponsManager.id_arma_selected] * direccion, pc.pecho, mytr.position, 3);
             }
 
         }

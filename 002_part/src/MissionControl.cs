@@ -229,7 +229,7 @@ public class MissionControl : MonoBehaviour
 
 		}else{
 			LoadMission.last_type_mission_selected = 1;
-			SaveLoadData.saveInt("last_type_mission_selected1",1);
+			SaveLoadData.saveInt("last_type_mission_selected"+region,1);
 		}
 
 		DeadHunter.hasupdateeweapon = false;
@@ -392,10 +392,6 @@ public class MissionControl : MonoBehaviour
 				btn_editmision.SetActive(false);
 			}
 			ui_locked_container.SetActive(false);
-			// region takes the list count here rather than a listed region id. previous_region
-			// looks this value up. If it is not in the list, IndexOf returns -1 and Max(0, -2)
-			// selects the first region.
-			region = max_regions;
 			// The extreme-mode weapon model is created once and kept for later visits to this
 			// page.
 			if(WEAPON26 == null){
@@ -426,8 +422,9 @@ public class MissionControl : MonoBehaviour
 		if(DeadHunter.is_ui_window_opened){
 			return;
 		}
+		// From the extreme page (past the last region) back is the last region.
+		int index_region = unlockmodeextreme_obj.activeSelf ? LoadMission.available_regions.Count : LoadMission.available_regions.IndexOf(region);
 		unlockmodeextreme_obj.SetActive(false);
-		int index_region = LoadMission.available_regions.IndexOf(region);
 		// Clamped at the first region, so swiping right there reloads the same region.
 		int max_regions = Mathf.Max(0,index_region-1);
 		int new_region = LoadMission.available_regions[max_regions];
@@ -493,7 +490,7 @@ public class MissionControl : MonoBehaviour
 		DeadHunter.notes_values_check[0] = last_diary_day_unblocked_1;
 		if(last_diary_day_unblocked_1 >= 25 && PlayerPrefs.GetInt("note_1_check",0) == 0){
 			SaveLoadData.saveInt("note_1_win",1);
-			DeadHunter.notes_check[0] = 1;
+			DeadHunter.show_note_unlocked = 1;
 			PlayerPrefs.SetInt("note_1_check",1);
 			SaveLoadData.saveInt("last_map_selected",2);
 		}
@@ -602,7 +599,7 @@ public class MissionControl : MonoBehaviour
 		DeadHunter.notes_values_check[12] = last_diary_day_unblocked_4;
 		if(last_diary_day_unblocked_4 >= 25 && PlayerPrefs.GetInt("note_13_check",0) == 0){
 			SaveLoadData.saveInt("note_13_win",1);
-			DeadHunter.notes_check[0] = 13;
+			DeadHunter.show_note_unlocked = 13;
 			PlayerPrefs.SetInt("note_13_check",1);
 			SaveLoadData.saveInt("last_map_selected",5);
 		}
@@ -610,12 +607,14 @@ public class MissionControl : MonoBehaviour
 		if(zombies_killed >= 600 && PlayerPrefs.GetInt("note_14_check",0) == 0){
 			SaveLoadData.saveInt("note_14_win",1);
 			PlayerPrefs.SetInt("note_14_check",1);
+			DeadHunter.show_note_unlocked = 14;
 			SaveLoadData.saveInt("last_map_selected",5);
 		}
 		DeadHunter.notes_values_check[14] = zombies_headshots;
 		if(zombies_headshots >= 250 && PlayerPrefs.GetInt("note_15_check",0) == 0){
 			SaveLoadData.saveInt("note_15_win",1);
 			PlayerPrefs.SetInt("note_15_check",1);
+			DeadHunter.show_note_unlocked = 15;
 			SaveLoadData.saveInt("last_map_selected",5);
 		}
 		int last_zombie_day_unblocked_4 = SaveLoadData.loadInt("last_zombie_day_unblocked_4",0);
@@ -623,6 +622,7 @@ public class MissionControl : MonoBehaviour
 		if(last_zombie_day_unblocked_4 == 99 && PlayerPrefs.GetInt("note_16_check",0) == 0){
 			SaveLoadData.saveInt("note_16_win",1);
 			PlayerPrefs.SetInt("note_16_check",1);
+			DeadHunter.show_note_unlocked = 16;
 			SaveLoadData.saveInt("last_map_selected",5);
 		}
 		// This local hides the int field of the same name. It only records whether a region was
@@ -738,7 +738,7 @@ public class MissionControl : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Slot buttons map to note ids by region. Regions 1 and 2 use notes 1 to 4. Regions 3 and 4
+	/// Slot buttons map to note ids by region. Regions 1 and 2 use notes 1 to 4. Regions 3 to 5
 	/// use 4*(region-2)+slot, for example region 4, slot 1 gives note 9.
 	/// </summary>
 	void show_note_1(){
@@ -754,6 +754,9 @@ public class MissionControl : MonoBehaviour
 				break;
 			case 4:
 				DeadHunter.show_note_unlocked = 9;
+				break;
+			case 5:
+				DeadHunter.show_note_unlocked = 13;
 				break;
 		}
 		DeadHunter.is_ui_window_opened = true;
@@ -774,6 +777,9 @@ public class MissionControl : MonoBehaviour
 			case 4:
 				DeadHunter.show_note_unlocked = 10;
 				break;
+			case 5:
+				DeadHunter.show_note_unlocked = 14;
+				break;
 		}
 		DeadHunter.is_ui_window_opened = true;
 		GameObject obj = Instantiate(Resources.Load("Prefabs/notes")) as GameObject;
@@ -793,6 +799,9 @@ public class MissionControl : MonoBehaviour
 			case 4:
 				DeadHunter.show_note_unlocked = 11;
 				break;
+			case 5:
+				DeadHunter.show_note_unlocked = 15;
+				break;
 		}
 		DeadHunter.is_ui_window_opened = true;
 		GameObject obj = Instantiate(Resources.Load("Prefabs/notes")) as GameObject;
@@ -811,6 +820,9 @@ public class MissionControl : MonoBehaviour
 				break;
 			case 4:
 				DeadHunter.show_note_unlocked = 12;
+				break;
+			case 5:
+				DeadHunter.show_note_unlocked = 16;
 				break;
 		}
 		DeadHunter.is_ui_window_opened = true;
@@ -1546,7 +1558,7 @@ public class MissionControl : MonoBehaviour
 		// The loader found or created in Start handles the load. The async branch drives the
 		// percentage label in Update.
 		if(myloader){
-			myloader.LoadScene(LoadMission.scenename);
+			myloader.LoadScene(scene_to_load);
 		}else{
 			async = Application.LoadLevelAsync(scene_to_load);
 		}

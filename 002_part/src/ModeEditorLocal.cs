@@ -2423,7 +2423,7 @@ public class ModeEditorLocal : MonoBehaviour {
             }
             if (roundRY < 0)
             {
-                roundRY = 360 - roundRY;
+                roundRY = 360 + roundRY;
             }
             if (roundRY >= 0 && roundRY < 180)
             {
@@ -2448,7 +2448,7 @@ public class ModeEditorLocal : MonoBehaviour {
         }
         if (roundRX < 0)
         {
-            roundRX = 360 - roundRX;
+            roundRX = 360 + roundRX;
         }
         if (roundRX >= 0 && roundRX < 180)
         {

@@ -866,9 +866,9 @@ public class ModeTutorial : MonoBehaviour
 
 
 		myautofire.update_powers_from_secretbox ();
-		// If the game ends first, this handler cancels any pending tutorial_game_5_2 and unhooks
+		// If the game ends first, this handler cancels any pending tutorial_game_8_2 and unhooks
 		// itself.
-		myautofire.OnEndGame += OnDisable_tut_5_1;
+		myautofire.OnEndGame += OnDisable_tut_8_1;
 		//this way close the secretbox activated
 		myautofire.open_question_powerups = false;
 
@@ -902,6 +902,12 @@ public class ModeTutorial : MonoBehaviour
 		button_item = btn_extras_radar.GetComponentInChildren<tk2dUIItem>();
 		button_item.OnUp += tutorial_game_8_3;
 
+	}
+
+	void OnDisable_tut_8_1 ()
+	{
+		myautofire.OnEndGame -= OnDisable_tut_8_1;
+		CancelInvoke ("tutorial_game_8_2");
 	}
 
 	void tutorial_game_8_3 ()

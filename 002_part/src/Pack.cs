@@ -4,7 +4,7 @@ using System;
 /// One line of the pack list. Start and End are seconds since install, with 0 meaning no bound;
 /// Region and WeaponId of 0 or less mean no requirement.
 /// </summary>
-public class Pack
+public partial class Pack
 {
 	public string Name { get; set; }
 	

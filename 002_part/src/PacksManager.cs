@@ -43,7 +43,7 @@ public class PacksManager : MonoBehaviour
         // Normal packs
         if(packs.Count == 0) {
             // The starter pack object belongs to StarterPackUI, so it is never destroyed here.
-            if(currentOffer && currentOffer != StarterPackUI.gameObject) {
+            if(currentOffer && currentOffer != StarterPackUI.starter_obj) {
                 GameObject.Destroy(currentOffer);
                 currentOffer = null;
             }
@@ -54,7 +54,7 @@ public class PacksManager : MonoBehaviour
                 if(packs[i].Region == region && packs[i].Name != STARTER_PACK_NAME) {
                     GameObject old = currentOffer;
                     currentOffer = IAPManager.InstantiatePanelPrefab(packs[i]);
-                    if(old && old != StarterPackUI.gameObject)
+                    if(old && old != StarterPackUI.starter_obj)
                         GameObject.Destroy(old);
                     break;
                 }

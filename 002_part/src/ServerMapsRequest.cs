@@ -92,6 +92,10 @@ public class ServerMapsRequest : MonoBehaviour {
 						open_download_ui ();
 				}
 
+				// Zombie ids and names must be loaded before select_local_map builds the
+				// locked-superzombie text.
+				ServerMaps.Load_ZombiesFile ();
+
 				// Returning from a test scene reselects that mission by path and opens the share
 				// UI; TestScene is cleared so this happens once.
 				if (DeadHunter.TestScene != string.Empty) {
@@ -115,10 +119,6 @@ public class ServerMapsRequest : MonoBehaviour {
 						tutorial_obj.SetActive (true);
 				}
 
-
-				// Zombie ids and names must be loaded before select_local_map builds the
-				// locked-superzombie text.
-				ServerMaps.Load_ZombiesFile ();
 		}
 
 		void show_tutorial ()
@@ -335,10 +335,8 @@ public class ServerMapsRequest : MonoBehaviour {
 								foreach (int zmbib in mymapa.superzombies_included) {
 										if (!ServerMaps.superzombies_permitted.Contains (zmbib)) {
 												int idindex = ServerMaps.list_zombies_id.IndexOf (zmbib);
-												// An id at index 0, and a missing id (-1, which
-												// would fail on the names list), are left out of the
-												// list.
-												if (idindex != 0) {
+												// A missing id (-1) is left out of the list.
+												if (idindex >= 0) {
 														string namez = ServerMaps.list_zombies_names [idindex];
 														textozombesbloqueados1 = textozombesbloqueados1 + namez + " ";
 														Debug.Log ("zombies bloqueados:" + namez);

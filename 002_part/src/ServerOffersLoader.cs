@@ -10,9 +10,10 @@ public class ServerOffersLoader : MonoBehaviour
     public const long TICKS_PER_CHECK = 10000000L * 60L * 60L * 24L;
     #region URL
     private const string VERSION_REMOTE_SERVER_URL = "http://offers.example/zhunter/AssetBundles/offers/android/version.txt";
-    private const string VERSION_LOCAL_SERVER_URL = "127.0.0.1/android/{0}/version.txt";
+    // The local server is the one that the GAME_SERVER_URL setting names; {0} is the country code.
+    private static string VERSION_LOCAL_SERVER_URL { get { return string.Format(Environment.GetEnvironmentVariable("GAME_SERVER_URL") + "/android/{0}/version.txt", getCountry()); } }
     private const string BUNDLE_REMOTE_SERVER_URL = "http://offers.example/zhunter/AssetBundles/offers/android/OneTimeOffers.unity3d";
-    private const string BUNDLE_LOCAL_SERVER_URL = "127.0.0.1/android/{0}/OneTimeOffers.unity3d";
+    private static string BUNDLE_LOCAL_SERVER_URL { get { return string.Format(Environment.GetEnvironmentVariable("GAME_SERVER_URL") + "/android/{0}/OneTimeOffers.unity3d", getCountry()); } }
     #endregion
     private static string bundle_name = string.Empty;
     public static string BUNDLE_NAME { get { return bundle_name;  } }
@@ -20,7 +21,7 @@ public class ServerOffersLoader : MonoBehaviour
     private bool useLocalServer = true;
     [SerializeField]
     private bool checkForUpdatesAutomatically = true;
-    private static bool sync = false;
+    private static bool sync = true;
 
     public ServerOffersLoader() : base()
     {
@@ -158,7 +159,7 @@ public class ServerOffersLoader : MonoBehaviour
 
     public bool IsTimeToCheck()
     {
-        var lastCheckTime = SaveLoadData.LoadLong(ServerOffersLoader.VERSION_LASTCHECK, DateTime.Now.Ticks);
+        var lastCheckTime = SaveLoadData.LoadLong(ServerOffersLoader.VERSION_LASTCHECK, 0);
         return DateTime.Now.Ticks - lastCheckTime >= ServerOffersLoader.TICKS_PER_CHECK; //tiempo de espera de actualizacion
     }
 
@@ -212,8 +213,7 @@ public class ServerOffersLoader : MonoBehaviour
             if (serverVersion > 1)
             {
                 Debug.Log("[ServerOffersLoader] Server version: " + serverVersion);
-                url = useLocalServer ? ServerOffersLoader.BUNDLE_LOCAL_SERVER_URL : ServerOffersLoader.BUNDLE_REMOTE_SERVER_URL;
-                var cw = new CoroutineWrapper(this, AssetBundleLoaderManager.downloadAssetBundle(url, serverVersion));
+                var cw = new CoroutineWrapper(this, AssetBundleLoaderManager.downloadAssetBundle(bundle_name, serverVersion));
                 yield return cw.coroutine;
                 if((AssetBundleLoadState)cw.result == AssetBundleLoadState.DONE)
                 {
@@ -235,11 +235,10 @@ public class ServerOffersLoader : MonoBehaviour
         if(string.IsNullOrEmpty(request.error))
         {
             int serverVersion = int.Parse(request.text);
-            if (serverVersion > 1)
+            if (serverVersion > version)
             {
                 Debug.Log("[ServerOffersLoader] Server version: " + serverVersion);
-                url = useLocalServer ? ServerOffersLoader.BUNDLE_LOCAL_SERVER_URL : ServerOffersLoader.BUNDLE_REMOTE_SERVER_URL;
-                var cw = new CoroutineWrapper(this, AssetBundleLoaderManager.downloadAssetBundle(url, serverVersion));
+                var cw = new CoroutineWrapper(this, AssetBundleLoaderManager.downloadAssetBundle(bundle_name, serverVersion));
                 yield return cw.coroutine;
                 if ((AssetBundleLoadState)cw.result == AssetBundleLoadState.DONE)
                 {

@@ -227,7 +227,7 @@ public class SimPlay : MonoBehaviour {
 			if (DeadHunter.iscompleted)
 			{
 
-					rank_control.suma(LoadMission.aumento_rank, 0.1F);
+					rank_control.suma(LoadMission.aumento_rank, 0.1F, true);
 			}
 
 			// Carga Nueva Pantalla

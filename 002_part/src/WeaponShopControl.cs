@@ -682,9 +682,9 @@ public class WeaponShopControl : MonoBehaviour
         int precioproducto = WeaponsManager.price[ID_WEAPON];
         int actualmoneytypegolds = SaveLoadData.loadInt("money", 0);
 
-        // ismoneyorgold 1 means gold and 0 means coins. The balance to check is read from save
-        // data, not from the controllers.
-        if (WeaponsManager.ismoneyorgold[ID_WEAPON]==1)
+        // ismoneyorgold 0 means coins; gold (1) and "$" (2) are paid in gold. The balance to check
+        // is read from save data, not from the controllers.
+        if (WeaponsManager.ismoneyorgold[ID_WEAPON]!=0)
         {
             actualmoneytypegolds = SaveLoadData.loadInt("gold", 0);
         }
@@ -875,7 +875,7 @@ public class WeaponShopControl : MonoBehaviour
         {
             Debug.Log("no tienes dinero para comprar este articulo");
             //mostramos la pantalla de compra para que pueda comprar las monedas.
-            if (idmoneda == 1)
+            if (idmoneda != 0)
             {
                 open_IAP(2);
             }

@@ -52,6 +52,7 @@ public class ZHunterOffer : IOffer
     public bool CheckCondition()
     {
         var hasWeapon = SaveLoadData.loadInt("weapon_" + WeaponID + "_unlocked", 0) == 1;
+        if (!WeaponsManager.weapons_loaded) WeaponsManager.Load_armas();
         var weaponAvailable = WeaponsManager.IsWeaponAvailable(WeaponID);
         MissionCondParam = LoadMission.last_map_played.ToString() + LoadMission.last_type_mission_played + LoadMission.last_number_mission_played;
         GoldCondParam = SaveLoadData.loadInt("gold", 0);

@@ -24,6 +24,7 @@ public class bonusbox : MonoBehaviour {
 		if(isActived){
 			return;
 		}
+		isActived = true;
 
 		if(rigidbody){
 			rigidbody.AddForceAtPosition(15.0f*fuerza,punto,ForceMode.Impulse);

@@ -16,15 +16,12 @@ public class boxhelp : MonoBehaviour {
 	public GameObject particles;
 
 	void Start () {
-		// Range with an int maximum excludes it, and the -1 also drops the last entry, so the
-		// final element of both series is never picked here.
-		int index = UnityEngine.Random.Range(0,DeadHunter.secretbox_master_types_series.Length-1);
+		int index = UnityEngine.Random.Range(0,DeadHunter.secretbox_master_types_series.Length);
 		tipo_premio =  DeadHunter.secretbox_master_types_series[index]; // 0 = dinero; 1 = oro; 2 = spankys; 3 = holowas; 4 = radar; 5 = perro
 
 		if(tipo_premio== 0) {
-			premio_valor = DeadHunter.secretbox_money_values[UnityEngine.Random.Range(0,DeadHunter.secretbox_money_values.Length-1)];
+			premio_valor = DeadHunter.secretbox_money_values[UnityEngine.Random.Range(0,DeadHunter.secretbox_money_values.Length)];
 		} else {
-			// This one uses the full length, so every entry can be picked.
 			premio_valor =  DeadHunter.secretbox_max_other[UnityEngine.Random.Range(0,DeadHunter.secretbox_max_other.Length)];
 		}
 
@@ -35,7 +32,7 @@ public class boxhelp : MonoBehaviour {
 			if(LoadMission.number_mission == 2) {
 				premio_valor = 100;
 			} else {
-				premio_valor = DeadHunter.secretbox_money_values[UnityEngine.Random.Range(0,DeadHunter.secretbox_money_values.Length-1)];
+				premio_valor = DeadHunter.secretbox_money_values[UnityEngine.Random.Range(0,DeadHunter.secretbox_money_values.Length)];
 			}
 			Debug.Log("misionpremio");
 		}

@@ -58,17 +58,19 @@ public class developerUI : MonoBehaviour {
 	}
 	void add10minutes_explorer()
 	{
+		ExploradorScript explorador = GameObject.FindObjectOfType<ExploradorScript>();
+		int id = explorador ? explorador.ExplorerID : 1;
 		// When the key is missing, the default is now in seconds, so the result lands ten minutes
 		// in the past. For example, now = 1000000 is stored as 999400.
-		int starttime=PlayerPrefs.GetInt("boy_starttime",(int)ConvertTime.convert_seconds(System.DateTime.Now) );
+		int starttime=PlayerPrefs.GetInt("boy_starttime"+id,(int)ConvertTime.convert_seconds(System.DateTime.Now) );
 		// Moving the stored start time back by 600 seconds makes ten minutes look elapsed, without
 		// touching the device clock.
 		starttime = starttime - 600;
-		PlayerPrefs.SetInt("boy_starttime",starttime);
+		PlayerPrefs.SetInt("boy_starttime"+id,starttime);
 
-		int lastlogintime=PlayerPrefs.GetInt("boy_lastlogintime",(int)ConvertTime.convert_seconds(System.DateTime.Now) );
+		int lastlogintime=PlayerPrefs.GetInt("boy_lastlogintime"+id,(int)ConvertTime.convert_seconds(System.DateTime.Now) );
 		lastlogintime = lastlogintime - 600;
-		PlayerPrefs.SetInt("boy_lastlogintime",lastlogintime);
+		PlayerPrefs.SetInt("boy_lastlogintime"+id,lastlogintime);
 
 		//recalcular esto en el script del tablón
 		ExploradorScript exploradorScript = GameObject.FindObjectOfType<ExploradorScript>();
@@ -81,14 +83,16 @@ public class developerUI : MonoBehaviour {
 
 	void add60minutes_explorer()
 	{
+		ExploradorScript explorador = GameObject.FindObjectOfType<ExploradorScript>();
+		int id = explorador ? explorador.ExplorerID : 1;
 		// Going back 3600 seconds makes one hour look elapsed on the start time.
-		int starttime=PlayerPrefs.GetInt("boy_starttime",(int)ConvertTime.convert_seconds(System.DateTime.Now) );
+		int starttime=PlayerPrefs.GetInt("boy_starttime"+id,(int)ConvertTime.convert_seconds(System.DateTime.Now) );
 		starttime = starttime - 3600;
-		PlayerPrefs.SetInt("boy_starttime",starttime);
+		PlayerPrefs.SetInt("boy_starttime"+id,starttime);
 
-		int lastlogintime=PlayerPrefs.GetInt("boy_lastlogintime",(int)ConvertTime.convert_seconds(System.DateTime.Now) );
+		int lastlogintime=PlayerPrefs.GetInt("boy_lastlogintime"+id,(int)ConvertTime.convert_seconds(System.DateTime.Now) );
 		lastlogintime = lastlogintime - 600;
-		PlayerPrefs.SetInt("boy_lastlogintime",lastlogintime);
+		PlayerPrefs.SetInt("boy_lastlogintime"+id,lastlogintime);
 
 		//recalcular esto en el script del tablón
 		ExploradorScript exploradorScript = GameObject.FindObjectOfType<ExploradorScript>();
@@ -103,14 +107,16 @@ public class developerUI : MonoBehaviour {
 
 	void add24horas_explorer()
 	{
+		ExploradorScript explorador = GameObject.FindObjectOfType<ExploradorScript>();
+		int id = explorador ? explorador.ExplorerID : 1;
 		// Going back 86400 seconds, which is 24 × 3600, makes one full day look elapsed.
-		int starttime=PlayerPrefs.GetInt("boy_starttime",(int)ConvertTime.convert_seconds(System.DateTime.Now) );
+		int starttime=PlayerPrefs.GetInt("boy_starttime"+id,(int)ConvertTime.convert_seconds(System.DateTime.Now) );
 		starttime = starttime - 86400;
-		PlayerPrefs.SetInt("boy_starttime",starttime);
+		PlayerPrefs.SetInt("boy_starttime"+id,starttime);
 
-		int lastlogintime=PlayerPrefs.GetInt("boy_lastlogintime",(int)ConvertTime.convert_seconds(System.DateTime.Now) );
+		int lastlogintime=PlayerPrefs.GetInt("boy_lastlogintime"+id,(int)ConvertTime.convert_seconds(System.DateTime.Now) );
 		lastlogintime = lastlogintime - 600;
-		PlayerPrefs.SetInt("boy_lastlogintime",lastlogintime);
+		PlayerPrefs.SetInt("boy_lastlogintime"+id,lastlogintime);
 
 		//recalcular esto en el script del tablón
 		ExploradorScript exploradorScript = GameObject.FindObjectOfType<ExploradorScript>();

@@ -53,13 +53,13 @@ public class eventoBeZombieUI : MonoBehaviour {
             return;
         }
         //evento puede ser activado por sv
-        int can_evento = PlayerPrefs.GetInt("eventoBeZombie", 0);
+        int can_evento = PlayerPrefs.GetInt("eventoBeZombie", 1);
         if(can_evento!=1)
         {
             return;
         }
 
-        // Without a stored last play time the event stays hidden, so a key must be written first.
+        // Without a stored last play time the event is open at once.
         if (PlayerPrefs.HasKey("lasteventoBeZombie"))
         {
             lasttimeget = PlayerPrefs.GetInt("lasteventoBeZombie", (int)ConvertTime.convert_seconds(DateTime.Now));
@@ -67,7 +67,7 @@ public class eventoBeZombieUI : MonoBehaviour {
         }
         else
         {
-            return;
+            lasttimeget = 0;
         }
 
         // Runs every second so the countdown text ticks by seconds.

@@ -32,8 +32,8 @@ public class generatorCoins : MonoBehaviour
         masterRem.SetActive(false);
 
         
-        // Only works when the stored flag equals 1.
-        int salida = PlayerPrefs.GetInt("newnewRewards", 0);
+        // Only works when the flag equals 1; unset, it is the reward system in use (1 = newnewRewards).
+        int salida = PlayerPrefs.GetInt("newnewRewards", INITIAL_CONTENT.REWARD_SYSTEM);
         if(salida!=1)
         {
             return;
@@ -45,7 +45,7 @@ public class generatorCoins : MonoBehaviour
 
         }else
         {
-            return;
+            lasttimeget = 0;
         }
 
         // Called only once, so the countdown text is set once and does not tick.

@@ -95,9 +95,8 @@ public class goldcontrol : MonoBehaviour {
 
     public void restacoins(int counter, bool guardar)
     {
-        actual_coins =actual_coins;
-        // Adds counter, so a cost must be passed as a negative number.
-        actual_coins += counter;
+        actual_coins = SaveLoadData.loadInt("gold", 0);
+        actual_coins -= counter;
         SaveLoadData.saveInt("gold", actual_coins, guardar);
         money_text.text = actual_coins + "";
         money_text.Commit();

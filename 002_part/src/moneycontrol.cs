@@ -42,9 +42,7 @@ public class moneycontrol : MonoBehaviour {
         {
             SaveLoadData.saveInt(variabletoload, actual_coins, guardar);
         }
-        // Integer division comes before ceiling, so amounts under 10 give a step of 0 and the
-        // count never finishes.
-        diference_coins = Mathf.CeilToInt(counter / 10);
+        diference_coins = Mathf.CeilToInt(counter / 10f);
         InvokeRepeating("sumandoCoins", 0.05f, 0.05f);
     }
 
@@ -72,8 +70,8 @@ public class moneycontrol : MonoBehaviour {
 
     public void restacoins(int counter, bool guardar)
     {
-        actual_coins =actual_coins;
-        actual_coins += counter;
+        actual_coins = SaveLoadData.loadInt(variabletoload, 0);
+        actual_coins -= counter;
         if (!DeadHunter.MODE_LEVEL_TEST)
         {
             SaveLoadData.saveInt(variabletoload, actual_coins, guardar);

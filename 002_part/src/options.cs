@@ -437,7 +437,7 @@ public class options : MonoBehaviour {
 	void execute_hack(){
 		// Stops the polling started in open_hack.
 		CancelInvoke("update_text_hack");
-		string missingit = "";
+		string missingit = touch_keyboard_input.text;
 					
 		HeartsControl heartscontrol;
 		int spankyactual;

@@ -55,7 +55,7 @@ public class ticketsdaily : MonoBehaviour {
 		// In this mode a gap of more than one day resets the streak and clears the d0 to d2 claim
 		// flags.
 		if (PlayerPrefs.GetInt("nuevoDaysLogged", 0)==1){
-			if (actualday > dayslogged){
+			if (actualday > lastdaylogged){
 				int diferencia = actualday - lastdaylogged;
 				Debug.Log("diaantes: "+ diferencia);
 				// A gap of one day or less keeps the streak growing.
@@ -81,8 +81,9 @@ public class ticketsdaily : MonoBehaviour {
 			}
 		} else {
 			// In this mode any new day simply increments the count, with no gap check.
-			if (actualday > dayslogged){
+			if (actualday > lastdaylogged){
 				dayslogged++;
+				PlayerPrefs.SetInt ("lastdaylogged", actualday);
 				PlayerPrefs.SetInt("dayslogged", dayslogged);
 			}
 		}

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Unlike the mission box, its buttons leave is_ui_window_opened as it is.
+/// Warning box without an accept button; closing it frees the mission screen again.
 /// </summary>
 public class ui_box_sms : MonoBehaviour
 {
@@ -23,6 +23,7 @@ public class ui_box_sms : MonoBehaviour
 
     private void press_close()
     {
+        DeadHunter.is_ui_window_opened = false;
         Destroy(this.gameObject);
     }
 

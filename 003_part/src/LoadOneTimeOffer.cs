@@ -53,7 +53,7 @@ public class LoadOneTimeOffer : MonoBehaviour {
 	/// </summary>
 	public static void flurryCancelLastOffer(){
 		if(offerToShow != -1){
-            Metricas.flurry_logOfertaOneTime(Weapon.arma_name[OneTime_arma_ofertada_IDs[offerToShow]], OneTime_porcentage_ofertado[offerToShow].ToString(), "RechazadaDespuesVerOferta", string.Empty);
+            Metricas.flurry_logOfertaOneTime(WeaponsManager.arma_name[OneTime_arma_ofertada_IDs[offerToShow]], OneTime_porcentage_ofertado[offerToShow].ToString(), "RechazadaDespuesVerOferta", string.Empty);
 		}
 	}
 

@@ -8,7 +8,8 @@ using UnityEngine.SceneManagement;
 
 public class ServerData : MonoBehaviour {
 
-	public static string serverURL="https://config.example/v2/com.example.zhunter/ServerDataSave.json";
+	// The server is the one that the GAME_SERVER_URL setting names.
+	public static string serverURL { get { return Environment.GetEnvironmentVariable("GAME_SERVER_URL") + "/v2/com.example.zhunter/ServerDataSave.json"; } }
 
 	public static string localfilename="ServerDataSave";//Resources
 	public static string localfilename_fromserver="ServerDataSaveServer";//Documents

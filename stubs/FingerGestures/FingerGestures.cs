@@ -1,5 +1,5 @@
-// Stand-in for the FingerGestures touch input plug-in: a plain stand-in. No touches ever arrive, so no
-// gesture or finger event is ever raised; the types only carry what the game's handlers read.
+// Stand-in for the FingerGestures touch input plug-in: a plain stand-in. No device touches arrive; a scene's
+// FingerEventDetector takes the Player's touches. The types only carry what the game's handlers read.
 using System;
 using UnityEngine;
 
@@ -55,4 +55,19 @@ public class TBPan : MonoBehaviour
 	public BoxCollider moveArea;
 
 	public void FlyTo(Vector3 position) { transform.position = position; }
+}
+
+// The finger detectors of a scene: a touch (the Player's input) on an object, found by name or path, sends
+// OnFingerDown then OnFingerUp with that object as the selection (none if its collider is off) to the detector's object.
+public class FingerEventDetector : MonoBehaviour
+{
+	public void Touch(string selection)
+	{
+		GameObject g = GameObject.Find(selection);
+		if (g == null) Debug.LogWarning("Touch: no object " + selection);
+		// The finger's ray misses an object whose collider is off.
+		else if (g.GetComponent<Collider>() is Collider c && !c.enabled) g = null;
+		SendMessage("OnFingerDown", new FingerDownEvent { Selection = g }, SendMessageOptions.DontRequireReceiver);
+		SendMessage("OnFingerUp", new FingerUpEvent { Selection = g }, SendMessageOptions.DontRequireReceiver);
+	}
 }

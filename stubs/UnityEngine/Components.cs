@@ -240,6 +240,7 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled { get; set; } = true;
+		public bool isTrigger;
 		protected virtual Bounds Local => new Bounds(Vector3.zero, Vector3.one);
 		public Bounds bounds => World.Box(transform, Local.center, Local.size);
 	}
@@ -298,6 +299,26 @@ namespace UnityEngine
 			Cast(origin, direction, 0f, out hitInfo, distance, layerMask);
 		public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hitInfo, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) =>
 			Cast(origin, direction, radius, out hitInfo, distance, layerMask);
+
+		// Each frame: OnTriggerEnter to both objects when a trigger collider starts to overlap a collider of another object.
+		internal static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+		internal static void Triggers()
+		{
+			var all = Object.FindObjectsOfType<Collider>().Where(c => c.enabled).Select(c => (c, b: c.bounds)).ToArray();
+			var now = new HashSet<(Collider, Collider)>();
+			foreach (var t in all)
+				if (t.c.isTrigger)
+					foreach (var o in all)
+						if (o.c != t.c && !(o.c.isTrigger && o.c.GetInstanceID() < t.c.GetInstanceID()) && o.c.transform.root != t.c.transform.root && t.b.Intersects(o.b))
+							now.Add((t.c, o.c));
+			foreach (var (a, b) in now)
+				if (!touching.Contains((a, b)) && a && b)
+				{
+					a.gameObject.SendMessage("OnTriggerEnter", b, SendMessageOptions.DontRequireReceiver);
+					if (a && b) b.gameObject.SendMessage("OnTriggerEnter", a, SendMessageOptions.DontRequireReceiver);
+				}
+			touching = now;
+		}
 
 		static bool Cast(Vector3 origin, Vector3 direction, float radius, out RaycastHit hit, float distance, int layerMask)
 		{

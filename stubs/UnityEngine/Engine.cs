@@ -28,6 +28,7 @@ namespace UnityEngine
 			StartPhase();
 			Each("FixedUpdate");
 			Each("Update");
+			Physics.Triggers();
 			foreach (var i in invokes.ToArray())
 			{
 				if (!i.m) { invokes.Remove(i); continue; }
@@ -90,8 +91,16 @@ namespace UnityEngine
 				if (m.started && m.enabledCalled && !m.destroyed) Send(m, method, null, false);
 		}
 
+		// A name with a '/' is a prefab of the Resources folder, built as a scene object named after its last part.
 		public static GameObject CreateSceneObject(string componentTypeName)
 		{
+			if (componentTypeName.Contains('/'))
+			{
+				var a = (GameObject)Resources.Load(componentTypeName, typeof(GameObject));
+				var o = (GameObject)Object.Instantiate(a);
+				o.name = a.name;
+				return o;
+			}
 			var t = FindType(componentTypeName) ?? throw new ArgumentException("No component type named " + componentTypeName);
 			var g = new GameObject(t.Name, false);
 			Placeholders.Fill(g.AddNew(t), 0);
@@ -108,6 +117,7 @@ namespace UnityEngine
 			Application.loadedLevelName = "";
 			Time.Reset();
 			Resources.cache.Clear();
+			Physics.touching.Clear();
 			PlayerPrefs.Reload();
 		}
 

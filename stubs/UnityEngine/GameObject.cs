@@ -57,6 +57,8 @@ namespace UnityEngine
 			building = this;
 			try
 			{
+				foreach (RequireComponent r in t.GetCustomAttributes(typeof(RequireComponent), true))
+					if (GetComponent(r.type) == null) AddNew(r.type);
 				var c = (Component)Activator.CreateInstance(t, true);
 				comps.Add(c);
 				if (c is MonoBehaviour m && !asset) Engine.behaviours.Add(m);

@@ -1,4 +1,4 @@
-// Plain stand-in for the Unity engine's Time, Debug, Screen, SystemInfo, Input and attributes (no device: no input arrives).
+// Plain stand-in for the Unity engine's Time, Debug, Screen, SystemInfo, Input and attributes (no device: only the keys that the Player or a test presses).
 using System;
 using System.IO;
 
@@ -58,11 +58,21 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		public static bool GetKey(KeyCode key) => false;
+		// keys held down: the Player's "key" command and tests press them (stand-in only, not Unity API)
+		public static readonly System.Collections.Generic.HashSet<KeyCode> held = new System.Collections.Generic.HashSet<KeyCode>();
+		public static bool GetKey(KeyCode key) => held.Contains(key);
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class SerializeField : Attribute { }
+
+	// the engine adds the required component first, as Unity does (tk2d's meshes need their renderer)
+	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+	public sealed class RequireComponent : Attribute
+	{
+		public readonly Type type;
+		public RequireComponent(Type type) { this.type = type; }
+	}
 
 	[AttributeUsage(AttributeTargets.Field)]
 	public sealed class RangeAttribute : Attribute

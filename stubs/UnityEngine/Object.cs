@@ -52,7 +52,10 @@ namespace UnityEngine
 					if (type.IsInstanceOfType(g)) r.Add(g);
 					foreach (var c in g.comps) if (type.IsInstanceOfType(c)) r.Add(c);
 				}
-			return r.ToArray();
+			// An array of the asked type, as Unity's, so that callers may cast it to T[].
+			var a = typeof(Object).IsAssignableFrom(type) ? (Object[])Array.CreateInstance(type, r.Count) : new Object[r.Count];
+			r.CopyTo(a);
+			return a;
 		}
 	}
 

@@ -1,4 +1,9 @@
 // Plain stand-in for the Unity engine's Resources and TextAsset: text assets and one-script-a-line prefabs from the Resources folder, blank placeholders for the rest.
+// A prefab line may also be "a/b: Comp Comp (x,y,z)" (a child with its components and local position) or
+// "[a/b:] field = ./c" / "... = ." / "... = Prefabs/x" (a field of the components of the object, or of its child a/b,
+// wired to a child, to the object itself or to a prefab, or left empty with "null"; an array field gets that one
+// element, or N of it with "*N" (N default values for an array of colours and the like); a number, bool, string or
+// (x,y,z) field gets that value).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -72,6 +77,23 @@ namespace UnityEngine
 			return Blank(name, type, prefab == null ? null : File.ReadAllLines(prefab));
 		}
 
+		static Vector3 Vec(string s)
+		{
+			var v = s.Trim().TrimStart('(').TrimEnd(')').Split(',').Select(x => float.Parse(x, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+			return new Vector3(v[0], v[1], v[2]);
+		}
+
+		static GameObject Child(GameObject g, string path)
+		{
+			foreach (var n in path.Split('/', StringSplitOptions.RemoveEmptyEntries))
+			{
+				var t = g.tr.Find(n);
+				if (t == null) { var c = new GameObject(n, true); c.tr.SetParent(g.tr, false); t = c.tr; }
+				g = t.gameObject;
+			}
+			return g;
+		}
+
 		internal static Object Blank(string name, Type type, string[] prefabLines)
 		{
 			bool comp = typeof(Component).IsAssignableFrom(type);
@@ -79,15 +101,54 @@ namespace UnityEngine
 			{
 				var g = new GameObject(name, true);
 				var added = new List<Component>();
+				var wires = new List<string[]>();
 				foreach (var line in prefabLines ?? new string[0])
 				{
 					var cn = line.Trim();
 					if (cn == "" || cn.StartsWith("#")) continue;
-					var t = Engine.FindType(cn);
-					if (t == null || !typeof(Component).IsAssignableFrom(t)) Debug.LogWarning("Prefab " + name + ": no component type " + cn);
-					else if (t != typeof(Transform)) added.Add(g.AddNew(t));
+					if (cn.Contains(" = ")) { wires.Add(cn.Split(" = ")); continue; }
+					var on = g;
+					if (cn.Contains(':'))
+					{
+						// "a/b: Comp Comp (x,y,z)": a child object with its components and local position
+						var parts = cn.Split(':', 2);
+						on = Child(g, parts[0].Trim());
+						cn = parts[1].Trim();
+						int p = cn.IndexOf('(');
+						if (p >= 0)
+						{
+							on.tr.localPosition = Vec(cn.Substring(p));
+							cn = cn.Substring(0, p);
+						}
+					}
+					foreach (var n in cn.Split(' ', StringSplitOptions.RemoveEmptyEntries))
+					{
+						var t = Engine.FindType(n);
+						if (t == null || !typeof(Component).IsAssignableFrom(t)) Debug.LogWarning("Prefab " + name + ": no component type " + n);
+						else if (t != typeof(Transform)) added.Add(on.AddNew(t));
+					}
 				}
 				if (comp && g.GetComponent(type) == null && !type.IsAbstract && type != typeof(Transform)) added.Add(g.AddNew(type));
+				// the wires (see the head of the file), once the components are there
+				foreach (var w in wires)
+					foreach (var c in (w[0].Contains(':') ? Child(g, w[0].Split(':')[0].Trim()) : g).comps)
+					{
+						var f = c.GetType().GetField(w[0].Split(':').Last().Trim(), System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+						if (f == null) continue;
+						var src = w[1].Trim();
+						if (src == "null") { Placeholders.Empty.Add((c, f.Name)); break; }
+						if (f.FieldType.IsPrimitive || f.FieldType == typeof(string)) { f.SetValue(c, Convert.ChangeType(src, f.FieldType, System.Globalization.CultureInfo.InvariantCulture)); break; }
+						if (f.FieldType == typeof(Vector3)) { f.SetValue(c, Vec(src)); break; }
+						int k = src.LastIndexOf('*'), count = k > 0 ? int.Parse(src.Substring(k + 1)) : 1;
+						if (k > 0) src = src.Substring(0, k);
+						var ft = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
+						if (f.FieldType.IsArray && ft.IsValueType) { f.SetValue(c, Array.CreateInstance(ft, count)); break; }
+						Object o = src == "." ? g : src.StartsWith("./") ? Child(g, src.Substring(2)) : Load(src, ft == typeof(Transform) ? typeof(GameObject) : ft);
+						if (o is GameObject wg && ft != typeof(GameObject)) o = ft == typeof(Transform) ? wg.tr : wg.GetComponent(ft);
+						if (f.FieldType.IsArray) { var a = Array.CreateInstance(ft, count); for (int i = 0; i < count; i++) a.SetValue(o, i); f.SetValue(c, a); }
+						else f.SetValue(c, o);
+						break;
+					}
 				foreach (var c in added) Placeholders.Fill(c, 0);
 				return comp ? g.GetComponent(type) : g;
 			}
@@ -106,13 +167,20 @@ namespace UnityEngine
 	{
 		static readonly Type[] blanks = { typeof(Texture), typeof(Texture2D), typeof(Material), typeof(AudioClip), typeof(AnimationClip), typeof(Mesh) };
 
+		// fields that a prefab leaves empty ("field = null"): no placeholder
+		internal static readonly HashSet<(Component, string)> Empty = new HashSet<(Component, string)>();
+
 		internal static void Fill(Component c, int depth)
 		{
 			for (var t = c.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component) && t != null; t = t.BaseType)
 				foreach (var f in t.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
 				{
-					if (!Cloner.Serialized(f) || f.GetValue(c) != null) continue;
+					if (!Cloner.Serialized(f) || f.GetValue(c) != null || Empty.Contains((c, f.Name))) continue;
 					var ft = f.FieldType;
+					// as Unity's serializer does, a serialized string, array or list is never null
+					if (ft == typeof(string)) { f.SetValue(c, ""); continue; }
+					if (ft.IsArray) { f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0)); continue; }
+					if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) { f.SetValue(c, Activator.CreateInstance(ft)); continue; }
 					if (blanks.Contains(ft))
 					{
 						var o = Resources.Blank(f.Name, ft, null);

@@ -32,6 +32,7 @@ public class tk2dSpriteCollectionData : MonoBehaviour
 	}
 }
 
+[RequireComponent(typeof(MeshRenderer))]
 public class tk2dBaseSprite : MonoBehaviour
 {
 	tk2dSpriteCollectionData collection;

@@ -1,0 +1,6 @@
+// Last value yielded by AssetBundleLoaderManager.downloadAssetBundle.
+public enum AssetBundleLoadState
+{
+	DONE,
+	ERROR
+}

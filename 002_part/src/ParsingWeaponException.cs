@@ -1,0 +1,8 @@
+using System;
+
+public class ParsingWeaponException : Exception
+{
+	public ParsingWeaponException(string message) : base(message)
+	{
+	}
+}
