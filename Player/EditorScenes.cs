@@ -1,7 +1,18 @@
-// What the scene files of ServerMaps and the editors hold beyond their root components (the Player's part, as
+// What the scene files of main, ServerMaps and the editors hold beyond their root components (the Player's part, as
 // Scenes.Roots): the templates that the game clones, with their scripts and their links to the scene's
 // controller, and the tap targets the editors need. A root of the scene, built after the controller.
 using UnityEngine;
+
+// The main menu's options panel is the scene's options panel.
+public class MainScene : MonoBehaviour
+{
+	void Awake()
+	{
+		MenuControl menu = FindObjectOfType<MenuControl>();
+		Destroy(menu.ui_options);
+		menu.ui_options = GameObject.Find("ui_options");
+	}
+}
 
 public class ServerMapsScene : MonoBehaviour
 {

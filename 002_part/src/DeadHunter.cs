@@ -205,6 +205,10 @@ public class DeadHunter : MonoBehaviour {
 		int segundos = (int)ConvertTime.convert_seconds(ahora);
 		if(!EncryptedPlayerPrefs.HasKey("install_date")){
 			EncryptedPlayerPrefs.SetInt("install_date", segundos);
+			// A new save starts with INITIAL_CONTENT's balances.
+			SaveLoadData.saveInt("money", INITIAL_CONTENT.MONEY);
+			SaveLoadData.saveInt("gold", INITIAL_CONTENT.GOLD);
+			SaveLoadData.saveFloat("rank", INITIAL_CONTENT.RANK);
 		}
 		actualday = segundos / 86400 - EncryptedPlayerPrefs.GetInt("install_date", segundos) / 86400;
 		dayslogged = SaveLoadData.loadInt("dias_consecutivos", 0);

@@ -11,20 +11,11 @@ public class ScreenCapture : MonoBehaviour {
 	public static string loggerfile = "logger";
 	public static string filepath = string.Empty;
 
-	// Same folders as ExploradorLogger.
-	public static void checkpath(){
-		if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer) {
-			filepath = Application.persistentDataPath + "/";
-		} else if (Application.platform == RuntimePlatform.WindowsPlayer) {
-			filepath = Application.dataPath + "/";
-		} else {
-			filepath = Application.dataPath + "/Resources/";
-		}
-	}
-
 	static string path(){
 		if (filepath == string.Empty) {
-			checkpath ();
+			// Same folder as ExploradorLogger.
+			ExploradorLogger.checkpath ();
+			filepath = ExploradorLogger.filepath;
 			Directory.CreateDirectory(filepath);
 		}
 		return filepath + loggerfile + ".txt";

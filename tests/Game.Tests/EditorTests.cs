@@ -12,10 +12,8 @@ public class EditorTests : GameTest
 	{
 		if (Directory.Exists(Local)) Directory.Delete(Local, true);
 		DeadHunter.TestScene = string.Empty;
-		DeadHunter.is_ui_window_opened = false;
 		ServerMaps.newemptymission = false;
 		DeadHunter.MODE_LEVEL_EDITOR = DeadHunter.MODE_LEVEL_LOCAL_EDITOR = DeadHunter.MODE_TEST_LOCALMISSION = false;
-		Scenes.Register();
 	}
 
 	static ServerMapsRequest OpenList()

@@ -331,10 +331,8 @@ public class ExplorerTests : GameTest
 	[Fact]
 	public void TheMissionAndUpgradeScreenTutorialsShowOnTheirConditions()
 	{
-		WeaponsManager.weapons_loaded = false;
 		LoadMission.last_map_played = 0;
 		DeadHunter.MODE_EXTREME = false;
-		Scenes.Register();
 		SaveLoadData.saveInt("last_mission_number_unblocked", 2);
 		Application.LoadLevel("missions");
 		Engine.Run(0.2f);

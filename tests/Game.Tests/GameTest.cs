@@ -5,7 +5,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Every test starts on an empty engine and an empty save, in a data folder of the test run.
+// Every test starts on an empty engine and an empty save, in a data folder of the test run, with the Player's scenes.
 public abstract class GameTest : IDisposable
 {
 	static GameTest()
@@ -20,6 +20,9 @@ public abstract class GameTest : IDisposable
 	{
 		Engine.Reset();
 		PlayerPrefs.DeleteAll();
+		WeaponsManager.weapons_loaded = false;
+		DeadHunter.is_ui_window_opened = false;
+		Scenes.Register();
 		Console.SetOut(Output);
 	}
 

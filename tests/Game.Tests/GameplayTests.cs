@@ -8,15 +8,12 @@ public class GameplayTests : GameTest
 {
 	public GameplayTests()
 	{
-		WeaponsManager.weapons_loaded = false;
 		WeaponsManager.id_arma_selected = -1;
 		DeadHunter.MODE_BONUS = DeadHunter.MODE_MULTIPLAYER = DeadHunter.MODE_MULTIPLAYER_ISZOMBIE = false;
 		DeadHunter.MODE_TEST_LOCALMISSION = DeadHunter.MODE_EXTREME = DeadHunter.MODE_EXTREMEv2 = false;
-		DeadHunter.is_ui_window_opened = false;
 		DeadHunter.status_game = 0;
 		Time.timeScale = 1;
 		UnityEngine.Random.seed = 7;
-		Scenes.Register();
 	}
 
 	string Out => Output.ToString();

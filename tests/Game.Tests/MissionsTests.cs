@@ -8,14 +8,11 @@ public class MissionsTests : GameTest
 {
 	public MissionsTests()
 	{
-		WeaponsManager.weapons_loaded = false;
 		WeaponsManager.id_arma_selected = -1;
 		LoadMission.last_map_played = 0;
-		DeadHunter.is_ui_window_opened = false;
 		DeadHunter.hasupdateeweapon = false;
 		DeadHunter.show_note_unlocked = 0;
 		DeadHunter.MODE_EXTREME = DeadHunter.MODE_EXTREMEv2 = DeadHunter.MODE_LEVEL_LOADFROMRESOURCES = false;
-		Scenes.Register();
 	}
 
 	string Out => Output.ToString();

@@ -12,6 +12,7 @@ public class StartTests : GameTest
 		Assert.Contains("[text] Intro/loading_text: LOADING...", Output.ToString());
 		Assert.True(EncryptedPlayerPrefs.HasKey("install_date"));
 		Assert.Equal(1, PlayerPrefs.GetInt("sesiones"));
+		Assert.Equal(INITIAL_CONTENT.MONEY, SaveLoadData.loadInt("money", 0));
 	}
 
 	[Fact]

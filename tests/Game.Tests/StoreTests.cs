@@ -15,8 +15,7 @@ public class StoreTests : GameTest, IDisposable
 	public StoreTests()
 	{
 		IAPManager.IAPlist_PRE_loaded = IAPManager.IAPlist_loaded = false;
-		WeaponsManager.weapons_loaded = false;
-		DeadHunter.is_ui_window_opened = DeadHunter.starterlastopportunidad = false;
+		DeadHunter.starterlastopportunidad = false;
 		DeadHunter.contadorsegundosjugados = 0;
 		// Objects of earlier tests were reset without OnDisable: their billing and pack handlers are dropped here.
 		foreach (FieldInfo f in typeof(GoogleIABManager).GetFields(BindingFlags.NonPublic | BindingFlags.Static).Concat(typeof(IAPManager).GetFields(BindingFlags.NonPublic | BindingFlags.Static)))

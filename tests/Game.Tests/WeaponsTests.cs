@@ -7,9 +7,7 @@ public class WeaponsTests : GameTest
 {
 	public WeaponsTests()
 	{
-		WeaponsManager.weapons_loaded = false;
 		WeaponsManager.id_arma_selected = -1;
-		DeadHunter.is_ui_window_opened = false;
 		DeadHunter.MODE_LEVEL_TEST = false;
 		DeadHunter.shop_show_id_weapon = 0;
 		WeaponsManager.id_arma_primaria = 0;
@@ -249,7 +247,6 @@ public class WeaponsTests : GameTest
 	public void ASecretBoxInAMissionOpensItsPrizeAndResumesThePlay()
 	{
 		SaveLoadData.saveInt("money", 100);
-		Scenes.Register();
 		Application.LoadLevel("missions");
 		Engine.Run(1f);
 		Application.LoadLevel("room");
