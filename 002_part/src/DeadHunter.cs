@@ -172,7 +172,12 @@ public class DeadHunter : MonoBehaviour {
 	public static string URLLevel = string.Empty;
 	public static string TestScene = string.Empty;
 
+	float inicio_contador;
+
 	IEnumerator Start () {
+		// Stays through every scene to count the played time.
+		DontDestroyOnLoad(gameObject);
+		inicio_contador = Time.realtimeSinceStartup;
 		contar_dias(DateTime.Now);
 		// The built-in or saved config, then the server's if it is newer (ServerData).
 		ServerData.checkLocalPath();
@@ -180,6 +185,17 @@ public class DeadHunter : MonoBehaviour {
 		yield return StartCoroutine(ServerData.GetServerData());
 		cargar_opciones();
 		Application.LoadLevel("main");
+	}
+
+	// This session's played seconds (contadorsegundosjugados), added to the saved "timeplayed" once a
+	// minute: the starter pack's window is measured in both.
+	void Update () {
+		contadorsegundosjugados = (int)(Time.realtimeSinceStartup - inicio_contador);
+		if(contadorsegundosjugados >= 60){
+			PlayerPrefs.SetInt("timeplayed", PlayerPrefs.GetInt("timeplayed", 0) + contadorsegundosjugados);
+			inicio_contador += contadorsegundosjugados;
+			contadorsegundosjugados = 0;
+		}
 	}
 
 	/// <summary>

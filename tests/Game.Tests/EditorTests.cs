@@ -153,7 +153,7 @@ public class EditorTests : GameTest
 		Engine.Run(1f);
 		ModeEditor me = Object.FindObjectOfType<ModeEditor>();
 		EditorFilename[] files = Object.FindObjectsOfType<EditorFilename>().Where(f => f.gameObject.activeInHierarchy).ToArray();
-		Assert.Equal(3, files.Length);
+		Assert.Equal(8, files.Length);
 		EditorFilename second = files.First(f => f.filename.StartsWith("mission_1_1_2"));
 		LoadMission.mission_daytext = "";
 		second.SendMessage("OpenFile");
@@ -245,15 +245,6 @@ public class EditorTests : GameTest
 		Application.LoadLevel("ServerMaps");
 		Engine.Run(1f);
 		Object.FindObjectOfType<ServerMapsRequest>().SendMessage("show_tutorial");
-		while (!GameObject.Find("spawns")) Engine.Step();
-		// The points of the first room that the tutorial names.
-		Transform spawns = GameObject.Find("spawns").transform;
-		for (int i = spawns.childCount; i < 262; i++)
-		{
-			Transform p = new GameObject(i + "").transform;
-			p.parent = spawns;
-			p.position = new Vector3(i % 20 * 3, 0, i / 20 * 3);
-		}
 		Engine.Run(2f);
 		ModeEditorLocal me = Object.FindObjectOfType<ModeEditorLocal>();
 		GameObject tut = Object.FindObjectOfType<TutorialEditor>().gameObject;

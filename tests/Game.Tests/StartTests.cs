@@ -16,6 +16,16 @@ public class StartTests : GameTest
 	}
 
 	[Fact]
+	public void PlayedTimeIsCountedAndSavedEveryMinute()
+	{
+		Scenes.Start(3f);
+		Assert.InRange(DeadHunter.contadorsegundosjugados, 2, 3);
+		Engine.Run(60f);
+		Assert.InRange(PlayerPrefs.GetInt("timeplayed"), 60, 61);
+		Assert.InRange(DeadHunter.contadorsegundosjugados, 2, 3);
+	}
+
+	[Fact]
 	public void SavedValuesSurviveARestart()
 	{
 		SaveLoadData.saveInt("coins", 120, true);
