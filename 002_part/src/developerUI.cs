@@ -56,21 +56,26 @@ public class developerUI : MonoBehaviour {
 		}
 		Application.LoadLevel("main");			
 	}
-	void add10minutes_explorer()
+	// The key of the explorer on the board (explorer 1 when none is shown).
+	string explorer_key(string key)
 	{
 		ExploradorScript explorador = GameObject.FindObjectOfType<ExploradorScript>();
-		int id = explorador ? explorador.ExplorerID : 1;
+		return key + (explorador ? explorador.ExplorerID : 1);
+	}
+
+	void add10minutes_explorer()
+	{
 		// When the key is missing, the default is now in seconds, so the result lands ten minutes
 		// in the past. For example, now = 1000000 is stored as 999400.
-		int starttime=PlayerPrefs.GetInt("boy_starttime"+id,(int)ConvertTime.convert_seconds(System.DateTime.Now) );
+		int starttime=PlayerPrefs.GetInt(explorer_key("boy_starttime"),(int)ConvertTime.convert_seconds(System.DateTime.Now) );
 		// Moving the stored start time back by 600 seconds makes ten minutes look elapsed, without
 		// touching the device clock.
 		starttime = starttime - 600;
-		PlayerPrefs.SetInt("boy_starttime"+id,starttime);
+		PlayerPrefs.SetInt(explorer_key("boy_starttime"),starttime);
 
-		int lastlogintime=PlayerPrefs.GetInt("boy_lastlogintime"+id,(int)ConvertTime.convert_seconds(System.DateTime.Now) );
+		int lastlogintime=PlayerPrefs.GetInt(explorer_key("boy_lastlogintime"),(int)ConvertTime.convert_seconds(System.DateTime.Now) );
 		lastlogintime = lastlogintime - 600;
-		PlayerPrefs.SetInt("boy_lastlogintime"+id,lastlogintime);
+		PlayerPrefs.SetInt(explorer_key("boy_lastlogintime"),lastlogintime);
 
 		//recalcular esto en el script del tablón
 		ExploradorScript exploradorScript = GameObject.FindObjectOfType<ExploradorScript>();
@@ -83,16 +88,14 @@ public class developerUI : MonoBehaviour {
 
 	void add60minutes_explorer()
 	{
-		ExploradorScript explorador = GameObject.FindObjectOfType<ExploradorScript>();
-		int id = explorador ? explorador.ExplorerID : 1;
 		// Going back 3600 seconds makes one hour look elapsed on the start time.
-		int starttime=PlayerPrefs.GetInt("boy_starttime"+id,(int)ConvertTime.convert_seconds(System.DateTime.Now) );
+		int starttime=PlayerPrefs.GetInt(explorer_key("boy_starttime"),(int)ConvertTime.convert_seconds(System.DateTime.Now) );
 		starttime = starttime - 3600;
-		PlayerPrefs.SetInt("boy_starttime"+id,starttime);
+		PlayerPrefs.SetInt(explorer_key("boy_starttime"),starttime);
 
-		int lastlogintime=PlayerPrefs.GetInt("boy_lastlogintime"+id,(int)ConvertTime.convert_seconds(System.DateTime.Now) );
+		int lastlogintime=PlayerPrefs.GetInt(explorer_key("boy_lastlogintime"),(int)ConvertTime.convert_seconds(System.DateTime.Now) );
 		lastlogintime = lastlogintime - 600;
-		PlayerPrefs.SetInt("boy_lastlogintime"+id,lastlogintime);
+		PlayerPrefs.SetInt(explorer_key("boy_lastlogintime"),lastlogintime);
 
 		//recalcular esto en el script del tablón
 		ExploradorScript exploradorScript = GameObject.FindObjectOfType<ExploradorScript>();
@@ -107,16 +110,14 @@ public class developerUI : MonoBehaviour {
 
 	void add24horas_explorer()
 	{
-		ExploradorScript explorador = GameObject.FindObjectOfType<ExploradorScript>();
-		int id = explorador ? explorador.ExplorerID : 1;
 		// Going back 86400 seconds, which is 24 × 3600, makes one full day look elapsed.
-		int starttime=PlayerPrefs.GetInt("boy_starttime"+id,(int)ConvertTime.convert_seconds(System.DateTime.Now) );
+		int starttime=PlayerPrefs.GetInt(explorer_key("boy_starttime"),(int)ConvertTime.convert_seconds(System.DateTime.Now) );
 		starttime = starttime - 86400;
-		PlayerPrefs.SetInt("boy_starttime"+id,starttime);
+		PlayerPrefs.SetInt(explorer_key("boy_starttime"),starttime);
 
-		int lastlogintime=PlayerPrefs.GetInt("boy_lastlogintime"+id,(int)ConvertTime.convert_seconds(System.DateTime.Now) );
+		int lastlogintime=PlayerPrefs.GetInt(explorer_key("boy_lastlogintime"),(int)ConvertTime.convert_seconds(System.DateTime.Now) );
 		lastlogintime = lastlogintime - 600;
-		PlayerPrefs.SetInt("boy_lastlogintime"+id,lastlogintime);
+		PlayerPrefs.SetInt(explorer_key("boy_lastlogintime"),lastlogintime);
 
 		//recalcular esto en el script del tablón
 		ExploradorScript exploradorScript = GameObject.FindObjectOfType<ExploradorScript>();

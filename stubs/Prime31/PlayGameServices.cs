@@ -1,6 +1,7 @@
 // Stands in for the Prime31 Play Game Services plug-in (PlayGameServices, GPGManager, GPGPlayerInfo).
 // Plain stand-in: no Google account is reached. A local player signs in; scores and achievements are kept in memory
-// for this process only. Answers arrive on the next frame, as the plug-in's do.
+// for this process only. Answers arrive on the next frame, as the plug-in's do. The licence check that comes with a
+// sign-in always fails (no licence server stands in).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -20,6 +21,7 @@ public static class PlayGameServices
 		{
 			signedIn = true;
 			GPGManager.authenticationSucceeded(localPlayer.name);
+			GPGManager.licenseCheckFailed();
 		});
 	}
 
@@ -97,6 +99,7 @@ public static class GPGManager
 	public static event Action<string, bool> unlockAchievementSucceededEvent;
 
 	internal static void authenticationSucceeded(string player) { authenticationSucceededEvent?.Invoke(player); }
+	internal static void licenseCheckFailed() { licenseCheckFailedEvent?.Invoke(); }
 	internal static void authenticationFailed(string error) { authenticationFailedEvent?.Invoke(error); }
 	internal static void unlockAchievementFailed(string id, string error) { unlockAchievementFailedEvent?.Invoke(id, error); }
 	internal static void unlockAchievementSucceeded(string id, bool newly) { unlockAchievementSucceededEvent?.Invoke(id, newly); }
