@@ -32,8 +32,8 @@ public class generatorCoins : MonoBehaviour
         masterRem.SetActive(false);
 
         
-        // Only works when the flag equals 1; unset, it is the reward system in use (1 = newnewRewards).
-        int salida = PlayerPrefs.GetInt("newnewRewards", INITIAL_CONTENT.REWARD_SYSTEM);
+        // Only works when the flag equals 1; unset, the event is on, as eventoBeZombie is.
+        int salida = PlayerPrefs.GetInt("newnewRewards", 1);
         if(salida!=1)
         {
             return;
