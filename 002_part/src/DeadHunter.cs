@@ -173,9 +173,12 @@ public class DeadHunter : MonoBehaviour {
 	public static string TestScene = string.Empty;
 
 	float inicio_contador;
+	static DeadHunter contador;
 
 	IEnumerator Start () {
-		// Stays through every scene to count the played time.
+		// Stays through every scene to count the played time; a new start (intro again) takes over.
+		if(contador) Destroy(contador.gameObject);
+		contador = this;
 		DontDestroyOnLoad(gameObject);
 		inicio_contador = Time.realtimeSinceStartup;
 		contar_dias(DateTime.Now);
