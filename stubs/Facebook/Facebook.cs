@@ -1,9 +1,13 @@
 // Stands in for the Facebook SDK for Unity (6.x API: FB, FBResult, and the delegates and HttpMethod of namespace Facebook).
 // Plain stand-in: nothing reaches Facebook. A local player signs in, and the few Graph calls that the game makes (/me,
-// scores, app requests and their deletion) work on a small in-memory store of this process: the local player, the score
-// it posted and the app requests made here. Answers are Graph-shaped JSON and arrive on the next frame, as the SDK's do.
+// scores, app requests and their deletion) work on a small store: the players, the scores they posted and the app
+// requests between them. It is kept in memory, or, with the setting GAME_FACEBOOK_STORE (a file path), in that file, which
+// Player runs with other data folders share: each run signs in as GAME_FACEBOOK_USER (a name; default "Local Player"),
+// and the other players of the file are its friends. Answers are Graph-shaped JSON and arrive on the next frame, as the
+// SDK's do.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Text.Json;
 using Facebook;
@@ -31,11 +35,40 @@ public class FBResult
 
 public static class FB
 {
-	// The stand-in's local player.
-	const string playerId = "1000000000000001", playerName = "Local Player", playerFirstName = "Local", playerEmail = "player@localhost";
-	static int? postedScore;
-	static readonly List<Dictionary<string, object>> requests = new List<Dictionary<string, object>>();
-	static int lastRequest = 1000;
+	class Account { public string id { get; set; } public string name { get; set; } public int? score { get; set; } }
+	class Request { public string id { get; set; } public string data { get; set; } public string message { get; set; } public string from { get; set; } public string to { get; set; } }
+	class Store { public List<Account> users { get; set; } = new List<Account>(); public List<Request> requests { get; set; } = new List<Request>(); public int lastRequest { get; set; } = 1000; }
+
+	static Store memory = new Store();
+
+	static string storePath => Environment.GetEnvironmentVariable("GAME_FACEBOOK_STORE");
+	static string playerName => Environment.GetEnvironmentVariable("GAME_FACEBOOK_USER") is string name && name.Length > 0 ? name : "Local Player";
+
+	static Store load()
+	{
+		if (string.IsNullOrEmpty(storePath))
+			return memory;
+		return File.Exists(storePath) ? JsonSerializer.Deserialize<Store>(File.ReadAllText(storePath)) : new Store();
+	}
+
+	static void save(Store store)
+	{
+		if (!string.IsNullOrEmpty(storePath))
+			File.WriteAllText(storePath, JsonSerializer.Serialize(store));
+	}
+
+	// The local player's account, made on its first sign-in.
+	static Account me(Store store)
+	{
+		Account account = store.users.Find(u => u.name == playerName);
+		if (account == null)
+		{
+			account = new Account { id = (1000000000000001L + store.users.Count).ToString(), name = playerName };
+			store.users.Add(account);
+			save(store);
+		}
+		return account;
+	}
 
 	public static bool IsInitialized { get; private set; }
 	public static bool IsLoggedIn { get; private set; }
@@ -54,7 +87,7 @@ public static class FB
 	{
 		Debug.Log("[FB] Login: " + scope);
 		IsLoggedIn = true;
-		UserId = playerId;
+		UserId = me(load()).id;
 		AccessToken = "stand-in-token";
 		answer(callback, json(new Dictionary<string, object> { { "is_logged_in", true }, { "user_id", UserId }, { "access_token", AccessToken } }), null);
 	}
@@ -83,19 +116,17 @@ public static class FB
 			answer(callback, null, "not logged in");
 			return;
 		}
-		// Without recipients the SDK shows a friend picker; the stand-in has no friends to pick, so the dialog is cancelled.
+		// Without recipients the SDK shows a friend picker; the stand-in has no picker, so the dialog is cancelled.
 		if (to == null || to.Length == 0)
 		{
 			answer(callback, json(new Dictionary<string, object> { { "cancelled", true } }), null);
 			return;
 		}
-		string request = (++lastRequest).ToString();
+		Store store = load();
+		string request = (++store.lastRequest).ToString();
 		foreach (string recipient in to)
-			requests.Add(new Dictionary<string, object>
-			{
-				{ "id", request + "_" + recipient }, { "data", data }, { "message", message },
-				{ "from", user(UserId) }, { "to", user(recipient) },
-			});
+			store.requests.Add(new Request { id = request + "_" + recipient, data = data, message = message, from = UserId, to = recipient });
+		save(store);
 		answer(callback, json(new Dictionary<string, object> { { "request", request }, { "to", to } }), null);
 	}
 
@@ -121,13 +152,15 @@ public static class FB
 			path = path.Substring(0, q);
 		}
 		path = path.TrimEnd('/');
+		Store store = load();
+		Account player = me(store);
 		if (method == HttpMethod.GET && path == "me")
 		{
 			Dictionary<string, object> profile = new Dictionary<string, object>();
 			foreach (string field in (argument(args, "fields") ?? "id,name").Split(','))
 			{
-				string value = field == "id" ? playerId : field == "name" ? playerName : field == "first_name" ? playerFirstName
-					: field == "email" ? playerEmail : null;
+				string value = field == "id" ? player.id : field == "name" ? player.name : field == "first_name" ? player.name.Split(' ')[0]
+					: field == "email" ? player.name.Split(' ')[0].ToLowerInvariant() + "@localhost" : null;
 				if (value != null)
 					profile[field] = value;
 			}
@@ -136,8 +169,8 @@ public static class FB
 		if (method == HttpMethod.GET && (path == "app/scores" || path == "me/scores"))
 		{
 			List<object> scores = new List<object>();
-			if (postedScore.HasValue)
-				scores.Add(new Dictionary<string, object> { { "score", postedScore.Value }, { "user", user(playerId) } });
+			foreach (Account account in store.users.Where(u => u.score.HasValue && (path == "app/scores" || u == player)).OrderByDescending(u => u.score))
+				scores.Add(new Dictionary<string, object> { { "score", account.score.Value }, { "user", user(store, account.id) } });
 			return json(new Dictionary<string, object> { { "data", scores } });
 		}
 		if (method == HttpMethod.POST && path == "me/scores")
@@ -146,7 +179,8 @@ public static class FB
 			int score;
 			if (form != null && form.TryGetValue("score", out value) && int.TryParse(value, out score))
 			{
-				postedScore = score;
+				player.score = score;
+				save(store);
 				return json(new Dictionary<string, object> { { "success", true } });
 			}
 			error = "a score is required";
@@ -154,13 +188,17 @@ public static class FB
 		}
 		if (method == HttpMethod.GET && path == "me/apprequests")
 		{
-			List<object> mine = requests.Where(r => (string)((Dictionary<string, object>)r["to"])["id"] == UserId).ToList<object>();
+			List<object> mine = store.requests.Where(r => r.to == player.id).Select(r => (object)new Dictionary<string, object>
+				{ { "id", r.id }, { "data", r.data }, { "message", r.message }, { "from", user(store, r.from) }, { "to", user(store, r.to) } }).ToList();
 			return json(new Dictionary<string, object> { { "data", mine } });
 		}
 		if (method == HttpMethod.DELETE && path.Length > 0 && path.IndexOf('/') < 0)
 		{
-			if (requests.RemoveAll(r => (string)r["id"] == path) > 0)
+			if (store.requests.RemoveAll(r => r.id == path) > 0)
+			{
+				save(store);
 				return json(new Dictionary<string, object> { { "success", true } });
+			}
 			error = "unknown object: " + path;
 			return null;
 		}
@@ -176,9 +214,9 @@ public static class FB
 		return null;
 	}
 
-	static Dictionary<string, object> user(string id)
+	static Dictionary<string, object> user(Store store, string id)
 	{
-		return new Dictionary<string, object> { { "id", id }, { "name", id == playerId ? playerName : id } };
+		return new Dictionary<string, object> { { "id", id }, { "name", store.users.Find(u => u.id == id)?.name ?? id } };
 	}
 
 	static string json(object value)

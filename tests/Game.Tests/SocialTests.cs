@@ -44,7 +44,7 @@ public class SocialTests : GameTest
 		Login(fb);
 		Assert.Equal(FB.UserId, FBParameters.userId);
 		Assert.Equal("Local", FBParameters.userName);
-		Assert.Equal("player@localhost", FBParameters.email);
+		Assert.Equal("local@localhost", FBParameters.email);
 		Assert.Equal(1, PlayerPrefs.GetInt("fb_publish"));
 		Assert.Equal(1, PlayerPrefs.GetInt("fblogged"));
 		Assert.Equal(10, SaveLoadData.loadInt("gold", 0));
