@@ -36,8 +36,8 @@ public class DeadHunter : MonoBehaviour {
 	// TELEMETRIA / DEPURACION
 	public static bool ALLOW_LOGGER = false;
 	public static bool sendGA = true;
-	public static bool REGISTRY_METRICAS_LOCALLY = false;
-	public static bool doBackup = false;
+	public static bool REGISTRY_METRICAS_LOCALLY = true;
+	public static bool doBackup = true;
 	public static string ultima_pantalla_visitada = string.Empty;
 
 	// OPCIONES (las que guardan options y button_onoff)
@@ -182,6 +182,8 @@ public class DeadHunter : MonoBehaviour {
 		DontDestroyOnLoad(gameObject);
 		inicio_contador = Time.realtimeSinceStartup;
 		contar_dias(DateTime.Now);
+		// The saved backup is read back after a new save's balances: its rank keeps a lower game from overwriting it.
+		if(doBackup) Backup.Backup_load_from_file();
 		// The built-in or saved config, then the server's if it is newer (ServerData).
 		ServerData.checkLocalPath();
 		ServerData.getLocalData();

@@ -38,6 +38,9 @@ public class ui_resultado : MonoBehaviour {
 			SaveLoadData.saveInt("money",SaveLoadData.loadInt("money",0) + monedas,true);
 		}
 		Metricas.played_monedas_ganadas = monedas;
+		// The mission's line of the local play log.
+		Metricas.checkpath();
+		Metricas.add_datos_to_file();
 
 		titulo_text.text = LoadLanguage.gettext(win ? "COMPLETED!" : "MISSION FAILED");
 		titulo_text.Commit();

@@ -86,6 +86,10 @@ public class GameplayTests : GameTest
 		Assert.Equal(2, SaveLoadData.loadInt("last_diary_day_unblocked_1", 0));
 		Assert.Equal(1, SaveLoadData.loadInt("partidasjugadas", 0));
 		Assert.Equal(2, SaveLoadData.loadInt("zombies_killed", 0));
+		// The mission's line of the local play log: region 1, diary, mission 1, won, coins.
+		string[] log = File.ReadAllLines(Metricas.filepath + Metricas.myfilename);
+		Assert.StartsWith("1;1;1;1;", log[log.Length - 1]);
+		Assert.Contains(";" + coins + ";", log[log.Length - 1]);
 		res.gameObject.SendMessage("siguiente");
 		Engine.Run(1f);
 		Assert.Equal("missions", Application.loadedLevelName);

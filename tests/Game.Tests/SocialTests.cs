@@ -276,22 +276,22 @@ public class SocialTests : GameTest
 		Metricas.checkpath();
 		string log = Metricas.filepath + Metricas.myfilename;
 		File.Delete(log);
-		Metricas.add_refill_energy_to_file();
-		Assert.False(File.Exists(log));
-		DeadHunter.REGISTRY_METRICAS_LOCALLY = true;
+		DeadHunter.REGISTRY_METRICAS_LOCALLY = false;
 		try
 		{
-			Metricas.played_region = 2;
-			Metricas.add_datos_to_file();
-			Metricas.add_compra_arma_to_file("COLT", 500);
-			Metricas.add_mejora_to_file("COLT", "power", 2, 300);
 			Metricas.add_refill_energy_to_file();
 		}
 		finally
 		{
-			DeadHunter.REGISTRY_METRICAS_LOCALLY = false;
-			Metricas.resetall();
+			DeadHunter.REGISTRY_METRICAS_LOCALLY = true;
 		}
+		Assert.False(File.Exists(log));
+		Metricas.played_region = 2;
+		Metricas.add_datos_to_file();
+		Metricas.add_compra_arma_to_file("COLT", 500);
+		Metricas.add_mejora_to_file("COLT", "power", 2, 300);
+		Metricas.add_refill_energy_to_file();
+		Metricas.resetall();
 		string[] lines = File.ReadAllLines(log);
 		Assert.Equal(5, lines.Length);
 		Assert.StartsWith("region;type_mission;", lines[0]);
