@@ -30,7 +30,8 @@ public class AutoFireCS : MonoBehaviour {
 	createmutantes mycreatemutantes;
 
 	void Awake () {
-		mytransform = transform;
+		// The aim, along which ModeTutorial looks for a zombie in sight.
+		mytransform = player;
 	}
 
 	void Start () {
@@ -68,7 +69,18 @@ public class AutoFireCS : MonoBehaviour {
 		empezado = true;
 		endgame = false;
 		isfiring = false;
-		if(mycreatemutantes && DeadHunter.status_game != 2) {
+		// Region 1's diary days 1-8 each teach with their in-game tutorial, the first time that day is reached; the
+		// first one starts the zombies itself, once the player has found one and pressed fire.
+		int tut = LoadMission.number_mission;
+		bool primero = false;
+		if(LoadMission.mission_map == 1 && LoadMission.mission_type == 1 && tut <= 8 && tut > DeadHunter.tutorial_status
+			&& !DeadHunter.MODE_TEST_LOCALMISSION) {
+			GameObject obj = Instantiate(Resources.Load("Prefabs/MODE_TUTORIAL")) as GameObject;
+			obj.name = "MODE_TUTORIAL";
+			obj.GetComponent<ModeTutorial>().ActivarTutorialGame(tut);
+			primero = tut == 1 && DeadHunter.tutorial_status == 1;
+		}
+		if(mycreatemutantes && DeadHunter.status_game != 2 && !primero) {
 			mycreatemutantes.activarZombies();
 		}
 		Metricas.played_tiempo_inicial = Time.time;

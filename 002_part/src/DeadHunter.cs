@@ -230,6 +230,8 @@ public class DeadHunter : MonoBehaviour {
 			SaveLoadData.saveInt("money", INITIAL_CONTENT.MONEY);
 			SaveLoadData.saveInt("gold", INITIAL_CONTENT.GOLD);
 			SaveLoadData.saveFloat("rank", INITIAL_CONTENT.RANK);
+			// The upgrade screen's tutorial is owed until its first visit (MejoraArmaMenuControl.check_tutorial).
+			SaveLoadData.saveInt("show_improve_tutorial", INITIAL_CONTENT.IMPROVE_TUTORIAL);
 		}
 		actualday = segundos / 86400 - EncryptedPlayerPrefs.GetInt("install_date", segundos) / 86400;
 		dayslogged = SaveLoadData.loadInt("dias_consecutivos", 0);

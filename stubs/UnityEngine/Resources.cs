@@ -3,7 +3,7 @@
 // "[a/b:] field = ./c" / "... = ." / "... = Prefabs/x" (a field of the components of the object, or of its child a/b,
 // wired to a child, to the object itself or to a prefab, or left empty with "null"; an array field gets that one
 // element, or N of it with "*N" (N default values for an array of colours and the like); a number, bool, string or
-// (x,y,z) field gets that value).
+// (x,y,z) field gets that value). "[a/b:] layer = N" puts the object and its children on layer N.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -130,6 +130,9 @@ namespace UnityEngine
 				}
 				if (comp && g.GetComponent(type) == null && !type.IsAbstract && type != typeof(Transform)) added.Add(g.AddNew(type));
 				// the wires (see the head of the file), once the components are there
+				foreach (var w in wires.Where(w => w[0].Split(':').Last().Trim() == "layer"))
+					foreach (var t in (w[0].Contains(':') ? Child(g, w[0].Split(':')[0].Trim()) : g).GetComponentsInChildren<Transform>(true))
+						t.gameObject.layer = int.Parse(w[1]);
 				foreach (var w in wires)
 					foreach (var c in (w[0].Contains(':') ? Child(g, w[0].Split(':')[0].Trim()) : g).comps)
 					{
@@ -139,6 +142,7 @@ namespace UnityEngine
 						if (src == "null") { Placeholders.Empty.Add((c, f.Name)); break; }
 						if (f.FieldType.IsPrimitive || f.FieldType == typeof(string)) { f.SetValue(c, Convert.ChangeType(src, f.FieldType, System.Globalization.CultureInfo.InvariantCulture)); break; }
 						if (f.FieldType == typeof(Vector3)) { f.SetValue(c, Vec(src)); break; }
+						if (f.FieldType == typeof(LayerMask)) { f.SetValue(c, (LayerMask)int.Parse(src)); break; }
 						int k = src.LastIndexOf('*'), count = k > 0 ? int.Parse(src.Substring(k + 1)) : 1;
 						if (k > 0) src = src.Substring(0, k);
 						var ft = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;

@@ -362,17 +362,6 @@ public class ExplorerTests : GameTest
 	{
 		DeadHunter.MODE_LEVEL_TEST = DeadHunter.MODE_EXTREME = false;
 		var player = Engine.CreateSceneObject("Prefabs/PlayerAndCamerasPrefab");
-		foreach (string b in new[] { "btn_left", "btn_right", "btn_extras/btn_radar" })
-		{
-			Transform t = player.transform.Find("CameraGUI");
-			foreach (string n in b.Split('/'))
-			{
-				var c = t.Find(n) ?? new GameObject(n).transform;
-				c.parent = t;
-				t = c;
-			}
-			t.gameObject.AddComponent<tk2dUIItem>();
-		}
 		var tut = Tutorial(Engine.CreateSceneObject("ModeTutorial").GetComponent<ModeTutorial>());
 		tut.ActivarTutorialGame(8);
 		Assert.Equal(8, SaveLoadData.loadInt("tutorial_status", 0));

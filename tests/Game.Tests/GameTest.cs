@@ -22,6 +22,8 @@ public abstract class GameTest : IDisposable
 		PlayerPrefs.DeleteAll();
 		WeaponsManager.weapons_loaded = false;
 		DeadHunter.is_ui_window_opened = false;
+		// The tutorials skipped (as options does), unless a test starts one.
+		DeadHunter.tutorial_status = 99;
 		Scenes.Register();
 		Console.SetOut(Output);
 	}

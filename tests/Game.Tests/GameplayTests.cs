@@ -96,6 +96,29 @@ public class GameplayTests : GameTest
 	}
 
 	[Fact]
+	public void TheFirstDayTeachesAimZoomAndFireBeforeTheZombiesMoveAndOnlyTheFirstTime()
+	{
+		DeadHunter.tutorial_status = 0;
+		AutoFireCS af = Room();
+		Start(af);
+		Assert.Equal(1, SaveLoadData.loadInt("tutorial_status", 0));
+		Assert.Equal(1, DeadHunter.status_game);
+		Assert.False(af.btn_fire.activeSelf);
+		createmutantes cm = Find<createmutantes>();
+		af.player.LookAt(Person(cm, false).transform.position + Vector3.up);
+		Engine.Run(0.5f);
+		Assert.Contains("has detectado al zombie", Out);
+		af.btn_zoom.GetComponent<tk2dUIItem>().Click();
+		Assert.True(af.btn_fire.activeSelf);
+		af.btn_fire.GetComponent<tk2dUIItem>().Click();
+		Assert.Equal(2, DeadHunter.status_game);
+		// Day 1 again: no tutorial, the zombies start at once.
+		Start(Room());
+		Assert.Equal(2, DeadHunter.status_game);
+		Assert.Null(Find<ModeTutorial>());
+	}
+
+	[Fact]
 	public void ShootingAHumanOrLosingMoreHumansThanTheMissionAllowsLosesTheRound()
 	{
 		AutoFireCS af = Room();
