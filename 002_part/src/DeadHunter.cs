@@ -230,7 +230,13 @@ public class DeadHunter : MonoBehaviour {
 			SaveLoadData.saveInt("money", INITIAL_CONTENT.MONEY);
 			SaveLoadData.saveInt("gold", INITIAL_CONTENT.GOLD);
 			SaveLoadData.saveFloat("rank", INITIAL_CONTENT.RANK);
-			// The upgrade screen's tutorial is owed until its first visit (MejoraArmaMenuControl.check_tutorial).
+			// The two pistols, owned and equipped; the upgrade screen's tutorial is owed until its first visit.
+			SaveLoadData.saveInt("weapon_0_unlocked", INITIAL_CONTENT.WEAPON_0_UNLOCKED);
+			SaveLoadData.saveInt("weapon_1_unlocked", INITIAL_CONTENT.WEAPON_1_UNLOCKED);
+			SaveLoadData.saveInt("status_weapon_0_zoom", INITIAL_CONTENT.STATUS_WEAPON_0_ZOOM);
+			SaveLoadData.saveInt("id_arma_selected", INITIAL_CONTENT.SELECTED_WEAPON_ID);
+			SaveLoadData.saveInt("id_arma_primaria", INITIAL_CONTENT.PRIMARY_WEAPON_ID);
+			SaveLoadData.saveInt("id_arma_secundaria", INITIAL_CONTENT.SECONDARY_WEAPON_ID);
 			SaveLoadData.saveInt("show_improve_tutorial", INITIAL_CONTENT.IMPROVE_TUTORIAL);
 		}
 		actualday = segundos / 86400 - EncryptedPlayerPrefs.GetInt("install_date", segundos) / 86400;

@@ -13,6 +13,9 @@ public class StartTests : GameTest
 		Assert.True(EncryptedPlayerPrefs.HasKey("install_date"));
 		Assert.Equal(1, PlayerPrefs.GetInt("sesiones"));
 		Assert.Equal(INITIAL_CONTENT.MONEY, SaveLoadData.loadInt("money", 0));
+		// The two pistols are owned, and the upgrade screen's tutorial is owed.
+		Assert.Equal((1, 1, 1), (SaveLoadData.loadInt("weapon_0_unlocked", 0), SaveLoadData.loadInt("weapon_1_unlocked", 0),
+			SaveLoadData.loadInt("show_improve_tutorial", 0)));
 	}
 
 	[Fact]
