@@ -182,6 +182,8 @@ public class DeadHunter : MonoBehaviour {
 		DontDestroyOnLoad(gameObject);
 		inicio_contador = Time.realtimeSinceStartup;
 		contar_dias(DateTime.Now);
+		// The reward system in use is on (its flag is read by the events that belong to it, e.g. generatorCoins).
+		PlayerPrefs.SetInt(INITIAL_CONTENT.REWARD_SYSTEMS[INITIAL_CONTENT.REWARD_SYSTEM], 1);
 		// The saved backup is read back after a new save's balances: its rank keeps a lower game from overwriting it.
 		if(doBackup) Backup.Backup_load_from_file();
 		// The built-in or saved config, then the server's if it is newer (ServerData).

@@ -32,8 +32,8 @@ public class generatorCoins : MonoBehaviour
         masterRem.SetActive(false);
 
         
-        // Only works when the flag equals 1; unset, the event is on, as eventoBeZombie is.
-        int salida = PlayerPrefs.GetInt("newnewRewards", 1);
+        // Only works when the stored flag equals 1.
+        int salida = PlayerPrefs.GetInt("newnewRewards", 0);
         if(salida!=1)
         {
             return;

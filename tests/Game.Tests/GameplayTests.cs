@@ -185,7 +185,7 @@ public class GameplayTests : GameTest
 	[Fact]
 	public void TheBonusEventPaysEachCrateOnceAndSavesTheRoundsPrizesOnExit()
 	{
-		Load("main");
+		Scenes.Start(3f);
 		SaveLoadData.saveInt("money", 50);
 		generatorCoins gen = Find<generatorCoins>();
 		Assert.True(gen.master.activeSelf);
