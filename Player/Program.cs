@@ -97,10 +97,16 @@ public static class Program
 					Input.held.Remove(k);
 					Engine.Run(0.5f);
 					break;
+				case "type":
+					if (TouchScreenKeyboard.last == null) { Console.WriteLine("no keyboard open"); continue; }
+					TouchScreenKeyboard.last.text = line.Trim().Substring(4).Trim();
+					TouchScreenKeyboard.last.done = true;
+					Engine.Run(0.5f);
+					break;
 				case "quit":
 					return 0;
 				default:
-					Console.WriteLine("commands: tap <object> <method> [arg], load <scene>, wait <seconds>, key <KeyCode>, quit");
+					Console.WriteLine("commands: tap <object> <method> [arg], load <scene>, wait <seconds>, key <KeyCode>, type <text>, quit");
 					break;
 			}
 		}

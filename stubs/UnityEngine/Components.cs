@@ -351,8 +351,10 @@ namespace UnityEngine
 	{
 		public string text;
 		public bool active, done;
+		// the keyboard opened last: the Player's "type" command writes into it (stand-in only, not Unity API)
+		public static TouchScreenKeyboard last;
 		public static TouchScreenKeyboard Open(string text, TouchScreenKeyboardType keyboardType = TouchScreenKeyboardType.Default, bool autocorrection = true,
-			bool multiline = false, bool secure = false, bool alert = false) => new TouchScreenKeyboard { text = text, active = true };
+			bool multiline = false, bool secure = false, bool alert = false) => last = new TouchScreenKeyboard { text = text, active = true };
 	}
 
 	// JNI calls to the Java libraries of the Android build: logged, answering the type's default.

@@ -256,7 +256,7 @@ public class ExplorerTests : GameTest
 		DeadHunter.ejes = 1;
 
 		o.SendMessage("open_hack");
-		((TouchScreenKeyboard)Field(o.GetComponent<options>(), "touch_keyboard_input").GetValue(o.GetComponent<options>())).text = "money";
+		TouchScreenKeyboard.last.text = "money";
 		o.SendMessage("execute_hack");
 		Assert.Equal(10000, SaveLoadData.loadInt("money", 0));
 
