@@ -157,10 +157,11 @@ public static class FB
 		if (method == HttpMethod.GET && path == "me")
 		{
 			Dictionary<string, object> profile = new Dictionary<string, object>();
+			string first = player.name.Split(' ')[0];
 			foreach (string field in (argument(args, "fields") ?? "id,name").Split(','))
 			{
-				string value = field == "id" ? player.id : field == "name" ? player.name : field == "first_name" ? player.name.Split(' ')[0]
-					: field == "email" ? player.name.Split(' ')[0].ToLowerInvariant() + "@localhost" : null;
+				string value = field == "id" ? player.id : field == "name" ? player.name : field == "first_name" ? first
+					: field == "email" ? first.ToLowerInvariant() + "@localhost" : null;
 				if (value != null)
 					profile[field] = value;
 			}

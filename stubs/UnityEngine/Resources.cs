@@ -130,11 +130,12 @@ namespace UnityEngine
 				}
 				if (comp && g.GetComponent(type) == null && !type.IsAbstract && type != typeof(Transform)) added.Add(g.AddNew(type));
 				// the wires (see the head of the file), once the components are there
+				GameObject wired(string[] w) => w[0].Contains(':') ? Child(g, w[0].Split(':')[0].Trim()) : g;
 				foreach (var w in wires.Where(w => w[0].Split(':').Last().Trim() == "layer"))
-					foreach (var t in (w[0].Contains(':') ? Child(g, w[0].Split(':')[0].Trim()) : g).GetComponentsInChildren<Transform>(true))
+					foreach (var t in wired(w).GetComponentsInChildren<Transform>(true))
 						t.gameObject.layer = int.Parse(w[1]);
 				foreach (var w in wires)
-					foreach (var c in (w[0].Contains(':') ? Child(g, w[0].Split(':')[0].Trim()) : g).comps)
+					foreach (var c in wired(w).comps)
 					{
 						var f = c.GetType().GetField(w[0].Split(':').Last().Trim(), System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
 						if (f == null) continue;
