@@ -1,4 +1,4 @@
-// What the scene files of main, ServerMaps and the editors hold beyond their root components (the Player's part, as
+// What the scene files of main, missions, ServerMaps and the editors hold beyond their root components (the Player's part, as
 // Scenes.Roots): the templates that the game clones, with their scripts and their links to the scene's
 // controller, and the tap targets the editors need. A root of the scene, built after the controller.
 using UnityEngine;
@@ -11,6 +11,17 @@ public class MainScene : MonoBehaviour
 		MenuControl menu = FindObjectOfType<MenuControl>();
 		Destroy(menu.ui_options);
 		menu.ui_options = GameObject.Find("ui_options");
+	}
+}
+
+// The mission screen's play and notes buttons (their tk2dUIItem), on their objects of the MissionControl prefab.
+public class MissionsScene : MonoBehaviour
+{
+	void Awake()
+	{
+		MissionControl mc = FindObjectOfType<MissionControl>();
+		SceneParts.Button(mc.btn_play.gameObject, mc.gameObject, "play");
+		SceneParts.Button(GameObject.Find("UI/button_NOTES"), mc.gameObject, "show_notes");
 	}
 }
 

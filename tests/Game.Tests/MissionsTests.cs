@@ -248,4 +248,21 @@ public class MissionsTests : GameTest
 		Engine.Run(0.5f);
 		Assert.Equal("room", Application.loadedLevelName);
 	}
+
+	[Fact]
+	public void AfterTheFirstWinTheMissionsTutorialShowsItsHintAndItsPlayButtonPlaysDayTwo()
+	{
+		SaveLoadData.saveInt("last_mission_number_unblocked", 2);
+		SaveLoadData.saveInt("last_diary_day_unblocked_1", 2);
+		MissionControl mc = Missions();
+		ModeTutorial tut = UnityEngine.Object.FindObjectOfType<ModeTutorial>();
+		Assert.Equal(new[] { false, true }, tut.steps_menu_missions.Select(s => s.activeSelf));
+		Assert.DoesNotContain(tut.steps_games, s => s.activeSelf);
+		mc.SendMessage("next_region");
+		Assert.Equal(1, mc.region);
+		GameObject.Find("UI/ui_downcenter/button_fire").GetComponent<tk2dUIItem>().Click();
+		Assert.Equal(9, Hearts.actual_hearts);
+		Engine.Run(1f);
+		Assert.Equal(("room", 2), (Application.loadedLevelName, LoadMission.number_mission));
+	}
 }
