@@ -74,4 +74,19 @@ public class StartTests : GameTest
 		Assert.Equal(4, DeadHunter.actualday);
 		Assert.Equal(0, DeadHunter.dayslogged);
 	}
+
+	[Fact]
+	public void TheOptionsButtonShowsAndHidesTheMenusPanelAndTheMenuStillWorks()
+	{
+		Application.LoadLevel("main");
+		Engine.Run(1f);
+		MenuControl menu = UnityEngine.Object.FindObjectOfType<MenuControl>();
+		menu.open_options();
+		Assert.Equal((true, true), (UnityEngine.Object.FindObjectOfType<options>() != null, DeadHunter.is_ui_window_opened));
+		menu.open_options();
+		Assert.Equal((false, false), (UnityEngine.Object.FindObjectOfType<options>() != null, DeadHunter.is_ui_window_opened));
+		menu.SendMessage("load_missions");
+		Engine.Step();
+		Assert.Equal("missions", Application.loadedLevelName);
+	}
 }
