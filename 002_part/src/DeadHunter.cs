@@ -105,7 +105,7 @@ public class DeadHunter : MonoBehaviour {
 	public static float zoom_max_value = 60f;
 	public static float stability_max_value = 50f;
 	public static int numero_regiones = 5;
-	public static int nivel_id_completado = 999;
+	public static int nivel_id_completado = 99;
 	public static int ultimo_id_superzombie = 38;
 	public static int gold_unlock_map2 = 100;
 	public static int gold_unlock_map3 = 200;

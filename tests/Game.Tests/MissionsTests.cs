@@ -265,4 +265,16 @@ public class MissionsTests : GameTest
 		Engine.Run(1f);
 		Assert.Equal(("room", 2), (Application.loadedLevelName, LoadMission.number_mission));
 	}
+
+	[Fact]
+	public void WinningTheLastZombieDayOfTheRegionWinsItsNote()
+	{
+		SaveLoadData.saveInt("last_zombie_day_unblocked_1", 2);
+		MissionControl mc = Missions();
+		mc.SendMessage("press_zombies_days");
+		UnityEngine.Object.FindObjectOfType<SimPlay>().SendMessage("press_win_max");
+		Engine.Run(1.5f);
+		Assert.Equal(1, SaveLoadData.loadInt("note_4_win", 0));
+		Assert.Contains("[text] notes(Clone)/note_text: Note 4", Out);
+	}
 }
