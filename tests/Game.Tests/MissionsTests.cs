@@ -277,4 +277,14 @@ public class MissionsTests : GameTest
 		Assert.Equal(1, SaveLoadData.loadInt("note_4_win", 0));
 		Assert.Contains("[text] notes(Clone)/note_text: Note 4", Out);
 	}
+
+	[Fact]
+	public void BackOnEnteringTheLastRegionGoesToTheOneBefore()
+	{
+		SaveLoadData.saveInt("region_unlocked_2", 1);
+		SaveLoadData.saveInt("last_map_selected", 2);
+		MissionControl mc = Missions();
+		mc.SendMessage("previous_region");
+		Assert.Equal(1, mc.region);
+	}
 }
