@@ -29,9 +29,7 @@ public class ui_resultado : MonoBehaviour {
 				PlayerPrefs.SetInt(LoadMission.localfilename + "_tested",1);
 			} else {
 				LoadMission.unlock_next_mission();
-				if(!DeadHunter.MODE_LEVEL_TEST) {
-					SaveLoadData.saveFloat("rank",SaveLoadData.loadFloat("rank",0) + LoadMission.aumento_rank,true);
-				}
+				FindObjectOfType<rankcontrol>().suma(LoadMission.aumento_rank, 0.1F, true);
 			}
 		}
 		if(!DeadHunter.MODE_LEVEL_TEST) {

@@ -326,4 +326,19 @@ public class GameplayTests : GameTest
 		Assert.Equal(1, DeadHunter.zombies_objetivo);
 		Assert.False(af.endgame);
 	}
+
+	[Fact]
+	public void AWinThatCrossesARankShowsTheLevelUpRefillsTheHeartsAndPaysGold()
+	{
+		SaveLoadData.saveFloat("rank", 0.8f);
+		AutoFireCS af = Room();
+		Start(af);
+		createmutantes cm = Find<createmutantes>();
+		PersonControl2 first = Person(cm, false), second = Person(cm, false, 1);
+		Kill(af, first, first.transform);
+		Kill(af, second, second.transform);
+		Engine.Run(3.5f);
+		Assert.NotNull(GameObject.Find("panel_levelup(Clone)"));
+		Assert.Equal((1.3f, 10, 2), (SaveLoadData.loadFloat("rank", 0), EncryptedPlayerPrefs.GetInt("actual_hearts", 0), SaveLoadData.loadInt("gold", 0)));
+	}
 }
