@@ -186,6 +186,12 @@ public class DeadHunter : MonoBehaviour {
 		PlayerPrefs.SetInt(INITIAL_CONTENT.REWARD_SYSTEMS[INITIAL_CONTENT.REWARD_SYSTEM], 1);
 		// The saved backup is read back after a new save's balances: its rank keeps a lower game from overwriting it.
 		if(doBackup) Backup.Backup_load_from_file();
+		// The bundled missions are copied once, as the mission screen does, before any scene reads them (the bonus room too).
+		SaveMissions.checkpath();
+		if(SaveLoadData.loadInt("isCopyScenes",0) != 1 && !MODE_LEVEL_LOADFROMRESOURCES){
+			SaveMissions.copyResourcesToDocuments();
+			SaveLoadData.saveInt("isCopyScenes",1);
+		}
 		// The built-in or saved config, then the server's if it is newer (ServerData).
 		ServerData.checkLocalPath();
 		ServerData.getLocalData();

@@ -341,4 +341,17 @@ public class GameplayTests : GameTest
 		Assert.NotNull(GameObject.Find("panel_levelup(Clone)"));
 		Assert.Equal((1.3f, 10, 2), (SaveLoadData.loadFloat("rank", 0), EncryptedPlayerPrefs.GetInt("actual_hearts", 0), SaveLoadData.loadInt("gold", 0)));
 	}
+
+	[Fact]
+	public void TheBonusRoundFindsItsMissionOnANewSave()
+	{
+		SaveMissions.filepath = string.Empty;
+		if (Directory.Exists(Application.persistentDataPath + "/scenes"))
+			Directory.Delete(Application.persistentDataPath + "/scenes", true);
+		Scenes.Start(3f);
+		Find<generatorCoins>().GetCoins();
+		Engine.Run(3f);
+		Assert.Equal((1, 99, 99), (LoadMission.mission_map, LoadMission.mission_type, LoadMission.number_mission));
+		Assert.DoesNotContain("error al cargar", Out);
+	}
 }
