@@ -287,4 +287,22 @@ public class MissionsTests : GameTest
 		mc.SendMessage("previous_region");
 		Assert.Equal(1, mc.region);
 	}
+
+	[Fact]
+	public void TheOptionsUnlockAllCodeUnlocksEveryRegionAndTypeOnANewSave()
+	{
+		SaveMissions.filepath = string.Empty;
+		if (Directory.Exists(Application.persistentDataPath + "/scenes"))
+			Directory.Delete(Application.persistentDataPath + "/scenes", true);
+		Scenes.Start(3f);
+		UnityEngine.Object.FindObjectOfType<MenuControl>().open_options();
+		options o = UnityEngine.Object.FindObjectOfType<options>();
+		o.SendMessage("open_hack");
+		TouchScreenKeyboard.last.text = "unlock all";
+		o.SendMessage("execute_hack");
+		Engine.Run(1f);
+		Assert.Equal("missions", Application.loadedLevelName);
+		Assert.Equal((1, 1, 10), (SaveLoadData.loadInt("region_unlocked_5", 0), SaveLoadData.loadInt("last_daily_day_unblocked_5", 0), SaveLoadData.loadInt("last_diary_day_unblocked_1", 0)));
+		Assert.DoesNotContain("[exception]", Out);
+	}
 }
