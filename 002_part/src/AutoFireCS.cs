@@ -58,7 +58,8 @@ public class AutoFireCS : MonoBehaviour {
 	}
 
 	void Update () {
-		playerPOS = transform.position;
+		// where the player's camera (the aim) has been moved to
+		playerPOS = player.position;
 		look_position = player.position;
 	}
 

@@ -58,7 +58,8 @@ public class TBPan : MonoBehaviour
 }
 
 // The finger detectors of a scene: a touch (the Player's input) on an object, found by name or path, sends
-// OnFingerDown then OnFingerUp with that object as the selection (none if its collider is off) to the detector's object.
+// OnFingerDown then OnFingerUp with that object as the selection (none if its collider is off) to the detector's object;
+// a drag sends OnFingerDown, OnFingerMove and OnFingerUp there.
 public class FingerEventDetector : MonoBehaviour
 {
 	public void Touch(string selection)
@@ -69,5 +70,16 @@ public class FingerEventDetector : MonoBehaviour
 		else if (g.GetComponent<Collider>() is Collider c && !c.enabled) g = null;
 		SendMessage("OnFingerDown", new FingerDownEvent { Selection = g }, SendMessageOptions.DontRequireReceiver);
 		SendMessage("OnFingerUp", new FingerUpEvent { Selection = g }, SendMessageOptions.DontRequireReceiver);
+	}
+
+	// A finger drag (the Player's input "dx dy", in pixels) from the screen's centre: down, one move, up.
+	public void Drag(string d)
+	{
+		var v = d.Split(new[] { ' ', ',' }, StringSplitOptions.RemoveEmptyEntries);
+		var f = new FingerGestures.Finger { StartPosition = new Vector2(Screen.width / 2f, Screen.height / 2f) };
+		f.DeltaPosition = new Vector2(float.Parse(v[0], System.Globalization.CultureInfo.InvariantCulture), float.Parse(v[1], System.Globalization.CultureInfo.InvariantCulture));
+		SendMessage("OnFingerDown", new FingerDownEvent { Finger = f }, SendMessageOptions.DontRequireReceiver);
+		SendMessage("OnFingerMove", new FingerMotionEvent { Finger = f }, SendMessageOptions.DontRequireReceiver);
+		SendMessage("OnFingerUp", new FingerUpEvent(), SendMessageOptions.DontRequireReceiver);
 	}
 }

@@ -1,6 +1,6 @@
 // Plain stand-in for the Unity engine's Resources and TextAsset: text assets and one-script-a-line prefabs from the Resources folder, blank placeholders for the rest.
 // A prefab line may also be "a/b: Comp Comp (x,y,z)" (a child with its components and local position) or
-// "[a/b:] field = ./c" / "... = ." / "... = Prefabs/x" (a field of the components of the object, or of its child a/b,
+// "[a/b:] field = ./c" / "... = ." / "... = Prefabs/x" (a field, or a serialized property, of the components of the object, or of its child a/b,
 // wired to a child, to the object itself or to a prefab, or left empty with "null"; an array field gets that one
 // element, or N of it with "*N" (N default values for an array of colours and the like); a number, bool, string or
 // (x,y,z) field gets that value). "[a/b:] layer = N" puts the object and its children on layer N.
@@ -137,7 +137,9 @@ namespace UnityEngine
 				foreach (var w in wires)
 					foreach (var c in wired(w).comps)
 					{
-						var f = c.GetType().GetField(w[0].Split(':').Last().Trim(), System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+						string fn = w[0].Split(':').Last().Trim();
+						var f = c.GetType().GetField(fn, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic)
+							?? c.GetType().GetField("<" + fn + ">k__BackingField", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
 						if (f == null) continue;
 						var src = w[1].Trim();
 						if (src == "null") { Placeholders.Empty.Add((c, f.Name)); break; }
@@ -180,7 +182,8 @@ namespace UnityEngine
 			for (var t = c.GetType(); t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component) && t != null; t = t.BaseType)
 				foreach (var f in t.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
 				{
-					if (!Cloner.Serialized(f) || f.GetValue(c) != null || Empty.Contains((c, f.Name))) continue;
+					// a serialized property's field (tk2dUIItem's target) is left to the prefab
+					if (!Cloner.Serialized(f) || f.GetValue(c) != null || Empty.Contains((c, f.Name)) || f.Name.StartsWith("<")) continue;
 					var ft = f.FieldType;
 					// as Unity's serializer does, a serialized string, array or list is never null
 					if (ft == typeof(string)) { f.SetValue(c, ""); continue; }

@@ -7,7 +7,8 @@ using UnityEngine;
 public class tk2dUIItem : MonoBehaviour
 {
 	// A property, so that a scene's blank placeholder never stands in for the target: unset, it is this object.
-	public GameObject sendMessageTarget { get; set; }
+	// A prefab may wire it (its stored field is serialized).
+	[field: SerializeField] public GameObject sendMessageTarget { get; set; }
 	public string SendMessageOnDownMethodName = "";
 	public string SendMessageOnUpMethodName = "";
 	public string SendMessageOnClickMethodName = "";
@@ -25,12 +26,23 @@ public class tk2dUIItem : MonoBehaviour
 	// A tap: down, up (still over the button), click, release; each raises its event and sends its message.
 	public void Click()
 	{
+		if (Press()) Release();
+	}
+
+	// A finger held on the button (down), until Release lifts it (up, click, release).
+	public bool Press()
+	{
 		if (dont_work_if_ui_window_opened)
 		{
 			windowOpened ??= Engine.FindType("DeadHunter")?.GetField("is_ui_window_opened");
-			if (windowOpened != null && (bool)windowOpened.GetValue(null)) return;
+			if (windowOpened != null && (bool)windowOpened.GetValue(null)) return false;
 		}
 		Raise(OnDown, SendMessageOnDownMethodName);
+		return true;
+	}
+
+	public void Release()
+	{
 		Raise(OnUp, SendMessageOnUpMethodName);
 		Raise(OnClick, SendMessageOnClickMethodName);
 		Raise(OnRelease, SendMessageOnReleaseMethodName);

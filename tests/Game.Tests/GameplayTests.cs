@@ -326,4 +326,26 @@ public class GameplayTests : GameTest
 		Assert.Equal(1, DeadHunter.zombies_objetivo);
 		Assert.False(af.endgame);
 	}
+
+	// A drag on the player's camera turns the aim (yaw, then pitch) onto the secret box, which the shot opens; the move button slides the camera.
+	[Fact]
+	public void ADragTurnsTheAimOntoWhatTheShotHitsAndTheMoveButtonsSlideTheCamera()
+	{
+		AutoFireCS af = Room();
+		Start(af);
+		Vector3 to = Find<boxhelp>().transform.position - af.player.position;
+		float yaw = MathF.Atan2(to.x, to.z) * Mathf.Rad2Deg - af.player.eulerAngles.y, pitch = MathF.Atan2(to.y, MathF.Sqrt(to.x * to.x + to.z * to.z)) * Mathf.Rad2Deg;
+		af.player.SendMessage("Drag", FormattableString.Invariant($"{((yaw + 540) % 360 - 180) / 0.2f} 0"));
+		af.player.SendMessage("Drag", FormattableString.Invariant($"0 {pitch / 0.2f}"));
+		af.SendMessage("press_fire");
+		Engine.Run(1.5f);
+		Assert.NotNull(Find<boxhelp_ui>());
+		tk2dUIItem left = af.camaraUI.transform.Find("btn_left").GetComponent<tk2dUIItem>();
+		left.Press();
+		Engine.Run(1f);
+		left.Release();
+		float x = af.player.position.x;
+		Engine.Run(0.5f);
+		Assert.True(x < -2.5f && af.player.position.x == x);
+	}
 }
