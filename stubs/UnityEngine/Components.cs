@@ -202,9 +202,31 @@ namespace UnityEngine
 		public int nameHash;
 		public bool IsName(string name) => Animator.StringToHash(name) == nameHash;
 	}
+	// The animator controller (an engine asset), in the stand-in's plain form: a text asset of transitions, one a line,
+	// "from > to: conditions": a trigger or bool set, "!bool" unset, "int=N", "after=S" (the state's clip of S seconds
+	// is over). "Any" is every state; the first line's "from" is the state a character starts in.
+	public class RuntimeAnimatorController : Object
+	{
+		internal readonly List<(string from, string to, string[] conds)> lines = new List<(string, string, string[])>();
+		internal RuntimeAnimatorController(string name, string text)
+		{
+			this.name = name;
+			foreach (var l in text.Split('\n').Select(l => l.Trim()).Where(l => l.Contains('>') && !l.StartsWith("#")))
+			{
+				var a = l.Split(':', 2); var ft = a[0].Split('>');
+				lines.Add((ft[0].Trim(), ft[1].Trim(), a.Length > 1 ? a[1].Split(' ', StringSplitOptions.RemoveEmptyEntries) : new string[0]));
+			}
+		}
+	}
 	public class Animator : Behaviour
 	{
-		readonly Dictionary<string, object> values = new Dictionary<string, object>();
+		Dictionary<string, object> vals;
+		Dictionary<string, object> values => vals ??= new Dictionary<string, object>();
+		HashSet<string> triggers;
+		public RuntimeAnimatorController runtimeAnimatorController;
+		string state;
+		float entered;
+		int frame = -1;
 		public float speed = 1f;
 		public Vector3 rootPosition;
 		// CRC-32 of the UTF-8 name, the same for a name on every run
@@ -224,9 +246,35 @@ namespace UnityEngine
 		public void SetFloat(string name, float value) => values[name] = value;
 		public float GetFloat(string name) => Get<float>(name);
 		public void SetInteger(string name, int value) => values[name] = value;
-		public void SetTrigger(string name) => values[name] = true;
-		public void ResetTrigger(string name) => values[name] = false;
-		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => default;
+		public void SetTrigger(string name) => (triggers ??= new HashSet<string>()).Add(name);
+		public void ResetTrigger(string name) => triggers?.Remove(name);
+		bool Holds(string c)
+		{
+			if (c.StartsWith("after=")) return Time.time - entered >= float.Parse(c.Substring(6), System.Globalization.CultureInfo.InvariantCulture);
+			if (c.StartsWith("!")) return !GetBool(c.Substring(1));
+			if (c.Contains('=')) return values.TryGetValue(c.Split('=')[0], out var v) && v is int i && i == int.Parse(c.Split('=')[1]);
+			return triggers != null && triggers.Contains(c) || GetBool(c);
+		}
+		// Once a frame, the first transition of the controller whose conditions hold is taken (using up its triggers).
+		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
+		{
+			var c = runtimeAnimatorController;
+			if (c == null || c.lines.Count == 0) return default;
+			if (state == null) { state = c.lines[0].from; entered = Time.time; }
+			if (frame != Time.frameCount && enabled)
+			{
+				frame = Time.frameCount;
+				foreach (var l in c.lines)
+					if ((l.from == state || l.from == "Any" && l.to != state) && l.conds.All(Holds))
+					{
+						foreach (var t in l.conds) triggers?.Remove(t);
+						state = l.to;
+						entered = Time.time;
+						break;
+					}
+			}
+			return new AnimatorStateInfo { nameHash = StringToHash("Base Layer." + state) };
+		}
 		public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex) => default;
 	}
 

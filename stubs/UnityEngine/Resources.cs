@@ -73,6 +73,7 @@ namespace UnityEngine
 				foreach (var ext in textExts)
 					if (Find(path, ext) is string f) return new TextAsset(name, File.ReadAllBytes(f));
 			if (type == typeof(TextAsset)) return null;
+			if (type == typeof(RuntimeAnimatorController)) return Find(path, ".txt") is string a ? new RuntimeAnimatorController(name, File.ReadAllText(a)) : null;
 			var prefab = Find(path, ".prefab");
 			return Blank(name, type, prefab == null ? null : File.ReadAllLines(prefab));
 		}

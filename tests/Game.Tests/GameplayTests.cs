@@ -348,4 +348,19 @@ public class GameplayTests : GameTest
 		Engine.Run(0.5f);
 		Assert.True(x < -2.5f && af.player.position.x == x);
 	}
+
+	// A zombie's bite plays the characters' animator to its bitten state, which counts the human and turns it.
+	[Fact]
+	public void ABittenHumanCountsAndTurnsThroughTheCharactersAnimator()
+	{
+		AutoFireCS af = Room();
+		Start(af);
+		createmutantes cm = Find<createmutantes>();
+		PersonControl2 human = Person(cm, true);
+		Engine.Run(60f);
+		Assert.Equal(1, DeadHunter.humanos_alcanzados);
+		Assert.Contains("[text] PlayerAndCamerasPrefab/CameraGUI/ui_rightup/humans: 1/2", Out);
+		Assert.False(human.ishuman);
+		Assert.Contains(human, cm.zombiesPersonControl);
+	}
 }
