@@ -282,6 +282,9 @@ public class AutoFireCS : MonoBehaviour {
 		hollows = SaveLoadData.loadInt("bullets_hollow",0);
 		radars = SaveLoadData.loadInt("radarcells",0);
 		dogs = SaveLoadData.loadInt("dogs_received",0);
+		foreach(ui_consumibles ui in FindObjectsOfType<ui_consumibles>()) {
+			ui.update_values();
+		}
 	}
 
 	public void add_dogs_from_fb () {
