@@ -711,6 +711,10 @@ public class ZombieMultiplayerControl : MonoBehaviour
         // pantalla final del juego
         beZombieUI.SetActive(false);
         GameObject finalbtns = Instantiate(Resources.Load("Prefabs/UIFinalGameBeZombie")) as GameObject;
+        // Its exit button, whose target a prefab can't know, leaves through salir.
+        tk2dAssignTargetToButton btnsalir = finalbtns.GetComponent<tk2dAssignTargetToButton>();
+        btnsalir.newtarget = gameObject;
+        btnsalir.updatetarget();
     }
 
     private void salir()

@@ -363,4 +363,31 @@ public class GameplayTests : GameTest
 		Assert.False(human.ishuman);
 		Assert.Contains(human, cm.zombiesPersonControl);
 	}
+
+	// The stick drives the zombie onto the humans; the round ends on its panel, whose exit button leaves the mode for the menu.
+	[Fact]
+	public void ThePlayAsAZombieRoundIsSteeredByTheStickAndEndsOnItsPanel()
+	{
+		LoadMission.last_map_played = 1; LoadMission.last_type_mission_played = 2; LoadMission.last_number_mission_played = 1;
+		Load("main");
+		Load("missions");
+		Load("main");
+		Find<eventoBeZombieUI>().PlayEvent();
+		Engine.Run(3f);
+		ZombieMultiplayerControl zombie = Find<ZombieMultiplayerControl>();
+		zombie.SendMessage("Comenzar");
+		foreach (Transform human in Find<createmutantes>().humanstr.ToArray())
+			for (int i = 0; i < 200 && !human.GetComponent<PersonControl2>().isdead; i++)
+			{
+				zombie.transform.LookAt(new Vector3(human.position.x, zombie.transform.position.y, human.position.z));
+				GameObject.Find("beZombie(Clone)/JoystickOBJ").SendMessage("Hold", "0 1");
+				Engine.Run(0.2f);
+			}
+		Engine.Run(4f);
+		Assert.Contains("PreEndGame_text: COMPLETED!", Out);
+		GameObject.Find("UIFinalGameBeZombie(Clone)/btn_salir").GetComponent<tk2dUIItem>().Click();
+		Engine.Run(1f);
+		Assert.False(DeadHunter.MODE_MULTIPLAYER || DeadHunter.MODE_MULTIPLAYER_ISZOMBIE);
+		Assert.Equal("main", Application.loadedLevelName);
+	}
 }
