@@ -354,4 +354,68 @@ public class GameplayTests : GameTest
 		Assert.Equal((1, 99, 99), (LoadMission.mission_map, LoadMission.mission_type, LoadMission.number_mission));
 		Assert.DoesNotContain("error al cargar", Out);
 	}
+
+	// A drag on the player's camera turns the aim (yaw, then pitch) onto the secret box, which the shot opens; the move button slides the camera.
+	[Fact]
+	public void ADragTurnsTheAimOntoWhatTheShotHitsAndTheMoveButtonsSlideTheCamera()
+	{
+		AutoFireCS af = Room();
+		Start(af);
+		Vector3 to = Find<boxhelp>().transform.position - af.player.position;
+		float yaw = MathF.Atan2(to.x, to.z) * Mathf.Rad2Deg - af.player.eulerAngles.y, pitch = MathF.Atan2(to.y, MathF.Sqrt(to.x * to.x + to.z * to.z)) * Mathf.Rad2Deg;
+		af.player.SendMessage("Drag", FormattableString.Invariant($"{((yaw + 540) % 360 - 180) / 0.2f} 0"));
+		af.player.SendMessage("Drag", FormattableString.Invariant($"0 {pitch / 0.2f}"));
+		af.SendMessage("press_fire");
+		Engine.Run(1.5f);
+		Assert.NotNull(Find<boxhelp_ui>());
+		tk2dUIItem left = af.camaraUI.transform.Find("btn_left").GetComponent<tk2dUIItem>();
+		left.Press();
+		Engine.Run(1f);
+		left.Release();
+		float x = af.player.position.x;
+		Engine.Run(0.5f);
+		Assert.True(x < -2.5f && af.player.position.x == x);
+	}
+
+	// A zombie's bite plays the characters' animator to its bitten state, which counts the human and turns it.
+	[Fact]
+	public void ABittenHumanCountsAndTurnsThroughTheCharactersAnimator()
+	{
+		AutoFireCS af = Room();
+		Start(af);
+		createmutantes cm = Find<createmutantes>();
+		PersonControl2 human = Person(cm, true);
+		Engine.Run(60f);
+		Assert.Equal(1, DeadHunter.humanos_alcanzados);
+		Assert.Contains("[text] PlayerAndCamerasPrefab/CameraGUI/ui_rightup/humans: 1/2", Out);
+		Assert.False(human.ishuman);
+		Assert.Contains(human, cm.zombiesPersonControl);
+	}
+
+	// The stick drives the zombie onto the humans; the round ends on its panel, whose exit button leaves the mode for the menu.
+	[Fact]
+	public void ThePlayAsAZombieRoundIsSteeredByTheStickAndEndsOnItsPanel()
+	{
+		LoadMission.last_map_played = 1; LoadMission.last_type_mission_played = 2; LoadMission.last_number_mission_played = 1;
+		Load("main");
+		Load("missions");
+		Load("main");
+		Find<eventoBeZombieUI>().PlayEvent();
+		Engine.Run(3f);
+		ZombieMultiplayerControl zombie = Find<ZombieMultiplayerControl>();
+		zombie.SendMessage("Comenzar");
+		foreach (Transform human in Find<createmutantes>().humanstr.ToArray())
+			for (int i = 0; i < 200 && !human.GetComponent<PersonControl2>().isdead; i++)
+			{
+				zombie.transform.LookAt(new Vector3(human.position.x, zombie.transform.position.y, human.position.z));
+				GameObject.Find("beZombie(Clone)/JoystickOBJ").SendMessage("Hold", "0 1");
+				Engine.Run(0.2f);
+			}
+		Engine.Run(4f);
+		Assert.Contains("PreEndGame_text: COMPLETED!", Out);
+		GameObject.Find("UIFinalGameBeZombie(Clone)/btn_salir").GetComponent<tk2dUIItem>().Click();
+		Engine.Run(1f);
+		Assert.False(DeadHunter.MODE_MULTIPLAYER || DeadHunter.MODE_MULTIPLAYER_ISZOMBIE);
+		Assert.Equal("main", Application.loadedLevelName);
+	}
 }
