@@ -1,5 +1,6 @@
 // Stand-in for 2D Toolkit's UI classes (tk2dUIItem, tk2dUIScrollableArea, tk2dUIProgressBar, tk2dUITextInput,
-// tk2dUIManager): a plain stand-in, no touches arrive. tk2dUIItem.Click() does what a tap on the button does.
+// tk2dUIManager): a plain stand-in, no touches arrive. tk2dUIItem.Click() does what a tap on the button does; a Click
+// message to a text input opens the on-screen keyboard (TouchScreenKeyboard), whose text it takes when done.
 using System;
 using System.Reflection;
 using UnityEngine;
@@ -65,6 +66,7 @@ public class tk2dUITextInput : MonoBehaviour
 {
 	public tk2dTextMesh inputLabel;
 	[SerializeField] string text = "";
+	TouchScreenKeyboard keyboard;
 
 	public string Text
 	{
@@ -78,6 +80,16 @@ public class tk2dUITextInput : MonoBehaviour
 				inputLabel.Commit();
 			}
 		}
+	}
+
+	// A tap on the field opens the on-screen keyboard, as on a phone; what is typed there becomes its text.
+	void Click() { keyboard = TouchScreenKeyboard.Open(text); }
+
+	void Update()
+	{
+		if (keyboard == null || !keyboard.done) return;
+		Text = keyboard.text;
+		keyboard = null;
 	}
 }
 

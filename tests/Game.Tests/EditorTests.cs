@@ -275,4 +275,25 @@ public class EditorTests : GameTest
 		Assert.True(me.ui_infopanel.activeSelf);
 		Assert.True(me.spawn_container.GetChild(107).collider.enabled);
 	}
+
+	[Fact]
+	public void AMissionIsNamedByTypingOnTheKeyboardThatItsNameFieldOpens()
+	{
+		PlayerPrefs.SetInt("hidetutEditor", 1);
+		WriteMission("m2", "file;m2;id_user;" + SystemInfo.deviceUniqueIdentifier.Substring(0, 5) + ";desc;park;region;1;diff;100;zomb;1;hum;1;wea;night;fbid;0;cv;1",
+			Human + "\n" + Human.Replace("type;0", "type;2"));
+		ServerMapsRequest req = OpenList();
+		req.select_local_map(req.local_mapainfos.First(m => m.path == "m2"));
+		req.edit_local_mission();
+		Engine.Run(2f);
+		ModeEditorLocal me = Object.FindObjectOfType<ModeEditorLocal>();
+		me.textinput.SendMessage("Click");
+		TouchScreenKeyboard.last.text = "MY PARK";
+		TouchScreenKeyboard.last.done = true;
+		Engine.Step();
+		me.btn_savemission.SendMessage("Click");
+		Engine.Run(1f);
+		Assert.Contains(";desc;MY PARK;", File.ReadAllLines(Path.Combine(Local, "m2.txt"))[0]);
+		Assert.Contains("ui_description: MY PARK", Output.ToString());
+	}
 }
