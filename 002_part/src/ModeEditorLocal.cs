@@ -488,6 +488,7 @@ public class ModeEditorLocal : MonoBehaviour {
             Debug.Log("open file:" + ServerMaps.local_map_selected.path);
             ServerMaps.carga_local_mision_inLoadMission(ServerMaps.local_map_selected.path,ServerMaps.local_map_selected.region);
         }
+        ServerMaps.newemptymission = false;
         
         mapa_id = LoadMission.mission_map ;
         string mapa_seleccionado = "Prefabs/Fog_map" + mapa_id;

@@ -397,6 +397,11 @@ public class ServerMapsRequest : MonoBehaviour {
 		}
 
 		public void create_new_local_mission(){
+				// With no new mission set up, one is set up first, as show_tutorial does.
+				if (!ServerMaps.newemptymission) {
+						show_tutorial ();
+						return;
+				}
 				// Editor mode and test mode are set opposite to each other; the loaded scene reads
 				// these flags.
 				DeadHunter.MODE_LEVEL_LOCAL_EDITOR = true;

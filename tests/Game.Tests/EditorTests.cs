@@ -296,4 +296,23 @@ public class EditorTests : GameTest
 		Assert.Contains(";desc;MY PARK;", File.ReadAllLines(Path.Combine(Local, "m2.txt"))[0]);
 		Assert.Contains("ui_description: MY PARK", Output.ToString());
 	}
+
+	[Fact]
+	public void AfterTheTutorialTheCreateWindowAndTheCreateCallEachOpenTheEditorOnANewMission()
+	{
+		PlayerPrefs.SetInt("hidetutEditor", 1);
+		PlayerPrefs.SetInt("localcountermap", 1);
+		ServerMapsRequest req = OpenList();
+		req.SendMessage("open_create_ui");
+		Engine.Step();
+		Object.FindObjectOfType<ui_create_level>().SendMessage("create_level");
+		Engine.Run(2f);
+		Assert.StartsWith("002", LoadMission.localfilename);
+		Object.FindObjectOfType<ModeEditorLocal>().SendMessage("back");
+		Engine.Run(1f);
+		Object.FindObjectOfType<ServerMapsRequest>().create_new_local_mission();
+		Engine.Run(2f);
+		Assert.StartsWith("003", LoadMission.localfilename);
+		Assert.Empty(Object.FindObjectOfType<ModeEditorLocal>().uniqueIDs);
+	}
 }
