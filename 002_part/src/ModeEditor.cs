@@ -1327,13 +1327,13 @@ public class ModeEditor : MonoBehaviour
 
 	
 	/// <summary>
-	/// Going up, bodies run 2 to 12. After 12, zombies jump to the range 21 to
+	/// Going up, bodies run 2 to 11. After 11, zombies jump to the range 21 to
 	/// ultimo_id_superzombie while humans go back to 2, and the end of that range wraps to 2.
 	/// </summary>
 	private void change_body_up() {
-		if(id_body_selected<12) {
+		if(id_body_selected<11) {
 			id_body_selected++;
-		}else if(id_body_selected==12) {
+		}else if(id_body_selected==11) {
 			if(iszombie){
 				id_body_selected=21;
 			}else{
