@@ -797,8 +797,8 @@ public class LoadMission : MonoBehaviour {
 				}
 				// Special missions also add 0.5 per day number and 30 per loop. For example, day
 				// text "4" on the second loop (vuelta 2) adds 2 + 60. If the day text is not a
-				// number, TryParse leaves it at 0.
-				if (mission_type==3)
+				// number, TryParse leaves it at 0. The developer editor keeps the file's value, which it saves.
+				if (mission_type==3 && !DeadHunter.MODE_LEVEL_EDITOR)
 				{
 					int vuelta = PlayerPrefs.GetInt("vueltas"+mission_map,0);
 					int daytextnumber = 1;
