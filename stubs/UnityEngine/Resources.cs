@@ -3,7 +3,8 @@
 // "[a/b:] field = ./c" / "... = ." / "... = Prefabs/x" (a field of the components of the object, or of its child a/b,
 // wired to a child, to the object itself or to a prefab, or left empty with "null"; an array field gets that one
 // element, or N of it with "*N" (N default values for an array of colours and the like); a number, bool, string or
-// (x,y,z) field gets that value). "[a/b:] layer = N" puts the object and its children on layer N.
+// (x,y,z) field gets that value). "[a/b:] layer = N" puts the object and its children on layer N; "a/b: active = false"
+// leaves the child inactive.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -134,6 +135,8 @@ namespace UnityEngine
 				foreach (var w in wires.Where(w => w[0].Split(':').Last().Trim() == "layer"))
 					foreach (var t in wired(w).GetComponentsInChildren<Transform>(true))
 						t.gameObject.layer = int.Parse(w[1]);
+				foreach (var w in wires.Where(w => w[0].Split(':').Last().Trim() == "active"))
+					wired(w).SetActive(bool.Parse(w[1]));
 				foreach (var w in wires)
 					foreach (var c in wired(w).comps)
 					{
