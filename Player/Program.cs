@@ -104,12 +104,14 @@ public static class Program
 					Engine.Run(0.5f);
 					break;
 				case "quit":
-					return 0;
+					Engine.QuitRequested = true;
+					break;
 				default:
 					Console.WriteLine("commands: tap <object> <method> [arg], load <scene>, wait <seconds>, key <KeyCode>, type <text>, quit");
 					break;
 			}
 		}
+		Engine.Quit();
 		return 0;
 	}
 }

@@ -42,7 +42,7 @@ public static class ExplorerActions {
 		}else if(tirada < 43 && energy < 3){
 			a.title = LoadLanguage.gettext("Encuentro una bebida energetica");
 			a.energy = 1;
-		}else if(tirada < 46){
+		}else if(tirada >= 43 && tirada < 46){
 			a.title = LoadLanguage.gettext("Una horda me rodea, huyo con lo que puedo");
 			a.coins = 20 * nivel;
 			a.damageMax = 4 + 2 * nivel;

@@ -70,6 +70,13 @@ namespace UnityEngine
 			for (int i = 0, n = (int)Math.Ceiling(seconds * 30 - 1e-3); i < n && !QuitRequested; i++) Step();
 		}
 
+		// What the engine sends when the game closes: OnApplicationQuit to the live behaviours, then their OnDisable.
+		public static void Quit()
+		{
+			Each("OnApplicationQuit");
+			foreach (var m in behaviours.ToArray()) if (!m.destroyed) m.Sleep();
+		}
+
 		static void StartPhase()
 		{
 			for (int n = 0, again = 1; again > 0 && n < 10; n++)

@@ -382,4 +382,14 @@ public class ExplorerTests : GameTest
 		Assert.Equal(1f, Time.timeScale);
 		Assert.False(tut.steps_games[9].activeSelf);
 	}
+
+	[Fact]
+	public void QuittingSavesTheExplorersLogoutTime()
+	{
+		Explorer().SendMessage("empezar_a_explorar");
+		Engine.Run(1f);
+		Assert.Equal(0, PlayerPrefs.GetInt("boy_lastlogintime1"));
+		Engine.Quit();
+		Assert.InRange(PlayerPrefs.GetInt("boy_lastlogintime1"), Now - 5, Now);
+	}
 }
