@@ -49,9 +49,9 @@ public class MenuControl : MonoBehaviour {
 	void load_improveweapon(){ load_scene("improveweapon"); }
 	void load_servermaps(){ load_scene("ServerMaps"); }
 
-	// The explorer window (one at a time).
+	// The explorer window (one at a time, whether the menu or the daily calendar opened it).
 	void open_explorer(){
-		if(DeadHunter.is_ui_window_opened || GameObject.Find("ui_explorer")) return;
+		if(DeadHunter.is_ui_window_opened || FindObjectOfType<ExploradorScript>()) return;
 		GameObject obj = Instantiate(Resources.Load("Prefabs/ui_explorer")) as GameObject;
 		obj.name = "ui_explorer";
 	}
