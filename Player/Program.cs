@@ -1,6 +1,6 @@
 // The start: does the Unity player's part and no more. It registers the scene builder (which of the game's root
 // components each scene that the code loads holds), builds the first scene and runs frames, taking a few commands
-// from standard input: tap <object> <method> [arg], load <scene>, wait <seconds>, key <KeyCode> (pressed for a frame), quit.
+// from standard input: tap <object> <method> [arg], load <scene>, wait <seconds>, key <KeyCode> (pressed for a frame), pos <object>, quit.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -103,11 +103,18 @@ public static class Program
 					TouchScreenKeyboard.last.done = true;
 					Engine.Run(0.5f);
 					break;
+				case "pos":
+					GameObject po = w.Length > 1 ? GameObject.Find(w[1]) : null;
+					if (po == null) { Console.WriteLine("usage: pos <object>"); continue; }
+					Camera pc = po.GetComponentInParent<Camera>();
+					Vector3 vp = pc ? pc.WorldToViewportPoint(po.transform.position) : po.transform.position;
+					Console.WriteLine(FormattableString.Invariant($"[pos] {w[1]}: {(pc ? "viewport" : "world")} ({vp.x:F3}, {vp.y:F3})"));
+					break;
 				case "quit":
 					Engine.QuitRequested = true;
 					break;
 				default:
-					Console.WriteLine("commands: tap <object> <method> [arg], load <scene>, wait <seconds>, key <KeyCode>, type <text>, quit");
+					Console.WriteLine("commands: tap <object> <method> [arg], load <scene>, wait <seconds>, key <KeyCode>, type <text>, pos <object>, quit");
 					break;
 			}
 		}

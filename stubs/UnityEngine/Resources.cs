@@ -140,19 +140,18 @@ namespace UnityEngine
 						var f = c.GetType().GetField(w[0].Split(':').Last().Trim(), System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
 						if (f == null) continue;
 						var src = w[1].Trim();
-						if (src == "null") { Placeholders.Empty.Add((c, f.Name)); break; }
-						if (f.FieldType.IsPrimitive || f.FieldType == typeof(string)) { f.SetValue(c, Convert.ChangeType(src, f.FieldType, System.Globalization.CultureInfo.InvariantCulture)); break; }
-						if (f.FieldType == typeof(Vector3)) { f.SetValue(c, Vec(src)); break; }
-						if (f.FieldType == typeof(LayerMask)) { f.SetValue(c, (LayerMask)int.Parse(src)); break; }
+						if (src == "null") { Placeholders.Empty.Add((c, f.Name)); continue; }
+						if (f.FieldType.IsPrimitive || f.FieldType == typeof(string)) { f.SetValue(c, Convert.ChangeType(src, f.FieldType, System.Globalization.CultureInfo.InvariantCulture)); continue; }
+						if (f.FieldType == typeof(Vector3)) { f.SetValue(c, Vec(src)); continue; }
+						if (f.FieldType == typeof(LayerMask)) { f.SetValue(c, (LayerMask)int.Parse(src)); continue; }
 						int k = src.LastIndexOf('*'), count = k > 0 ? int.Parse(src.Substring(k + 1)) : 1;
 						if (k > 0) src = src.Substring(0, k);
 						var ft = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
-						if (f.FieldType.IsArray && ft.IsValueType) { f.SetValue(c, Array.CreateInstance(ft, count)); break; }
+						if (f.FieldType.IsArray && ft.IsValueType) { f.SetValue(c, Array.CreateInstance(ft, count)); continue; }
 						Object o = src == "." ? g : src.StartsWith("./") ? Child(g, src.Substring(2)) : Load(src, ft == typeof(Transform) ? typeof(GameObject) : ft);
 						if (o is GameObject wg && ft != typeof(GameObject)) o = ft == typeof(Transform) ? wg.tr : wg.GetComponent(ft);
 						if (f.FieldType.IsArray) { var a = Array.CreateInstance(ft, count); for (int i = 0; i < count; i++) a.SetValue(o, i); f.SetValue(c, a); }
 						else f.SetValue(c, o);
-						break;
 					}
 				foreach (var c in added) Placeholders.Fill(c, 0);
 				return comp ? g.GetComponent(type) : g;

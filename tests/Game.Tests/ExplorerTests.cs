@@ -392,4 +392,20 @@ public class ExplorerTests : GameTest
 		Engine.Quit();
 		Assert.InRange(PlayerPrefs.GetInt("boy_lastlogintime1"), Now - 5, Now);
 	}
+
+	[Fact]
+	public void AControlPlacedInTheLayoutEditorStandsThereInOptionsAndInARound()
+	{
+		Engine.CreateSceneObject("Prefabs/ui_options").SendMessage("show_uiconfigurator");
+		Engine.Step();
+		GameObject.Find("uiconfigurator").SendMessage("config1");
+		var options = GameObject.Find("ui_options/uicamera").GetComponent<Camera>();
+		Assert.Equal(0.997f, options.WorldToViewportPoint(GameObject.Find("uiconfigurator/btn_fire").transform.position).x, 3);
+		Engine.CreateSceneObject("Prefabs/PlayerAndCamerasPrefab");
+		Engine.Step();
+		var hud = GameObject.Find("CameraGUI").GetComponent<Camera>();
+		Vector3 at = hud.WorldToViewportPoint(GameObject.Find("CameraGUI/btn_fire").transform.position);
+		Assert.Equal(0.997f, at.x, 3);
+		Assert.Equal(-0.005f, at.y, 3);
+	}
 }
