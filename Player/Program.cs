@@ -105,7 +105,7 @@ public static class Program
 					break;
 				case "pos":
 					GameObject po = w.Length > 1 ? GameObject.Find(w[1]) : null;
-					if (po == null) { Console.WriteLine("usage: pos <object>"); continue; }
+					if (po == null) { Console.WriteLine(w.Length > 1 ? "no object " + w[1] : "usage: pos <object>"); continue; }
 					Camera pc = po.GetComponentInParent<Camera>();
 					Vector3 vp = pc ? pc.WorldToViewportPoint(po.transform.position) : po.transform.position;
 					Console.WriteLine(FormattableString.Invariant($"[pos] {w[1]}: {(pc ? "viewport" : "world")} ({vp.x:F3}, {vp.y:F3})"));

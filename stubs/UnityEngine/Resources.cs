@@ -2,8 +2,9 @@
 // A prefab line may also be "a/b: Comp Comp (x,y,z)" (a child with its components and local position) or
 // "[a/b:] field = ./c" / "... = ." / "... = Prefabs/x" (a field of the components of the object, or of its child a/b,
 // wired to a child, to the object itself or to a prefab, or left empty with "null"; an array field gets that one
-// element, or N of it with "*N" (N default values for an array of colours and the like); a number, bool, string or
-// (x,y,z) field gets that value). "[a/b:] layer = N" puts the object and its children on layer N.
+// element, or N of it with "*N" (N default values for an array of colours and the like), or the elements listed
+// "./a ./b"; a number, bool, string or (x,y,z) field gets that value). "[a/b:] layer = N" puts the object and its
+// children on layer N; "a/b: active = false" leaves that child inactive.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -134,6 +135,8 @@ namespace UnityEngine
 				foreach (var w in wires.Where(w => w[0].Split(':').Last().Trim() == "layer"))
 					foreach (var t in wired(w).GetComponentsInChildren<Transform>(true))
 						t.gameObject.layer = int.Parse(w[1]);
+				foreach (var w in wires.Where(w => w[0].Split(':').Last().Trim() == "active"))
+					wired(w).SetActive(bool.Parse(w[1]));
 				foreach (var w in wires)
 					foreach (var c in wired(w).comps)
 					{
@@ -148,10 +151,14 @@ namespace UnityEngine
 						if (k > 0) src = src.Substring(0, k);
 						var ft = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
 						if (f.FieldType.IsArray && ft.IsValueType) { f.SetValue(c, Array.CreateInstance(ft, count)); continue; }
-						Object o = src == "." ? g : src.StartsWith("./") ? Child(g, src.Substring(2)) : Load(src, ft == typeof(Transform) ? typeof(GameObject) : ft);
-						if (o is GameObject wg && ft != typeof(GameObject)) o = ft == typeof(Transform) ? wg.tr : wg.GetComponent(ft);
-						if (f.FieldType.IsArray) { var a = Array.CreateInstance(ft, count); for (int i = 0; i < count; i++) a.SetValue(o, i); f.SetValue(c, a); }
-						else f.SetValue(c, o);
+						var srcs = src.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+						Object at(string s)
+						{
+							Object o = s == "." ? g : s.StartsWith("./") ? Child(g, s.Substring(2)) : Load(s, ft == typeof(Transform) ? typeof(GameObject) : ft);
+							return o is GameObject wg && ft != typeof(GameObject) ? (ft == typeof(Transform) ? wg.tr : wg.GetComponent(ft)) : o;
+						}
+						if (f.FieldType.IsArray) { var a = Array.CreateInstance(ft, Math.Max(count, srcs.Length)); for (int i = 0; i < a.Length; i++) a.SetValue(at(srcs[Math.Min(i, srcs.Length - 1)]), i); f.SetValue(c, a); }
+						else f.SetValue(c, at(src));
 					}
 				foreach (var c in added) Placeholders.Fill(c, 0);
 				return comp ? g.GetComponent(type) : g;
