@@ -164,6 +164,7 @@ public class AutoFireCS : MonoBehaviour {
 			Metricas.played_zombies_matados_primaria++;
 			Metricas.estadisticas_saveIntIncremental("zombies_killed",1);
 			SaveLoadData.saveIntIncremental("zombies_killed",1);
+			DailyAchievementsManager.AddProgress(DailyAchievementType.KILL_ZOMBIES,1,null);
 			if(zona == 1) {
 				DeadHunter.headshots++;
 				Metricas.played_headshots_primaria++;

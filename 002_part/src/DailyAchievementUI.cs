@@ -45,7 +45,7 @@ public class DailyAchievementUI : MonoBehaviour {
 			if (kill != null) texto += LoadLanguage.gettext("Mata zombies") + " " + kill.ZombiesKilled + "/" + kill.ZombiesToKill;
 			if (played != null) texto += LoadLanguage.gettext("Juega misiones") + " " + played.MissionsPlayed + "/" + played.NumMissionsToPlay;
 			if (used != null) texto += LoadLanguage.gettext("Usa") + " " + used.ObjectToUse + " " + used.CurrentUses + "/" + used.Uses;
-			texto += ": " + ach.Prize + " " + ach.RewardName + "\n";
+			texto += ": " + ach.Prize + " " + ach.RewardName + (ach.PrizeTook ? " " + LoadLanguage.gettext("COMPLETED") : "") + "\n";
 		}
 		achText.text = texto;
 		achText.Commit();

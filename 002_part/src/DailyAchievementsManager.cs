@@ -25,6 +25,9 @@ public class DailyAchievementsManager
 	public  const string KEY_ACH3_DATA = "daily_ach_3_data";
 	private static readonly string[] KEYS_TYPE = { KEY_ACH1_TYPE, KEY_ACH2_TYPE, KEY_ACH3_TYPE };
 	private static readonly string[] KEYS_DATA = { KEY_ACH1_DATA, KEY_ACH2_DATA, KEY_ACH3_DATA };
+	// the saved count that each prize (and object) name stands for
+	private static readonly Dictionary<string, string> KEYS_PRIZE = new Dictionary<string, string> {
+		{ "radar", "radarcells" }, { "hollow", "bullets_hollow" }, { "missile", "missiles" }, { "dog", "dogs_received" }, { "spanky", "spankys" } };
 
 	// constant time of 24h in ticks
 	private const long TIMESPAN = 864000000000;
@@ -62,6 +65,30 @@ public class DailyAchievementsManager
 		}
 
 		initialized = true;
+	}
+
+	/// <summary>
+	/// Zombies killed, missions played or uses of an object move the saved challenges of that type (a use only the one
+	/// that names the object); one that is reached pays its prize once and is kept as taken.
+	/// </summary>
+	public static void AddProgress(DailyAchievementType type, int cantidad, string objeto) {
+		LoadDailyAchievements();
+		for (int i = 0; i < currentAchs.Count; i++) {
+			DailyAchievement ach = currentAchs[i];
+			KillZombiesReward kill = ach as KillZombiesReward;
+			TimesPlayedReward played = ach as TimesPlayedReward;
+			ObjectUsedReward used = ach as ObjectUsedReward;
+			if (ach.AchType != type || ach.PrizeTook || (used != null && used.ObjectToUse != objeto)) continue;
+			bool reached = false;
+			if (kill != null) reached = (kill.ZombiesKilled += cantidad) >= kill.ZombiesToKill;
+			if (played != null) reached = (played.MissionsPlayed += cantidad) >= played.NumMissionsToPlay;
+			if (used != null) reached = (used.CurrentUses += cantidad) >= used.Uses;
+			if (reached) {
+				SaveLoadData.saveIntIncremental(KEYS_PRIZE[ach.RewardName], ach.Prize);
+				ach.PrizeTook = true;
+			}
+			SaveLoadData.saveString(KEYS_DATA[i], serializeReward(ach), false);
+		}
 	}
 
 	/// <summary>

@@ -69,6 +69,7 @@ public class MisilTrigger : MonoBehaviour
             Metricas.estadisticas_saveIntIncremental("zombies_killed_bymissiles", zombies_alcanzados);
             Metricas.estadisticas_saveIntIncremental("zombies_killed", zombies_alcanzados);
             SaveLoadData.saveIntIncremental("zombies_killed", zombies_alcanzados);
+            DailyAchievementsManager.AddProgress(DailyAchievementType.KILL_ZOMBIES, zombies_alcanzados, null);
             myautofire.alerta_panel_zombies();
             // The endgame check keeps a win from being declared after the game has already ended.
             if (DeadHunter.zombies_objetivo >= LoadMission.mission_zombies_objetive && !myautofire.endgame)

@@ -17,6 +17,7 @@ public class ui_resultado : MonoBehaviour {
 		SaveLoadData.saveInt("partidasjugadas",partidas+1);
 		partidas = SaveLoadData.loadInt("partidasjugadas_"+LoadMission.mission_map,0);
 		SaveLoadData.saveInt("partidasjugadas_"+LoadMission.mission_map,partidas+1);
+		DailyAchievementsManager.AddProgress(DailyAchievementType.TIMES_PLAYED,1,null);
 
 		monedas = (DeadHunter.zombies_died * DeadHunter.money_for_each_extra) + (DeadHunter.headshots * DeadHunter.money_for_headshot);
 		if(win) {

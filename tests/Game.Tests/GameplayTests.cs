@@ -326,4 +326,26 @@ public class GameplayTests : GameTest
 		Assert.Equal(1, DeadHunter.zombies_objetivo);
 		Assert.False(af.endgame);
 	}
+
+	[Fact]
+	public void TheDailyChallengesCountKillsAndMissionsAndPayAReachedOneOnce()
+	{
+		// kill 2 zombies for 2 radar cells, play 1 mission for 1 hollow bullet
+		SaveLoadData.saveInt(DailyAchievementsManager.KEY_ACH1_TYPE, 0);
+		SaveLoadData.saveString(DailyAchievementsManager.KEY_ACH1_DATA, "0;1;radar;2;0;2;0");
+		SaveLoadData.saveInt(DailyAchievementsManager.KEY_ACH2_TYPE, 1);
+		SaveLoadData.saveString(DailyAchievementsManager.KEY_ACH2_DATA, "1;2;hollow;1;0;1;0");
+		AutoFireCS af = Room();
+		Start(af);
+		createmutantes cm = Find<createmutantes>();
+		Kill(af, Person(cm, false), Person(cm, false).transform);
+		Assert.Equal(0, SaveLoadData.loadInt("radarcells", 0));
+		Kill(af, Person(cm, false, 1), Person(cm, false, 1).transform);
+		Engine.Run(2.5f);
+		Assert.Equal(2, SaveLoadData.loadInt("radarcells", 0));
+		Assert.Equal(1, SaveLoadData.loadInt("bullets_hollow", 0));
+		Assert.Equal("0;1;radar;2;1;2;2", SaveLoadData.loadString(DailyAchievementsManager.KEY_ACH1_DATA, ""));
+		DailyAchievementsManager.AddProgress(DailyAchievementType.KILL_ZOMBIES, 1, null);
+		Assert.Equal(2, SaveLoadData.loadInt("radarcells", 0));
+	}
 }
