@@ -10,7 +10,7 @@ public class MainScene : MonoBehaviour
 	{
 		MenuControl menu = FindObjectOfType<MenuControl>();
 		Destroy(menu.ui_options);
-		menu.ui_options = GameObject.Find("/ui_options");
+		menu.ui_options = GameObject.Find("ui_options");
 	}
 }
 
