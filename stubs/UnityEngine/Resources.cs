@@ -146,14 +146,14 @@ namespace UnityEngine
 							?? c.GetType().GetField("<" + fn + ">k__BackingField", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
 						if (f == null) continue;
 						var src = w[1].Trim();
-						if (src == "null") { Placeholders.Empty.Add((c, f.Name)); break; }
-						if (f.FieldType.IsPrimitive || f.FieldType == typeof(string)) { f.SetValue(c, Convert.ChangeType(src, f.FieldType, System.Globalization.CultureInfo.InvariantCulture)); break; }
-						if (f.FieldType == typeof(Vector3)) { f.SetValue(c, Vec(src)); break; }
-						if (f.FieldType == typeof(LayerMask)) { f.SetValue(c, (LayerMask)int.Parse(src)); break; }
+						if (src == "null") { Placeholders.Empty.Add((c, f.Name)); continue; }
+						if (f.FieldType.IsPrimitive || f.FieldType == typeof(string)) { f.SetValue(c, Convert.ChangeType(src, f.FieldType, System.Globalization.CultureInfo.InvariantCulture)); continue; }
+						if (f.FieldType == typeof(Vector3)) { f.SetValue(c, Vec(src)); continue; }
+						if (f.FieldType == typeof(LayerMask)) { f.SetValue(c, (LayerMask)int.Parse(src)); continue; }
 						int k = src.LastIndexOf('*'), count = k > 0 ? int.Parse(src.Substring(k + 1)) : 1;
 						if (k > 0) src = src.Substring(0, k);
 						var ft = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
-						if (f.FieldType.IsArray && ft.IsValueType) { f.SetValue(c, Array.CreateInstance(ft, count)); break; }
+						if (f.FieldType.IsArray && ft.IsValueType) { f.SetValue(c, Array.CreateInstance(ft, count)); continue; }
 						var os = src.Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(s =>
 						{
 							Object o = s == "." ? g : s.StartsWith("./") ? Child(g, s.Substring(2)) : Load(s, ft == typeof(Transform) ? typeof(GameObject) : ft);
@@ -161,7 +161,6 @@ namespace UnityEngine
 						}).SelectMany(o => Enumerable.Repeat(o, count)).ToArray();
 						if (f.FieldType.IsArray) { var a = Array.CreateInstance(ft, os.Length); for (int i = 0; i < os.Length; i++) a.SetValue(os[i], i); f.SetValue(c, a); }
 						else f.SetValue(c, os[0]);
-						break;
 					}
 				foreach (var c in added) Placeholders.Fill(c, 0);
 				return comp ? g.GetComponent(type) : g;
