@@ -20,6 +20,7 @@ public class AutoFireCS : MonoBehaviour {
 
 	public GameObject btn_pausa,btn_cambiarweapon,btn_fire,btn_zoom,btn_recargarmanual;
 	public GameObject zombies_uipanel_obj,weapon_models,ui_aceptar_powerup,ui_comprar_mas;
+	public GameObject dog_prefab,fx_consumibles;
 	public tk2dTextMesh balas_text,zombies_text,humanos_text;
 
 	public bool isfiring,endgame,freezeMovingOnPlay,open_question_powerups,login_to_fb_opened;
@@ -27,6 +28,7 @@ public class AutoFireCS : MonoBehaviour {
 
 	public int balas,spankys,hollows,radars,dogs;
 	bool empezado,finalizado,recargando;
+	string powerup_pendiente;
 	createmutantes mycreatemutantes;
 
 	void Awake () {
@@ -350,10 +352,123 @@ public class AutoFireCS : MonoBehaviour {
 		Instantiate(Resources.Load("Prefabs/UIPause"));
 	}
 
+	/// <summary>
+	/// The extras buttons: one of that power-up is used while the round allows it, after the ui_aceptar_powerup
+	/// question (time stopped) when open_question_powerups is set; with none left ui_comprar_mas opens.
+	/// </summary>
+	void use_spankys () {
+		pedir_powerup("spanky",allow_spankys);
+	}
+
+	void use_hollows () {
+		pedir_powerup("hollow",allow_hollows);
+	}
+
+	void use_dogs () {
+		pedir_powerup("dog",allow_dogs);
+	}
+
+	void use_radar () {
+		pedir_powerup("radar",allow_radar);
+	}
+
+	void pedir_powerup (string objeto, bool permitido) {
+		if(!empezado || endgame || !permitido || DeadHunter.is_ui_window_opened) {
+			return;
+		}
+		powerup_pendiente = objeto;
+		GameObject ventana = SaveLoadData.loadInt(clave_powerup(),0) <= 0 ? ui_comprar_mas : (open_question_powerups ? ui_aceptar_powerup : null);
+		if(ventana) {
+			ventana.SetActive(true);
+			Time.timeScale = 0;
+			DeadHunter.is_ui_window_opened = true;
+		} else {
+			usar_powerup();
+		}
+	}
+
+	// the saved count of each power-up, as ui_consumibles reads it
+	string clave_powerup () {
+		switch(powerup_pendiente) {
+		case "spanky": return "spankys";
+		case "hollow": return "bullets_hollow";
+		case "dog": return "dogs_received";
+		default: return "radarcells";
+		}
+	}
+
+	void activate_powerup () {
+		no_activate_powerup();
+		usar_powerup();
+	}
+
+	void usar_powerup () {
+		SaveLoadData.saveIntIncremental(clave_powerup(),-1);
+		switch(powerup_pendiente) {
+		case "spanky":
+			Metricas.played_spankys_consumidos++;
+			Metricas.estadisticas_saveIntIncremental("spankys_usados",1);
+			// slow motion for the consumables' time; a second one meanwhile makes it last from now
+			if(!IsInvoking("fin_slowmotion")) {
+				mycreatemutantes.UpdateSpeedAllanimations(true);
+				mycreatemutantes.activarSpankyMatZombies();
+				mycreatemutantes.freeze_rain();
+				AICar car = FindObjectOfType<AICar>();
+				if(car) {
+					car.slowmotion_ON();
+				}
+			}
+			CancelInvoke("fin_slowmotion");
+			Invoke("fin_slowmotion",DeadHunter.tiempo_para_consumibles);
+			fx_consumibles.SetActive(true);
+			fx_consumibles.SendMessage("activafreeze");
+			break;
+		case "hollow":
+			Metricas.played_bulletshollows_consumidos++;
+			fx_consumibles.SetActive(true);
+			fx_consumibles.SendMessage("activared");
+			break;
+		case "radar":
+			Metricas.played_radar_consumidos++;
+			// the people are marked, and after the consumables' time their marks fade away
+			mycreatemutantes.activarRadarMatPersons();
+			mycreatemutantes.Invoke("desactivarRadarMatPersons",DeadHunter.tiempo_para_consumibles);
+			break;
+		case "dog":
+			Metricas.played_dogs_consumidos++;
+			// the dog runs from the player to the zombie that threatens a civilian most
+			GameObject perro = Instantiate(dog_prefab,transform.position,Quaternion.identity) as GameObject;
+			dogControl dc = perro.GetComponent<dogControl>();
+			PersonControl2 zombie = mycreatemutantes.zombieMasPeligrosoParaPerro();
+			dc.targetOfthePerson = zombie ? zombie.transform : null;
+			dc.isActive = true;
+			mycreatemutantes.dogstr.Add(perro.transform);
+			mycreatemutantes.dogs_controls.Add(dc);
+			mycreatemutantes.create_dog_warning();
+			break;
+		}
+		Debug.Log("POWERUP: " + powerup_pendiente);
+		DailyAchievementsManager.AddProgress(DailyAchievementType.USE_OBJECT,1,powerup_pendiente);
+		update_powers_from_secretbox();
+	}
+
+	void fin_slowmotion () {
+		mycreatemutantes.UpdateSpeedAllanimations(false);
+		mycreatemutantes.desactivarSpankyMatZombies();
+		mycreatemutantes.UNfreeze_rain();
+		AICar car = FindObjectOfType<AICar>();
+		if(car) {
+			car.slowmotion_OFF();
+		}
+	}
+
+	/// <summary>
+	/// The cancel of the power-up question or the close of the buy-more window (also the back key): time goes on.
+	/// </summary>
 	void no_activate_powerup () {
 		ui_aceptar_powerup.SetActive(false);
 		ui_comprar_mas.SetActive(false);
-		open_question_powerups = false;
+		Time.timeScale = 1;
 		DeadHunter.is_ui_window_opened = false;
 	}
 }

@@ -37,6 +37,7 @@ namespace UnityEngine
 			Engine.invokes.Add(new Engine.Inv { m = this, name = methodName, due = Time.time + time, rate = repeatRate });
 		public void CancelInvoke() => Engine.invokes.RemoveAll(i => i.m == this);
 		public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(i => i.m == this && i.name == methodName);
+		public bool IsInvoking(string methodName) => Engine.invokes.Exists(i => i.m == this && i.name == methodName);
 
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{

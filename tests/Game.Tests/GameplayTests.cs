@@ -440,4 +440,32 @@ public class GameplayTests : GameTest
 		DailyAchievementsManager.AddProgress(DailyAchievementType.KILL_ZOMBIES, 1, null);
 		Assert.Equal(2, SaveLoadData.loadInt("radarcells", 0));
 	}
+
+	// The round's dog button asks (time stopped), then sends a dog at a zombie; it spends one and counts on the dog challenge, paid once.
+	[Fact]
+	public void UsingADogInARoundSpendsOneAndCountsOnTheUseChallengePaidOnce()
+	{
+		SaveLoadData.saveInt("dogs_received", 2);
+		// use a dog once for 2 radar cells
+		SaveLoadData.saveInt(DailyAchievementsManager.KEY_ACH1_TYPE, 2);
+		SaveLoadData.saveString(DailyAchievementsManager.KEY_ACH1_DATA, "2;3;radar;2;0;dog;1;0");
+		AutoFireCS af = Room();
+		Start(af);
+		tk2dUIItem dogs = af.camaraUI.transform.Find("btn_extras/btn_dogs").GetComponent<tk2dUIItem>();
+		tk2dUIItem aceptar = af.ui_aceptar_powerup.transform.Find("btn_aceptar").GetComponent<tk2dUIItem>();
+		dogs.Click();
+		Assert.Equal(0, Time.timeScale);
+		aceptar.Click();
+		Assert.Equal(1, Time.timeScale);
+		Assert.Contains("[text] PlayerAndCamerasPrefab/CameraGUI/btn_extras/btn_dogs/ui_value: 1", Out);
+		Assert.Equal((2, "2;3;radar;2;1;dog;1;1"), (SaveLoadData.loadInt("radarcells", 0), SaveLoadData.loadString(DailyAchievementsManager.KEY_ACH1_DATA, "")));
+		PersonControl2 zombie = Find<dogControl>().targetOfthePerson.GetComponent<PersonControl2>();
+		Engine.Run(10f);
+		Assert.True(zombie.damage > 0);
+		dogs.Click();
+		aceptar.Click();
+		Assert.Equal((0, 2), (SaveLoadData.loadInt("dogs_received", 0), SaveLoadData.loadInt("radarcells", 0)));
+		dogs.Click();
+		Assert.True(af.ui_comprar_mas.activeSelf);
+	}
 }
