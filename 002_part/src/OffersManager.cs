@@ -10,8 +10,26 @@ public static class OffersManager
 	static List<ZHunterOffer> offers = new List<ZHunterOffer>();
 
 	public static bool OffersLoaded;
-	// Index of the offer to show in the list, -1 for none.
-	public static int OfferToShow = -1;
+	static int offerToShow = -1;
+
+	// Index of the offer to show in the list, -1 for none, chosen at each read from the conditions as they hold then
+	// (the last mission played, the time since install, the balances): the last one that holds, the highest priority
+	// first. GetOfferToShow gives the one chosen last.
+	public static int OfferToShow
+	{
+		get
+		{
+			offerToShow = -1;
+			for (int i = 0; i < offers.Count; i++)
+			{
+				if (offers[i].CheckCondition() && (offerToShow < 0 || offers[i].Priority >= offers[offerToShow].Priority))
+				{
+					offerToShow = i;
+				}
+			}
+			return offerToShow;
+		}
+	}
 
 	public static int NumOffers
 	{
@@ -25,11 +43,11 @@ public static class OffersManager
 
 	public static IOffer GetOfferToShow()
 	{
-		if (OfferToShow < 0 || OfferToShow >= offers.Count)
+		if (offerToShow < 0 || offerToShow >= offers.Count)
 		{
 			return null;
 		}
-		return offers[OfferToShow];
+		return offers[offerToShow];
 	}
 
 	public static void Load_Offers()
@@ -55,16 +73,6 @@ public static class OffersManager
 			offers = parseOffers((TextAsset)Resources.Load("OneTimeOffers", typeof(TextAsset)));
 		}
 		OffersLoaded = true;
-
-		// The last offer whose conditions hold is shown (the highest priority first).
-		OfferToShow = -1;
-		for (int i = 0; i < offers.Count; i++)
-		{
-			if (offers[i].CheckCondition() && (OfferToShow < 0 || offers[i].Priority >= offers[OfferToShow].Priority))
-			{
-				OfferToShow = i;
-			}
-		}
 		Debug.Log("Offer to show: " + OfferToShow);
 	}
 

@@ -325,4 +325,22 @@ public class StoreTests : GameTest, IDisposable
 			(DeadHunter.frecuencia_show_admob, DeadHunter.mission_map_to_show_admob, DeadHunter.ZHunterAssetBundleVersion, DeadHunter.FirstLoadFromAssetBundle, DeadHunter.show_HIGH_EFFECTS) = saved;
 		}
 	}
+
+	[Fact]
+	public void AnOfferTiedToAMissionShowsInTheShopOnceThatMissionIsPlayed()
+	{
+		EncryptedPlayerPrefs.SetInt("install_date", Now);
+		SaveLoadData.saveInt("money", 5000);
+		LoadMission.last_map_played = 0;
+		AssetBundleLoaderManager.Unload(ServerOffersLoader.BUNDLE_NAME, false);  // the built-in table
+		OffersManager.Load_Offers();  // at the start, before any mission
+		WeaponShopControl shop = Engine.CreateSceneObject("Prefabs/WeaponShopControl").GetComponent<WeaponShopControl>();
+		Engine.Step();
+		shop.go_directly(7);
+		Assert.False(shop.oneTimesaleOBJ.activeSelf);
+		(LoadMission.last_map_played, LoadMission.last_type_mission_played, LoadMission.last_number_mission_played) = (1, 1, 1);
+		shop.go_directly(7);
+		Assert.True(shop.oneTimesaleOBJ.activeSelf);
+		Assert.Equal("50", shop.weapon_money.text);  // offer 1 of the table, for mission 111, in its own coin
+	}
 }
