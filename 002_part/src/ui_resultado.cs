@@ -41,6 +41,12 @@ public class ui_resultado : MonoBehaviour {
 		// The mission's line of the local play log.
 		Metricas.checkpath();
 		Metricas.add_datos_to_file();
+		// The mission counts for the interstitials; the one cached on the missions screen shows when the rule says.
+		admobScript ads_admob = FindObjectOfType<admobScript>();
+		if(ads_admob){
+			ads_admob.AddInterstitialCounter();
+			ads_admob.show_instertitial();
+		}
 
 		titulo_text.text = LoadLanguage.gettext(win ? "COMPLETED!" : "MISSION FAILED");
 		titulo_text.Commit();

@@ -343,4 +343,23 @@ public class StoreTests : GameTest, IDisposable
 		Assert.True(shop.oneTimesaleOBJ.activeSelf);
 		Assert.Equal("50", shop.weapon_money.text);  // offer 1 of the table, for mission 111, in its own coin
 	}
+
+	[Fact]
+	public void AMissionsEndCountsForTheInterstitialWhichShowsOnceEnoughMissionsArePlayed()
+	{
+		SaveLoadData.saveInt("last_diary_day_unblocked_1", 4);  // past the progress threshold (3)
+		DeadHunter.counter_show_admob = 2;
+		DeadHunter.iscompleted = false;  // lost missions, which unlock nothing
+		admobScript ads = Engine.CreateSceneObject("admobScript").GetComponent<admobScript>();
+		Engine.Step();  // the check that the missions screen makes: 2 missions of 3, no ad
+		Engine.CreateSceneObject("Prefabs/ui_resultado");
+		Engine.Step();
+		Assert.Equal(3, DeadHunter.counter_show_admob);
+		Assert.DoesNotContain("showCachedInterstitial", Output.ToString());
+		ads.check_if_show_instertitial();  // the next missions screen
+		Engine.CreateSceneObject("Prefabs/ui_resultado");
+		Engine.Step();
+		Assert.Contains("showCachedInterstitial", Output.ToString());
+		Assert.Equal(0, DeadHunter.counter_show_admob);
+	}
 }
