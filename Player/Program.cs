@@ -10,7 +10,7 @@ public static class Scenes
 	// One line a scene: the game's root components that the scene holds.
 	public static readonly Dictionary<string, string[]> Roots = new Dictionary<string, string[]>
 	{
-		{ "intro0", new[] { "Intro" } },
+		{ "intro0", new[] { "Intro", "ShowInterstitialAtInit" } },
 		{ "intro", new[] { "DeadHunter", "AndroidTouchButtons" } },
 		{ "tienda", new[] { "Prefabs/WeaponShopControl" } },
 		{ "improveweapon", new[] { "CheckUpgradeWeapons", "Prefabs/MejoraArmaMenuControl" } },
