@@ -21,7 +21,7 @@ public static class Scenes
 		{ "room5", new[] { "SceneObjects/rooms/spawns", "SceneObjects/rooms/SpawnsPlayer", "SceneObjects/rooms/createmutantes" } },
 		{ "zombies", new[] { "ZombieScene" } },
 		{ "missions", new[] { "Prefabs/MissionControl" } },
-		{ "main", new[] { "MenuControl", "CheckUpgradeWeapons", "Prefabs/UIUpperMenu", "MainMenuGirlController", "Prefabs/DHFacebook", "DHGamecenter", "Prefabs/AppExitCreator", "admobScript", "push_sample", "galmeria_doblerewardcountdown", "PacksManager", "PROMOPACK_counterdown", "ServerOffersLoader", "Prefabs/ui_options", "Prefabs/ui_dailyachievements", "generatorCoins", "eventoBeZombieUI", "MainScene" } },
+		{ "main", new[] { "MenuControl", "CheckUpgradeWeapons", "Prefabs/UIUpperMenu", "MainMenuGirlController", "Prefabs/DHFacebook", "DHGamecenter", "Prefabs/AppExitCreator", "admobScript", "SceneObjects/main/push_sample", "galmeria_doblerewardcountdown", "PacksManager", "PROMOPACK_counterdown", "ServerOffersLoader", "Prefabs/ui_options", "Prefabs/ui_dailyachievements", "generatorCoins", "eventoBeZombieUI", "MainScene" } },
 		{ "ServerMaps", new[] { "ServerMapsRequest", "HeartsControl", "ServerMapsScene", "DHStoreKit_PowerUps" } },
 		{ "editorLocal", new[] { "CameraTouchActions", "ModeEditorLocal", "EditorLocalScene" } },
 		{ "editor", new[] { "SceneObjects/editor/CameraEditorLimits", "SceneObjects/editor/ModeEditor", "EditorScene" } },
