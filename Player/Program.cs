@@ -10,7 +10,7 @@ public static class Scenes
 	// One line a scene: the game's root components that the scene holds.
 	public static readonly Dictionary<string, string[]> Roots = new Dictionary<string, string[]>
 	{
-		{ "intro0", new[] { "Intro" } },
+		{ "intro0", new[] { "Intro", "ShowInterstitialAtInit" } },
 		{ "intro", new[] { "DeadHunter", "AndroidTouchButtons" } },
 		{ "tienda", new[] { "Prefabs/WeaponShopControl" } },
 		{ "improveweapon", new[] { "CheckUpgradeWeapons", "Prefabs/MejoraArmaMenuControl" } },
@@ -21,7 +21,7 @@ public static class Scenes
 		{ "room5", new[] { "SceneObjects/rooms/spawns", "SceneObjects/rooms/SpawnsPlayer", "SceneObjects/rooms/createmutantes" } },
 		{ "zombies", new[] { "ZombieScene" } },
 		{ "missions", new[] { "Prefabs/MissionControl", "MissionsScene" } },
-		{ "main", new[] { "MenuControl", "CheckUpgradeWeapons", "Prefabs/UIUpperMenu", "MainMenuGirlController", "Prefabs/DHFacebook", "DHGamecenter", "Prefabs/AppExitCreator", "admobScript", "push_sample", "galmeria_doblerewardcountdown", "PacksManager", "PROMOPACK_counterdown", "ServerOffersLoader", "Prefabs/ui_options", "Prefabs/ui_dailyachievements", "generatorCoins", "eventoBeZombieUI", "SceneObjects/main/consumibles", "MainScene" } },
+		{ "main", new[] { "MenuControl", "CheckUpgradeWeapons", "Prefabs/UIUpperMenu", "MainMenuGirlController", "Prefabs/DHFacebook", "DHGamecenter", "Prefabs/AppExitCreator", "admobScript", "SceneObjects/main/push_sample", "galmeria_doblerewardcountdown", "PacksManager", "PROMOPACK_counterdown", "ServerOffersLoader", "Prefabs/ui_options", "Prefabs/ui_dailyachievements", "generatorCoins", "eventoBeZombieUI", "SceneObjects/main/consumibles", "MainScene" } },
 		{ "ServerMaps", new[] { "ServerMapsRequest", "HeartsControl", "ServerMapsScene", "DHStoreKit_PowerUps" } },
 		{ "editorLocal", new[] { "CameraTouchActions", "ModeEditorLocal", "EditorLocalScene" } },
 		{ "editor", new[] { "SceneObjects/editor/CameraEditorLimits", "SceneObjects/editor/ModeEditor", "EditorScene" } },

@@ -325,4 +325,41 @@ public class StoreTests : GameTest, IDisposable
 			(DeadHunter.frecuencia_show_admob, DeadHunter.mission_map_to_show_admob, DeadHunter.ZHunterAssetBundleVersion, DeadHunter.FirstLoadFromAssetBundle, DeadHunter.show_HIGH_EFFECTS) = saved;
 		}
 	}
+
+	[Fact]
+	public void AnOfferTiedToAMissionShowsInTheShopOnceThatMissionIsPlayed()
+	{
+		EncryptedPlayerPrefs.SetInt("install_date", Now);
+		SaveLoadData.saveInt("money", 5000);
+		LoadMission.last_map_played = 0;
+		AssetBundleLoaderManager.Unload(ServerOffersLoader.BUNDLE_NAME, false);  // the built-in table
+		OffersManager.Load_Offers();  // at the start, before any mission
+		WeaponShopControl shop = Engine.CreateSceneObject("Prefabs/WeaponShopControl").GetComponent<WeaponShopControl>();
+		Engine.Step();
+		shop.go_directly(7);
+		Assert.False(shop.oneTimesaleOBJ.activeSelf);
+		(LoadMission.last_map_played, LoadMission.last_type_mission_played, LoadMission.last_number_mission_played) = (1, 1, 1);
+		shop.go_directly(7);
+		Assert.True(shop.oneTimesaleOBJ.activeSelf);
+		Assert.Equal("50", shop.weapon_money.text);  // offer 1 of the table, for mission 111, in its own coin
+	}
+
+	[Fact]
+	public void AMissionsEndCountsForTheInterstitialWhichShowsOnceEnoughMissionsArePlayed()
+	{
+		SaveLoadData.saveInt("last_diary_day_unblocked_1", 4);  // past the progress threshold (3)
+		DeadHunter.counter_show_admob = 2;
+		DeadHunter.iscompleted = false;  // lost missions, which unlock nothing
+		admobScript ads = Engine.CreateSceneObject("admobScript").GetComponent<admobScript>();
+		Engine.Step();  // the check that the missions screen makes: 2 missions of 3, no ad
+		Engine.CreateSceneObject("Prefabs/ui_resultado");
+		Engine.Step();
+		Assert.Equal(3, DeadHunter.counter_show_admob);
+		Assert.DoesNotContain("showCachedInterstitial", Output.ToString());
+		ads.check_if_show_instertitial();  // the next missions screen
+		Engine.CreateSceneObject("Prefabs/ui_resultado");
+		Engine.Step();
+		Assert.Contains("showCachedInterstitial", Output.ToString());
+		Assert.Equal(0, DeadHunter.counter_show_admob);
+	}
 }
