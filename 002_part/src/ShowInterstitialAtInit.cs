@@ -93,15 +93,13 @@ public class ShowInterstitialAtInit : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Returns false on the first ever launch; afterwards true once a day (TICKS_PER_CHECK) has passed since the first
-	/// launch or since the last time it was true, whose time it keeps.
+	/// Returns false on the first ever launch and true afterwards, because the flag is saved as 1
+	/// on every call.
 	/// </summary>
 	public bool DayPassed()
 	{
-		long last = SaveLoadData.LoadLong("show_initial_interstitial",0);
-		var answer = last > 0 && DateTime.Now.Ticks - last >= TICKS_PER_CHECK;
-		if(last == 0 || answer)
-			SaveLoadData.SaveLong("show_initial_interstitial",DateTime.Now.Ticks);
+		var answer = SaveLoadData.loadInt("show_initial_interstitial",0) > 0; 
+		SaveLoadData.saveInt("show_initial_interstitial",1,false);
 		Debug.Log ("[ShowInterstitialAtInit:DayPassed] " + answer);
 		return answer;
 	}
