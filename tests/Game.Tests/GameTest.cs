@@ -28,6 +28,15 @@ public abstract class GameTest : IDisposable
 		Console.SetOut(Output);
 	}
 
+	// The start on a new save: no mission files copied yet.
+	protected static void StartOnANewSave()
+	{
+		SaveMissions.filepath = string.Empty;
+		if (Directory.Exists(Application.persistentDataPath + "/scenes"))
+			Directory.Delete(Application.persistentDataPath + "/scenes", true);
+		Scenes.Start(3f);
+	}
+
 	public void Dispose()
 	{
 		Console.SetOut(console);

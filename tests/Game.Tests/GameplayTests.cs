@@ -345,10 +345,7 @@ public class GameplayTests : GameTest
 	[Fact]
 	public void TheBonusRoundFindsItsMissionOnANewSave()
 	{
-		SaveMissions.filepath = string.Empty;
-		if (Directory.Exists(Application.persistentDataPath + "/scenes"))
-			Directory.Delete(Application.persistentDataPath + "/scenes", true);
-		Scenes.Start(3f);
+		StartOnANewSave();
 		Find<generatorCoins>().GetCoins();
 		Engine.Run(3f);
 		Assert.Equal((1, 99, 99), (LoadMission.mission_map, LoadMission.mission_type, LoadMission.number_mission));

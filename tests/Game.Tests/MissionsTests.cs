@@ -291,10 +291,7 @@ public class MissionsTests : GameTest
 	[Fact]
 	public void TheOptionsUnlockAllCodeUnlocksEveryRegionAndTypeOnANewSave()
 	{
-		SaveMissions.filepath = string.Empty;
-		if (Directory.Exists(Application.persistentDataPath + "/scenes"))
-			Directory.Delete(Application.persistentDataPath + "/scenes", true);
-		Scenes.Start(3f);
+		StartOnANewSave();
 		UnityEngine.Object.FindObjectOfType<MenuControl>().open_options();
 		options o = UnityEngine.Object.FindObjectOfType<options>();
 		o.SendMessage("open_hack");
