@@ -159,7 +159,8 @@ public class WeaponsTests : GameTest
 		Assert.False(screen.ui_power.activeSelf);
 		Assert.Equal("3", screen.txtcountergold_power.text);
 		Engine.Run(1f);
-		Assert.Equal("00:01:00", screen.txttime_power.text);
+		// the wall clock may cross a second meanwhile
+		Assert.Contains(screen.txttime_power.text, new[] { "00:01:00", "00:00:59" });
 
 		Tap(screen.gameObject, "upgrade_power_now");
 		Assert.Equal(17, SaveLoadData.loadInt("gold", 0));
