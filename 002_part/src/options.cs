@@ -367,7 +367,7 @@ public class options : MonoBehaviour {
 		for(int i=1;i<=DeadHunter.numero_regiones;i++){
 			SaveLoadData.saveInt("region_unlocked_"+i,1,false);
 			
-			LoadMission.unblock_next_map = i;
+			LoadMission.mission_map = i;
 			LoadMission.unlock_next_mission();
 			LoadMission.mission_type = 1;
 			LoadMission.unblock_next_type = 1;

@@ -100,7 +100,7 @@ public class EditorTests : GameTest
 	}
 
 	[Fact]
-	public void PlayingSpendsAHeartAndRequestsTheRoom()
+	public void PlayingSpendsAHeartAndOpensTheRoomFacingItsPeople()
 	{
 		ServerMapsRequest req = OpenList();
 		HeartsControl hearts = Object.FindObjectOfType<HeartsControl>();
@@ -114,6 +114,10 @@ public class EditorTests : GameTest
 		Assert.Equal(4, LoadMission.person_cuerpo.Count);
 		Assert.Equal("rain", LoadMission.weather);
 		Assert.Equal("room", Application.loadedLevelName);
+		// the room faces the player ahead, toward the mission's people
+		Engine.Run(3f);
+		Transform view = Object.FindObjectOfType<AutoFireCS>().player;
+		Assert.All(Object.FindObjectsOfType<PersonControl2>(), p => Assert.True(view.InverseTransformPoint(p.transform.position).z > 0));
 	}
 
 	[Fact]
@@ -153,7 +157,7 @@ public class EditorTests : GameTest
 		Engine.Run(1f);
 		ModeEditor me = Object.FindObjectOfType<ModeEditor>();
 		EditorFilename[] files = Object.FindObjectsOfType<EditorFilename>().Where(f => f.gameObject.activeInHierarchy).ToArray();
-		Assert.Equal(8, files.Length);
+		Assert.Equal(10, files.Length);
 		EditorFilename second = files.First(f => f.filename.StartsWith("mission_1_1_2"));
 		LoadMission.mission_daytext = "";
 		second.SendMessage("OpenFile");

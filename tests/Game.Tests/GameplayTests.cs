@@ -197,7 +197,9 @@ public class GameplayTests : GameTest
 		Assert.False(af.btn_pausa.activeSelf);
 		bonus.startbonus();
 		Engine.Run(1f);
-		bonusbox crate = UnityEngine.Object.FindObjectsOfType<bonusbox>().First(b => b.gameObject != bonus.secretbox_template);
+		// the template stands hidden; only its thrown copies can be shot
+		Assert.False(bonus.secretbox_template.activeSelf);
+		bonusbox crate = UnityEngine.Object.FindObjectsOfType<bonusbox>().First();
 		ShootAt(af, crate.transform);
 		ShootAt(af, crate.transform);
 		Assert.Equal(1, Out.Split("[text] " + crate.name + "/value_text").Length - 1);
@@ -239,8 +241,10 @@ public class GameplayTests : GameTest
 		Assert.NotEmpty(UnityEngine.Object.FindObjectsOfType<beZombieBooster>());
 		zombie.SendMessage("Comenzar");
 		Engine.Run(150f);
-		Assert.Matches("PreEndGame_text: (YOU DIED|TIME OUT|COMPLETED!)", Out);
-		Assert.True(zombie.life <= 0 || zombie.TimerCounterDown <= 0 || zombie.humanos_mordidos >= zombie.humanos_maximo);
+		// standing still, the zombie is shot dead by the sniper and the round ends on its panel
+		Assert.Contains("HITINFO:", Out);
+		Assert.Contains("PreEndGame_text: YOU DIED", Out);
+		Assert.True(zombie.life <= 0 && GameObject.Find("UIFinalGameBeZombie(Clone)"));
 		zombie.SendMessage("salir");
 		Engine.Run(1f);
 		Assert.False(DeadHunter.MODE_MULTIPLAYER || DeadHunter.MODE_MULTIPLAYER_ISZOMBIE);
@@ -352,26 +356,29 @@ public class GameplayTests : GameTest
 		Assert.DoesNotContain("error al cargar", Out);
 	}
 
-	// A drag on the player's camera turns the aim (yaw, then pitch) onto the secret box, which the shot opens; the move button slides the camera.
+	// A drag on the player's camera turns the aim (yaw, then pitch) onto the secret box, which the shot opens; the left button slides the view left.
 	[Fact]
 	public void ADragTurnsTheAimOntoWhatTheShotHitsAndTheMoveButtonsSlideTheCamera()
 	{
 		AutoFireCS af = Room();
 		Start(af);
-		Vector3 to = Find<boxhelp>().transform.position - af.player.position;
+		Vector3 box = Find<boxhelp>().transform.position, to = box - af.player.position;
 		float yaw = MathF.Atan2(to.x, to.z) * Mathf.Rad2Deg - af.player.eulerAngles.y, pitch = MathF.Atan2(to.y, MathF.Sqrt(to.x * to.x + to.z * to.z)) * Mathf.Rad2Deg;
 		af.player.SendMessage("Drag", FormattableString.Invariant($"{((yaw + 540) % 360 - 180) / 0.2f} 0"));
 		af.player.SendMessage("Drag", FormattableString.Invariant($"0 {pitch / 0.2f}"));
 		af.SendMessage("press_fire");
 		Engine.Run(1.5f);
 		Assert.NotNull(Find<boxhelp_ui>());
+		Camera view = af.player.GetComponent<Camera>();
+		float seen = view.WorldToViewportPoint(box).x;
 		tk2dUIItem left = af.camaraUI.transform.Find("btn_left").GetComponent<tk2dUIItem>();
 		left.Press();
 		Engine.Run(1f);
 		left.Release();
 		float x = af.player.position.x;
 		Engine.Run(0.5f);
-		Assert.True(x < -2.5f && af.player.position.x == x);
+		// the view slides left: what it aims at moves right on the screen
+		Assert.True(x < -2.5f && af.player.position.x == x && view.WorldToViewportPoint(box).x > seen + 0.01f);
 	}
 
 	// A zombie's bite plays the characters' animator to its bitten state, which counts the human and turns it.

@@ -40,7 +40,7 @@ public class MissionsTests : GameTest
 		Assert.True(File.Exists(SaveMissions.filepath + "scenes/1/4/mission_1_4_1.txt"));
 		Assert.Equal(new[] { 1, 2 }, LoadMission.available_regions);
 		Assert.Contains("[text] MissionControl/title_region: THE CITY", Out);
-		Assert.Contains("[text] MissionControl/diary_btn/btn_actual_mission_number: 1/8", Out);
+		Assert.Contains("[text] MissionControl/diary_btn/btn_actual_mission_number: 1/10", Out);
 		Assert.Contains("[text] MissionControl/description_mission_text: Kill 2 zombies before 2 humans die", Out);
 		Assert.Contains("[text] MissionControl/reward_mission_text: 100", Out);
 		Assert.Equal(new[] { "ui_rec_power", "ui_rec_stability", "ui_rec_zoom", "ui_rec_capacidad" }, mc.ui_recomended.Select(t => t.name));
@@ -184,7 +184,7 @@ public class MissionsTests : GameTest
 		Assert.Equal(9, EncryptedPlayerPrefs.GetInt("actual_hearts", 0));
 		Engine.Run(1f);
 		Assert.Equal("missions", Application.loadedLevelName);
-		Assert.Contains("[text] MissionControl/diary_btn/btn_actual_mission_number: 2/8", Out);
+		Assert.Contains("[text] MissionControl/diary_btn/btn_actual_mission_number: 2/10", Out);
 	}
 
 	[Fact]
@@ -300,6 +300,8 @@ public class MissionsTests : GameTest
 		Engine.Run(1f);
 		Assert.Equal("missions", Application.loadedLevelName);
 		Assert.Equal((1, 1, 10), (SaveLoadData.loadInt("region_unlocked_5", 0), SaveLoadData.loadInt("last_daily_day_unblocked_5", 0), SaveLoadData.loadInt("last_diary_day_unblocked_1", 0)));
+		// each region's daily type is opened under its own keys
+		Assert.Equal((1, 1), (SaveLoadData.loadInt("couldplay_daily_2", 0), SaveLoadData.loadInt("couldplay_daily_5", 0)));
 		Assert.DoesNotContain("[exception]", Out);
 	}
 }
