@@ -142,14 +142,16 @@ public class AICar : MonoBehaviour
     {
         // The result includes the container itself, which is skipped, so the last array slot stays
         // null.
-        Transform[] potentialWaypoints = waypointContainers[LoadMission.CarPathId - 1].GetComponentsInChildren<Transform>();
+        // Path id 0 keeps the scene position and follows the first route.
+        int pathIndex = Mathf.Max(LoadMission.CarPathId - 1, 0);
+        Transform[] potentialWaypoints = waypointContainers[pathIndex].GetComponentsInChildren<Transform>();
         waypoints = new Transform[potentialWaypoints.Length];
 
         int ctr = 0;
 
         foreach (Transform potentialWaypoint in potentialWaypoints)
         {
-			if (potentialWaypoint != waypointContainers[LoadMission.CarPathId - 1].transform)
+			if (potentialWaypoint != waypointContainers[pathIndex].transform)
             {
                 waypoints[ctr] = potentialWaypoint;
                 ctr++;
