@@ -45,6 +45,7 @@ public class AndroidTouchButtons : MonoBehaviour
 	
 	void cancel_execute()
 	{
+		StopAllCoroutines();
 		StartCoroutine(Pause(1));
 		
 	}
@@ -230,7 +231,7 @@ public class AndroidTouchButtons : MonoBehaviour
 								store.SendMessage("close_store", SendMessageOptions.DontRequireReceiver);
 							}
 						} 
-						else if(hc)
+						else if(hc && hc.btn_more_energy.activeSelf)
 						{
 							if(hc.btn_more_energy.activeSelf)
 							{

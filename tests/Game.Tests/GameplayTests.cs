@@ -294,6 +294,13 @@ public class GameplayTests : GameTest
 		Back();
 		Assert.Equal(1, Time.timeScale);
 		Assert.Null(Find<ControlPause>());
+		// A key held for a second pauses once.
+		Input.held.Add(KeyCode.Escape);
+		Engine.Run(1f);
+		Input.held.Remove(KeyCode.Escape);
+		Engine.Run(0.5f);
+		Assert.Equal(0, Time.timeScale);
+		Back();
 		Load("missions");
 		Back();
 		Assert.Equal("main", Application.loadedLevelName);
