@@ -66,6 +66,7 @@ public class BulletwithCam : MonoBehaviour {
 		if(misilTrigger_prefab){
 			GameObject misiltrigger = Instantiate(misilTrigger_prefab, targetpoint, Quaternion.identity) as GameObject;
 		}
+		Time.timeScale = 1f;
 		Destroy(gameObject);
 	}
 	
