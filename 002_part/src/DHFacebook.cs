@@ -782,7 +782,12 @@ public class DHFacebook : MonoBehaviour
 	private void dialogCompletedEvent(FBResult result)
 	{
 		// The state is cleared before the follow-up runs, so a second callback for the same dialog
-		// does nothing. The result contents are not checked.
+		// does nothing. A failed or cancelled dialog only clears the state.
+		if (result == null || result.Error != null || string.IsNullOrEmpty(result.Text) || result.Text.Contains("cancelled") || !result.Text.Contains("request"))
+		{
+			this.myfbstate = DHFacebook.FACEBOOK_STATE.NONE;
+			return;
+		}
 		if (this.myfbstate == DHFacebook.FACEBOOK_STATE.SENDLIFE)
 		{
 			this.myfbstate = DHFacebook.FACEBOOK_STATE.NONE;
