@@ -29,7 +29,7 @@ public class GAdsLibManager : MonoBehaviour{
 	/// Static "constructor"
 	/// </summary>
 	private static GAdsLibManager GetInstance(){
-		if( _instance == null ){
+		if( (object)_instance == null ){
 			_instance = new GAdsLibManager();
 		}
 		return _instance;
