@@ -443,7 +443,9 @@ public class IAPManager : MonoBehaviour
             if(p.Bundle) {
                 AssetBundle ab = AssetBundleLoaderManager.getAssetBundle(ServerOffersLoader.BUNDLE_NAME);
                 UnityEngine.Object go = ab.Load(p.SKPrefabName);
-                return go as GameObject;
+                if(go) {
+                    return UnityEngine.Object.Instantiate(go) as GameObject;
+                }
             } else {
                 UnityEngine.Object go = Resources.Load(string.Format("Prefabs/{0}", p.SKPrefabName));
                 if(go) {
@@ -466,7 +468,9 @@ public class IAPManager : MonoBehaviour
             if(p.Bundle) {
                 AssetBundle ab = AssetBundleLoaderManager.getAssetBundle(ServerOffersLoader.BUNDLE_NAME);
                 UnityEngine.Object go = ab.Load(p.UIPanelPrefab);
-                return go as GameObject;
+                if(go) {
+                    return UnityEngine.Object.Instantiate(go) as GameObject;
+                }
             } else {
                 UnityEngine.Object go = Resources.Load(string.Format("Prefabs/{0}", p.UIPanelPrefab));
                 if(go) {
@@ -488,7 +492,9 @@ public class IAPManager : MonoBehaviour
             if(p.Bundle) {
                 AssetBundle ab = AssetBundleLoaderManager.getAssetBundle(ServerOffersLoader.BUNDLE_NAME);
                 UnityEngine.Object go = ab.Load(p.UIPanelPrefab);
-                return go as GameObject;
+                if(go) {
+                    return UnityEngine.Object.Instantiate(go) as GameObject;
+                }
             } else {
                 UnityEngine.Object go = Resources.Load(string.Format("Prefabs/{0}", p.UIPanelPrefab));
                 if(go) {
