@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Collections.Generic;
 using UnityEngine;
@@ -480,9 +481,9 @@ public class LoadMission : MonoBehaviour {
 						int zombies = int.Parse (sep[1]);
 						Debug.Log ("tipo3:zombies:"+zombies);
 						int showhelicopter = 0;
-						// Column 13 is read only when the row has more than 12 fields; shorter
+						// Column 13 is read only when the row has more than 13 fields; shorter
 						// rows count as no helicopter.
-						if (sep.Length >12) showhelicopter = int.Parse (sep[13]);
+						if (sep.Length >13) showhelicopter = int.Parse (sep[13]);
 						Debug.Log ("tipo3:showhelicopter:"+showhelicopter);
 						if (showhelicopter>0) {
 							tipo_mision_3 = 1;
@@ -685,12 +686,12 @@ public class LoadMission : MonoBehaviour {
 								mission_reward = Mathf.CeilToInt(mission_reward*0.5f);
 							}
 						}
-						mission_recomended_power = float.Parse (sep[9]);
-						mission_recomended_stability = float.Parse (sep[11]);
-						mission_recomended_zoom = float.Parse (sep[13]);
+						mission_recomended_power = float.Parse (sep[9], CultureInfo.InvariantCulture);
+						mission_recomended_stability = float.Parse (sep[11], CultureInfo.InvariantCulture);
+						mission_recomended_zoom = float.Parse (sep[13], CultureInfo.InvariantCulture);
 						mission_recomended_capacity = int.Parse (sep[15]);
-						mission_recomended_infrared = float.Parse(sep[17]);
-						aumento_rank = float.Parse (sep[19]) * DeadHunter.multiplicador_rank;
+						mission_recomended_infrared = float.Parse(sep[17], CultureInfo.InvariantCulture);
+						aumento_rank = float.Parse (sep[19], CultureInfo.InvariantCulture) * DeadHunter.multiplicador_rank;
 						mission_recomended_obligatorio = int.Parse (sep[21]);
 						break;
 					case 1:
@@ -700,21 +701,21 @@ public class LoadMission : MonoBehaviour {
 						unblock_next_map = int.Parse (sep[7]);
 						scenename = sep[9];
 						weather = sep[11];
-						if (sep.Length >12 ) {
+						if (sep.Length >13 ) {
 							helicopter = int.Parse (sep[13]);
 							Debug.Log ("loadmision helicopter");
-							if (sep.Length >14 ) {
+							if (sep.Length >15 ) {
 								int.TryParse (sep[15],out helicopterTime);
 							}
 						}
-						if (sep.Length >16 ) {
+						if (sep.Length >17 ) {
 							CarPathId = int.Parse (sep[17]);
 							if (CarPathId!=0) Debug.Log ("loadmision car in the scene");
 						}
 						break;
 					case 2:
-						initialposXoffset =  float.Parse (sep[1]);
-						initialrotation = new Vector3(float.Parse (sep[3]),float.Parse (sep[4]),float.Parse (sep[5]));
+						initialposXoffset =  float.Parse (sep[1], CultureInfo.InvariantCulture);
+						initialrotation = new Vector3(float.Parse (sep[3], CultureInfo.InvariantCulture),float.Parse (sep[4], CultureInfo.InvariantCulture),float.Parse (sep[5], CultureInfo.InvariantCulture));
 						SpawnPlayerID =  int.Parse (sep[7]);
 						// Extra columns after 9 mean the mission lends a fixed weapon with its own
 						// upgrade levels.
@@ -734,7 +735,7 @@ public class LoadMission : MonoBehaviour {
 						waypoint_intermedio_1.Add(int.Parse (sep[5]));
 						waypoint_intermedio_2.Add(int.Parse (sep[6]));
 						waypoint_intermedio_3.Add(int.Parse (sep[7]));
-						person_initial_rotation.Add(float.Parse (sep[9]));
+						person_initial_rotation.Add(float.Parse (sep[9], CultureInfo.InvariantCulture));
 						person_type_human.Add(int.Parse (sep[11]));
 						is_objetive.Add(int.Parse (sep[13]));
 						person_initial_animation_id.Add(int.Parse (sep[15]));
@@ -746,12 +747,12 @@ public class LoadMission : MonoBehaviour {
 							mission_id_superzombie = _cuerpo;
 							Debug.Log ("superzombie:"+mission_id_superzombie);
 						}
-						initial_speed.Add(float.Parse (sep[19]));
-						start_to_up.Add(float.Parse (sep[21]));
-						start_to_walk.Add(float.Parse (sep[23]));
-						waittimes0.Add(float.Parse (sep[25]));
-						waittimes1.Add(float.Parse (sep[26]));
-						waittimes2.Add(float.Parse (sep[27]));
+						initial_speed.Add(float.Parse (sep[19], CultureInfo.InvariantCulture));
+						start_to_up.Add(float.Parse (sep[21], CultureInfo.InvariantCulture));
+						start_to_walk.Add(float.Parse (sep[23], CultureInfo.InvariantCulture));
+						waittimes0.Add(float.Parse (sep[25], CultureInfo.InvariantCulture));
+						waittimes1.Add(float.Parse (sep[26], CultureInfo.InvariantCulture));
+						waittimes2.Add(float.Parse (sep[27], CultureInfo.InvariantCulture));
 						break;
 					}
 					// This runs after every row but changes only the last person added. Rows 0 to
