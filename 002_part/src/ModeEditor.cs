@@ -592,6 +592,7 @@ public class ModeEditor : MonoBehaviour
 				case 6:
 				case 10:
 				case 11:
+				case 12:
 					myspawnperson = Instantiate(Resources.Load("Prefabs/character01v2"),tempinitialpos, rotaspawn ) as GameObject;
 				break;
 				case 21:
@@ -1246,15 +1247,15 @@ public class ModeEditor : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// This drops the in-progress character: it destroys the preview and line, resets the tapped
+	/// This drops the in-progress character: it destroys an unsaved preview and line, resets the tapped
 	/// boxes' colour and restores every selection default.
 	/// </summary>
 	private void  clean_temp() {
 		
-		if(zombie_character_selected!=null) {
+		if(zombie_character_selected!=null && !character_saved.Contains(zombie_character_selected)) {
 			Destroy(zombie_character_selected);
 		}
-		if(lineRendererSelected!=null) {
+		if(lineRendererSelected!=null && !lineRenderersFinal.Contains(lineRendererSelected.gameObject)) {
 			Destroy(lineRendererSelected.gameObject);
 		}
 		if(box_points_selected.Count>0){
@@ -1327,13 +1328,13 @@ public class ModeEditor : MonoBehaviour
 
 	
 	/// <summary>
-	/// Going up, bodies run 2 to 11. After 11, zombies jump to the range 21 to
+	/// Going up, bodies run 2 to 12. After 12, zombies jump to the range 21 to
 	/// ultimo_id_superzombie while humans go back to 2, and the end of that range wraps to 2.
 	/// </summary>
 	private void change_body_up() {
-		if(id_body_selected<11) {
+		if(id_body_selected<12) {
 			id_body_selected++;
-		}else if(id_body_selected==11) {
+		}else if(id_body_selected==12) {
 			if(iszombie){
 				id_body_selected=21;
 			}else{
@@ -1566,7 +1567,7 @@ public class ModeEditor : MonoBehaviour
 		
 		Debug.Log("creat_charcter_body:"+id_body_selected);
 		
-		// Bodies 7-9 share one prefab, bodies 0-6 and 10-11 share another, and bodies 21-38 load
+		// Bodies 7-9 share one prefab, bodies 0-6 and 10-12 share another, and bodies 21-38 load
 		// "characterSp" followed by the body number.
 		switch(id_body_selected){
 			case 7:
@@ -1584,6 +1585,7 @@ public class ModeEditor : MonoBehaviour
 			case 6:
 			case 10:
 			case 11:
+			case 12:
 						zombie_character_selected = Instantiate(Resources.Load("Prefabs/character01v2"),box_points_selected[0].transform.position, myrotation ) as GameObject;
 						break;
 			case 21:
@@ -1718,7 +1720,7 @@ public class ModeEditor : MonoBehaviour
 	}
 
 	public void select_character(int unique_idlist,bool iszombielist) {
-		// clean_temp runs first because it destroys whatever the selection fields point to. Only
+		// clean_temp runs first because it clears whatever the selection fields point to. Only
 		// after that are the saved line and character placed in those fields.
 		clean_temp();
 		this.status = type_status.zombie_seleccionado;
