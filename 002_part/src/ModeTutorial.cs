@@ -820,16 +820,21 @@ public class ModeTutorial : MonoBehaviour
 		
 		Physics.Raycast (myautofire.player.position, myautofire.player.forward, out hitInfo, 10000, HitLayers.value);
 		if (hitInfo.transform) {
+			bool sawhuman = false;
 			if (hitInfo.transform.gameObject.layer == 8) {//este es el layer de los enemigos
 				PersonControl2 personC = (PersonControl2)hitInfo.transform.root.GetComponent (typeof(PersonControl2));//obtengo si el padre del collider esta la logica de personajes
 				if (personC) {//si confirmo que esta es un personaje
 					if (personC.ishuman) {//si este es humano
+						sawhuman = true;
 						if (!ishuman.activeSelf) {
 							ishuman.SetActive (true);//debo cambiarlo de aspecto
 						}
 						
 					} 
 				}
+			}
+			if (!sawhuman && ishuman.activeSelf) {
+				ishuman.SetActive (false);//debo cambiarlo de aspecto
 			}
 		} else {
 			//nada
