@@ -162,7 +162,7 @@ public class PersonControl2 : MonoBehaviour
 		else
 		{
 	        // cameramain is only looked up outside the editor modes; there it stays null, and
-	        // updateprogressbar looks at it.
+	        // updateprogressbar then leaves the bar unturned.
 	        GameObject cameramaingo=GameObject.Find("CameraPlayer");
 	        if(cameramaingo)
 	        {
@@ -1098,7 +1098,10 @@ public class PersonControl2 : MonoBehaviour
 			progressBar.transform.position=centro.position+new Vector3(0.25f,1.5f,0);
 		}
 
-        progressBar.transform.LookAt(cameramain.transform);
+        if(cameramain)
+        {
+            progressBar.transform.LookAt(cameramain.transform);
+        }
     }
 
     void stoptoattack()
@@ -1233,7 +1236,7 @@ public class PersonControl2 : MonoBehaviour
 	{
 		if(anim)
         {
-            if (!start_to_walk_done)
+            if (!start_to_walk_done || !start_to_up_done)
             {
                 timeStartFreezeAnimation = Time.time;// aqui se congela y que no esoty caminando
             }
