@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 
@@ -416,13 +417,13 @@ public class ServerMaps : MonoBehaviour {
                     break;
                     case 1:
 
-                        LoadMission.initialposXoffset = float.Parse(values[1]);
+                        LoadMission.initialposXoffset = parseStoredFloat(values[1]);
 
                         // The rotation takes three consecutive values (3,4,5) with no labels
                         // between them. The intermediate points (5,6,7) and the wait times
                         // (25,26,27) are packed the same way, so a format change must keep these
                         // runs together.
-                        LoadMission.initialrotation = new Vector3(float.Parse(values[3]),float.Parse(values[4]),float.Parse(values[5]));
+                        LoadMission.initialrotation = new Vector3(parseStoredFloat(values[3]),parseStoredFloat(values[4]),parseStoredFloat(values[5]));
                     LoadMission.SpawnPlayerID = int.Parse(values[7]);
 
                     LoadMission.helicopter = int.Parse(values[9]);
@@ -439,7 +440,7 @@ public class ServerMaps : MonoBehaviour {
                     LoadMission.waypoint_intermedio_2.Add(int.Parse(values[6]));
                     LoadMission.waypoint_intermedio_3.Add(int.Parse(values[7]));
 
-                    LoadMission.person_initial_rotation.Add(float.Parse(values[9]));
+                    LoadMission.person_initial_rotation.Add(parseStoredFloat(values[9]));
                     LoadMission.person_type_human.Add(int.Parse(values[11]));
 
                     LoadMission.is_objetive.Add(int.Parse(values[13]));
@@ -447,13 +448,13 @@ public class ServerMaps : MonoBehaviour {
                     LoadMission.person_initial_animation_id.Add(int.Parse(values[15]));
                     LoadMission.person_cuerpo.Add(int.Parse(values[17]));
 
-                    LoadMission.initial_speed.Add(float.Parse(values[19]));
+                    LoadMission.initial_speed.Add(parseStoredFloat(values[19]));
 
-                    LoadMission.start_to_up.Add(float.Parse(values[21]));
-                    LoadMission.start_to_walk.Add(float.Parse(values[23]));
-                    LoadMission.waittimes0.Add(float.Parse(values[25]));
-                    LoadMission.waittimes1.Add(float.Parse(values[26]));
-                    LoadMission.waittimes2.Add(float.Parse(values[27]));
+                    LoadMission.start_to_up.Add(parseStoredFloat(values[21]));
+                    LoadMission.start_to_walk.Add(parseStoredFloat(values[23]));
+                    LoadMission.waittimes0.Add(parseStoredFloat(values[25]));
+                    LoadMission.waittimes1.Add(parseStoredFloat(values[26]));
+                    LoadMission.waittimes2.Add(parseStoredFloat(values[27]));
 
                     break;
 
@@ -656,17 +657,17 @@ public class ServerMaps : MonoBehaviour {
     /// <summary>
     /// Field order must match the indexes the readers use: value 1 is the file name, 3 the user, 5
     /// the description, 7 the region, 9 the difficulty, 11 the zombies, 13 the humans, 15 the
-    /// weather, 17 the fbid. A description that contains ';' shifts every later field.
+    /// weather, 17 the fbid. A ';' in the description is written as ',', so no later field shifts.
     /// </summary>
     public static void local_add_line_1(string filename, string id_user, string description, int region, int difficult, int zombies, int humans_permitted,string weather,string fbid,int controlversion) {
-        local_line1 = "file;" + filename + ";id_user;" + id_user + ";desc;" + description + ";region;" + region + ";diff;" + difficult + ";zomb;" + zombies + ";hum;" + humans_permitted + ";wea;" + weather + ";fbid;" + fbid + ";cv;" + controlversion;
+        local_line1 = "file;" + filename + ";id_user;" + id_user + ";desc;" + (description ?? string.Empty).Replace(';', ',') + ";region;" + region + ";diff;" + difficult + ";zomb;" + zombies + ";hum;" + humans_permitted + ";wea;" + weather + ";fbid;" + fbid + ";cv;" + controlversion;
         
 
     }
 
     /// <summary>
     /// Floats are turned into text with the current culture. A decimal comma would not break the
-    /// ';' split, but float.Parse must then read it in the same culture.
+    /// ';' split, and parseStoredFloat reads it in the same culture.
     /// </summary>
     public static void local_add_line_2(float posOffset, Vector3 rotation,int posplayerid,int helicopter, int helicoptertime) {
         local_line2 = "Offset;" + posOffset + ";rot;" + rotation.x + ";" + rotation.y + ";" + rotation.z + ";pid;" + posplayerid + ";hel;" + helicopter+";heltime;"+ helicoptertime;
@@ -722,6 +723,13 @@ public class ServerMaps : MonoBehaviour {
 
         }
         outStream.Close();
+    }
+
+    // Values with a '.' are read in the invariant culture; others in the current culture.
+    private static float parseStoredFloat(string s) {
+        if (s.IndexOf('.') >= 0)
+            return float.Parse(s, CultureInfo.InvariantCulture);
+        return float.Parse(s);
     }
 
     /// <summary>
