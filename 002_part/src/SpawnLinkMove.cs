@@ -15,11 +15,11 @@ public class SpawnLinkMove : MonoBehaviour {
 	void outtransform(){
 	}
 	 /// <summary>
-	 /// Each frame the object jumps to the link's position; with no link set it stays where it was.
+	 /// Each frame the object follows the link, keeping its initial offset; with no link set it stays where it was.
 	 /// </summary>
 	 void Update () {
 		if (linkTransform) {
-		mytr.position =  linkTransform.position;
+		mytr.position =  linkTransform.position + initialpos_diference;
 	}
 	}
 }
