@@ -29,9 +29,8 @@ public class TriggerLinkMove : MonoBehaviour {
 			PersonControl2 m = other.transform.root.GetComponent<PersonControl2>();
 			if (m && (!m.isdead) && linkTransform) {
 				m.linkRotationBool = linkRotation;
-				// The character links to this trigger's own transform, while linkTransform only
-				// has to be non-null.
-				m.linkMovementTransform = transform;
+				// The character links to linkTransform.
+				m.linkMovementTransform = linkTransform;
 				m.linkMovementBool = true;
 				hidecollider();
 			}
