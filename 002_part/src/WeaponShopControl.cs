@@ -251,7 +251,7 @@ public class WeaponShopControl : MonoBehaviour
 		}
 		// When the weapon sits at slot 0 the loop does not run, so this value stays. Otherwise
 		// each show_next_weapon call overwrites it with the list index of the slot it reaches.
-		ID_WEAPON = idshow;
+		ID_WEAPON = id;
 		int iv = WeaponsManager.orden_listado_arma [id];
 		for (int ix = 0; ix < iv; ix++) {
 			show_next_weapon ();
