@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Collections.Generic;
 using UnityEngine;
@@ -260,8 +261,8 @@ public class WeaponsManager : MonoBehaviour
     /// <summary>
     /// This rebuilds every catalogue list from scratch, one entry per line, so a list index is the
     /// row position. Any exception becomes ParsingWeaponException. The lists are created before
-    /// parsing starts, so after a failure they can be partly filled. Single.Parse and Int32.Parse
-    /// follow the current culture's number format.
+    /// parsing starts, so after a failure they can be partly filled. Single.Parse reads a dot as the
+    /// decimal separator in any culture; Int32.Parse follows the current culture's number format.
     /// </summary>
     private static void parseWeapons(TextAsset data)
     {
@@ -390,26 +391,26 @@ public class WeaponsManager : MonoBehaviour
 
                     arma_prefab_name.Add(splitedStrings[4]);
 
-                    stability_amplitude.Add(new Vector3(Single.Parse(splitedStrings[6]), Single.Parse(splitedStrings[7]), Single.Parse(splitedStrings[8])));
-                    stability_amplitude_max.Add(new Vector3(Single.Parse(splitedStrings[10]), Single.Parse(splitedStrings[11]), Single.Parse(splitedStrings[12])));
+                    stability_amplitude.Add(new Vector3(Single.Parse(splitedStrings[6], CultureInfo.InvariantCulture), Single.Parse(splitedStrings[7], CultureInfo.InvariantCulture), Single.Parse(splitedStrings[8], CultureInfo.InvariantCulture)));
+                    stability_amplitude_max.Add(new Vector3(Single.Parse(splitedStrings[10], CultureInfo.InvariantCulture), Single.Parse(splitedStrings[11], CultureInfo.InvariantCulture), Single.Parse(splitedStrings[12], CultureInfo.InvariantCulture)));
 
-                    pulso.Add(Single.Parse(splitedStrings[14]));
+                    pulso.Add(Single.Parse(splitedStrings[14], CultureInfo.InvariantCulture));
 
-                    zoom_max.Add(Single.Parse(splitedStrings[16]));
-                    zoom_min.Add(Single.Parse(splitedStrings[18]));
+                    zoom_max.Add(Single.Parse(splitedStrings[16], CultureInfo.InvariantCulture));
+                    zoom_min.Add(Single.Parse(splitedStrings[18], CultureInfo.InvariantCulture));
 
                     bullets_max.Add(Int32.Parse(splitedStrings[20]));
                     bullets_max_max.Add(Int32.Parse(splitedStrings[22]));
 
-                    time_next_fire.Add(Single.Parse(splitedStrings[24]));
-                    time_next_recarga.Add(Single.Parse(splitedStrings[26]));
+                    time_next_fire.Add(Single.Parse(splitedStrings[24], CultureInfo.InvariantCulture));
+                    time_next_recarga.Add(Single.Parse(splitedStrings[26], CultureInfo.InvariantCulture));
 
-                    forceShoot.Add(Single.Parse(splitedStrings[28]));
-                    damageShoot.Add(Single.Parse(splitedStrings[30]));
-                    damageShoot_max.Add(Single.Parse(splitedStrings[32]));
+                    forceShoot.Add(Single.Parse(splitedStrings[28], CultureInfo.InvariantCulture));
+                    damageShoot.Add(Single.Parse(splitedStrings[30], CultureInfo.InvariantCulture));
+                    damageShoot_max.Add(Single.Parse(splitedStrings[32], CultureInfo.InvariantCulture));
 
-                    time_infrared_min.Add(Single.Parse(splitedStrings[34]));
-                    time_infrared_max.Add(Single.Parse(splitedStrings[36]));
+                    time_infrared_min.Add(Single.Parse(splitedStrings[34], CultureInfo.InvariantCulture));
+                    time_infrared_max.Add(Single.Parse(splitedStrings[36], CultureInfo.InvariantCulture));
 
                     has_mirilla_zoom.Add(Int32.Parse(splitedStrings[38]));
                     zoom_text.Add(splitedStrings[40]);
@@ -436,7 +437,7 @@ public class WeaponsManager : MonoBehaviour
 
                     price.Add(Int32.Parse(splitedStrings[62]));
                     weapon_description.Add(splitedStrings[64]);
-                    muzzle_offset.Add(Single.Parse(splitedStrings[66]));
+                    muzzle_offset.Add(Single.Parse(splitedStrings[66], CultureInfo.InvariantCulture));
                     automatic.Add(Int32.Parse(splitedStrings[68]));
                     tipo_recarga.Add(Int32.Parse(splitedStrings[70]));
 
@@ -459,7 +460,7 @@ public class WeaponsManager : MonoBehaviour
                     ismoneyorgold.Add(Int32.Parse(splitedStrings[84]));
                     region_asociada.Add(splitedStrings[86]);
 
-                    criticalhit_rate.Add(Single.Parse(splitedStrings[88]));
+                    criticalhit_rate.Add(Single.Parse(splitedStrings[88], CultureInfo.InvariantCulture));
 
                     parseExtraParams(splitedStrings);
 
