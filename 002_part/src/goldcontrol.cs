@@ -9,11 +9,13 @@ public class goldcontrol : MonoBehaviour {
     int diference_coins;
     int temp_coins;
     public int actual_coins;
+    Vector3 original_scale;
     
 
 	// Use this for initialization
 	void Start () {
         money_text = GetComponent<tk2dTextMesh>();
+        original_scale = money_text.scale;
 
         updatecoins();
 	}
@@ -106,8 +108,8 @@ public class goldcontrol : MonoBehaviour {
 	{
 		float timeLeft = time;
 
-		Vector3 final = money_text.scale*factor;
-		Vector3 original = money_text.scale;
+		Vector3 final = original_scale*factor;
+		Vector3 original = original_scale;
 
 		while(timeLeft>0)
 		{
