@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 
@@ -342,8 +343,8 @@ public class ServerMaps : MonoBehaviour
 					LoadMission.weather = array[15];
 					break;
 				case 1:
-					LoadMission.initialposXoffset = float.Parse(array[1]);
-					LoadMission.initialrotation = new Vector3(float.Parse(array[3]), float.Parse(array[4]), float.Parse(array[5]));
+					LoadMission.initialposXoffset = ServerMaps.parseFloat(array[1]);
+					LoadMission.initialrotation = new Vector3(ServerMaps.parseFloat(array[3]), ServerMaps.parseFloat(array[4]), ServerMaps.parseFloat(array[5]));
 					LoadMission.SpawnPlayerID = int.Parse(array[7]);
 					LoadMission.helicopter = int.Parse(array[9]);
 					LoadMission.helicopterTime = int.Parse(array[11]);
@@ -354,23 +355,28 @@ public class ServerMaps : MonoBehaviour
 					LoadMission.waypoint_intermedio_1.Add(int.Parse(array[5]));
 					LoadMission.waypoint_intermedio_2.Add(int.Parse(array[6]));
 					LoadMission.waypoint_intermedio_3.Add(int.Parse(array[7]));
-					LoadMission.person_initial_rotation.Add(float.Parse(array[9]));
+					LoadMission.person_initial_rotation.Add(ServerMaps.parseFloat(array[9]));
 					LoadMission.person_type_human.Add(int.Parse(array[11]));
 					LoadMission.is_objetive.Add(int.Parse(array[13]));
 					LoadMission.person_initial_animation_id.Add(int.Parse(array[15]));
 					LoadMission.person_cuerpo.Add(int.Parse(array[17]));
-					LoadMission.initial_speed.Add(float.Parse(array[19]));
-					LoadMission.start_to_up.Add(float.Parse(array[21]));
-					LoadMission.start_to_walk.Add(float.Parse(array[23]));
-					LoadMission.waittimes0.Add(float.Parse(array[25]));
-					LoadMission.waittimes1.Add(float.Parse(array[26]));
-					LoadMission.waittimes2.Add(float.Parse(array[27]));
+					LoadMission.initial_speed.Add(ServerMaps.parseFloat(array[19]));
+					LoadMission.start_to_up.Add(ServerMaps.parseFloat(array[21]));
+					LoadMission.start_to_walk.Add(ServerMaps.parseFloat(array[23]));
+					LoadMission.waittimes0.Add(ServerMaps.parseFloat(array[25]));
+					LoadMission.waittimes1.Add(ServerMaps.parseFloat(array[26]));
+					LoadMission.waittimes2.Add(ServerMaps.parseFloat(array[27]));
 					break;
 				}
 				num++;
 			}
 		}
 		streamReader.Close();
+	}
+
+	private static float parseFloat(string value)
+	{
+		return float.Parse(value.Replace(',', '.'), CultureInfo.InvariantCulture);
 	}
 
 	/// <summary>
