@@ -109,9 +109,10 @@ public class EditorTests : GameTest
 		req.play_external_mission();
 		req.play_external_mission();
 		Assert.Equal(before - 1, hearts.actual_hearts);
-		Engine.Run(0.5f);
+		OnAGermanDevice(() => Engine.Run(0.5f));
 		Assert.True(DeadHunter.MODE_TEST_LOCALMISSION);
 		Assert.Equal(4, LoadMission.person_cuerpo.Count);
+		Assert.Equal((0.6f, 3.5f), (LoadMission.initial_speed[0], LoadMission.start_to_up[3]));
 		Assert.Equal("rain", LoadMission.weather);
 		Assert.Equal("room", Application.loadedLevelName);
 		// the room faces the player ahead, toward the mission's people
@@ -163,6 +164,11 @@ public class EditorTests : GameTest
 		second.SendMessage("OpenFile");
 		me.SendMessage("open_mission_selected");
 		Assert.Equal("2", LoadMission.mission_daytext);
+		// Selecting a saved character and backing out keeps it.
+		me.select_character(me.uniqueIDs[0], false);
+		me.SendMessage("back");
+		Engine.Step();
+		Assert.True(me.character_saved[0] != null);
 		int people = LoadMission.person_cuerpo.Count;
 		int reward = LoadMission.mission_reward;
 		me.SendMessage("change_reward_up");
@@ -299,6 +305,17 @@ public class EditorTests : GameTest
 		Engine.Run(1f);
 		Assert.Contains(";desc;MY PARK;", File.ReadAllLines(Path.Combine(Local, "m2.txt"))[0]);
 		Assert.Contains("ui_description: MY PARK", Output.ToString());
+
+		// A semicolon in the name is kept as a comma, so the mission still reads.
+		req = OpenList();
+		req.select_local_map(req.local_mapainfos.First(m => m.path == "m2"));
+		req.edit_local_mission();
+		Engine.Run(2f);
+		me = Object.FindObjectOfType<ModeEditorLocal>();
+		me.textinput.Text = "MY; PARK";
+		me.btn_savemission.SendMessage("Click");
+		Engine.Run(1f);
+		Assert.Equal("MY, PARK", OpenList().local_mapainfos.First(m => m.path == "m2").description);
 	}
 
 	[Fact]

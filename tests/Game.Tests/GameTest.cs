@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -35,6 +36,15 @@ public abstract class GameTest : IDisposable
 		if (Directory.Exists(Application.persistentDataPath + "/scenes"))
 			Directory.Delete(Application.persistentDataPath + "/scenes", true);
 		Scenes.Start(3f);
+	}
+
+	// Runs the step as on a device whose language writes decimal commas.
+	protected static void OnAGermanDevice(Action step)
+	{
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+		try { step(); }
+		finally { CultureInfo.CurrentCulture = culture; }
 	}
 
 	public void Dispose()

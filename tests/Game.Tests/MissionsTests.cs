@@ -225,6 +225,8 @@ public class MissionsTests : GameTest
 		Assert.Equal((1.5f, 90f, 3, 2, 1, 2, 3, 4), (LoadMission.initialposXoffset, LoadMission.initialrotation.y, LoadMission.SpawnPlayerID, LoadMission.temporal_arma_cedida_id,
 			LoadMission.temporal_level_power_arma_cedida, LoadMission.temporal_level_capacity_arma_cedida, LoadMission.temporal_level_stability_arma_cedida, LoadMission.temporal_level_zoom_arma_cedida));
 		Assert.Equal((23, 1f, 2f, 1f), (LoadMission.mission_id_superzombie, LoadMission.start_to_up[0], LoadMission.start_to_walk[0], LoadMission.waittimes1[0]));
+		OnAGermanDevice(() => LoadMission.carga_mision("mission_2_4_7.txt", 2, 4, 7));
+		Assert.Equal((40.5f, 0.75f, 1.5f, 0.5f), (LoadMission.mission_recomended_stability, LoadMission.aumento_rank, LoadMission.initialposXoffset, LoadMission.initial_speed[0]));
 
 		Metricas.estadisticas_saveInt("zombies_killed", 12);
 		SaveMissions.export_estadisticas();

@@ -54,6 +54,9 @@ public class WeaponsTests : GameTest
 		SaveLoadData.saveInt("region_unlocked_3", 1);
 		Assert.True(WeaponsManager.CheckRegionAvailability(11));
 		Assert.Equal(3, WeaponsManager.GetWeaponRegion(11));
+
+		OnAGermanDevice(WeaponsManager.Load_armas);
+		Assert.Equal(0.1f, WeaponsManager.time_next_fire[2]);
 	}
 
 	static GameObject Shop(int deepLink = 0)
