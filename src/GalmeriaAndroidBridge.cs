@@ -25,13 +25,13 @@ public class GalmeriaAndroidBridge
 	{
 		Debug.Log ("AndroidPlugin : GalmeriaGetPushExtraFields");
 		// The cast is redundant; CallStatic<string> already returns a string.
-		return (string)galmeriaPlugin.CallStatic<string> ("GalmeriaGetPushExtraFields");
+		return galmeriaPlugin.CallStatic<string> ("GalmeriaGetPushExtraFields");
 	}
 	
 	public bool SetDeviceTags (string tags)
 	{
 		Debug.Log ("AndroidPlugin : SetDeviceTags -> " + tags);
-		return (bool)galmeriaPlugin.CallStatic<bool> ("setDeviceTags", tags);
+		return galmeriaPlugin.CallStatic<bool> ("setDeviceTags", tags);
 	}
 	
 	public void GalmeriaReportBackground ()
@@ -49,11 +49,11 @@ public class GalmeriaAndroidBridge
 	
 	public bool OptOut (string value, bool flag)
 	{
-		return (bool)galmeriaPlugin.CallStatic<bool> ("OptOut", value, flag);
+		return galmeriaPlugin.CallStatic<bool> ("OptOut", value, flag);
 	}
 	
 	public bool SetCustomField (string fieldName, string fieldValue)
 	{
-		return (bool)galmeriaPlugin.CallStatic<bool> ("setCustomField", fieldName, fieldValue);
+		return galmeriaPlugin.CallStatic<bool> ("setCustomField", fieldName, fieldValue);
 	}
 }
