@@ -910,14 +910,13 @@ public class ServerMaps : MonoBehaviour {
         // stream before the first reader's Close.
         using (StreamReader streamReader = new StreamReader(inStream))
         {
-            int num = 0;
-            string text;
-            while((text = streamReader.ReadLine()) != null)
+            string line;
+            while((line = streamReader.ReadLine()) != null)
             {
-                string[] array = text.Split(';');
+                string[] fields = line.Split(';');
 
-                list_zombies_id.Add(int.Parse(array[0]));
-                list_zombies_names.Add(array[1]);
+                list_zombies_id.Add(int.Parse(fields[0]));
+                list_zombies_names.Add(fields[1]);
 
             }
         }
