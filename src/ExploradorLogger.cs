@@ -65,8 +65,8 @@ public class ExploradorLogger : MonoBehaviour {
 		// Keeps the newest maxLines lines before appending. For example, 85 stored lines drop 5,
 		// leaving 80, and the new line makes 81, so the file settles at maxLines + 1.
 		if (allLines.Count > maxLines) {
-			int num = allLines.Count - maxLines;
-			allLines.RemoveRange(0, num);
+			int extra_lines = allLines.Count - maxLines;
+			allLines.RemoveRange(0, extra_lines);
 		}
 		// Opening the writer truncates the file, so every kept line has to be rewritten before the
 		// new one.
