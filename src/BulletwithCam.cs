@@ -46,7 +46,8 @@ public class BulletwithCam : MonoBehaviour {
 
 	/// <summary>
 	/// Time runs at normal speed for the first half of lifeTime, then drops to 0.4 as the cam turns
-	/// on. At lifeTime the object is destroyed after spawning the trigger at the target point.
+	/// on. At lifeTime time runs at normal speed again and the object is destroyed after spawning the
+	/// trigger at the target point.
 	/// </summary>
 	public void activateCam(){
 		Debug.Log("activa misil");
