@@ -381,13 +381,13 @@ public class DHFacebook : MonoBehaviour
 			PlayerPrefs.SetInt("fb_publish", 1);
 			this.check_premio_primerlogin();
 			// The score posted to Facebook is the saved zombies_killed count.
-			int num = SaveLoadData.loadInt("zombies_killed", 0);
-			Debug.Log("UpdateScore Send " + num);
+			int zombies_killed = SaveLoadData.loadInt("zombies_killed", 0);
+			Debug.Log("UpdateScore Send " + zombies_killed);
 			Dictionary<string, string> hashtable = new Dictionary<string, string>
 			{
 				{
 					"score",
-					num.ToString()
+					zombies_killed.ToString()
 				}
 			};
 			FB.API("/me/scores", HttpMethod.POST, new FacebookDelegate(this.UpdateScore), hashtable);
@@ -401,16 +401,16 @@ public class DHFacebook : MonoBehaviour
 
 	public bool HasEverLoggedInFB()
 	{
-		int num = SaveLoadData.loadInt("fbinitialgold", 0);
-		return num == 1;
+		int gold_initial = SaveLoadData.loadInt("fbinitialgold", 0);
+		return gold_initial == 1;
 	}
 
 	public bool HasRewards()
 	{
-		int num = SaveLoadData.loadInt("maxfbfriends", 1);
+		int max_fb_friends = SaveLoadData.loadInt("maxfbfriends", 1);
 		// Rewards are pending when the last leaderboard holds more entries than the stored friend
 		// maximum.
-		return FBParameters.leaderboardTotal > num;
+		return FBParameters.leaderboardTotal > max_fb_friends;
 	}
 
 	private void check_premio_primerlogin()
@@ -420,24 +420,24 @@ public class DHFacebook : MonoBehaviour
 			PlayerPrefs.SetInt("fblogged", 1);
 			// The "fbinitialgold" flag is saved before gold and dogs are added, so the login bonus
 			// is granted only once per saved game.
-			int num = SaveLoadData.loadInt("fbinitialgold", 0);
-			if (num == 0)
+			int gold_initial = SaveLoadData.loadInt("fbinitialgold", 0);
+			if (gold_initial == 0)
 			{
 				SaveLoadData.saveInt("fbinitialgold", 1, false);
-				goldcontrol goldcontrol = UnityEngine.Object.FindObjectOfType<goldcontrol>();
-				goldcontrol.sumacoins(DeadHunter.gold_for_login_facebook, false);
-				int num2 = SaveLoadData.loadInt("dogs_received", 0);
-				num2 += DeadHunter.dogs_for_login_facebook;
-				SaveLoadData.saveInt("dogs_received", num2, false);
+				goldcontrol gold_control = UnityEngine.Object.FindObjectOfType<goldcontrol>();
+				gold_control.sumacoins(DeadHunter.gold_for_login_facebook, false);
+				int dogs_received = SaveLoadData.loadInt("dogs_received", 0);
+				dogs_received += DeadHunter.dogs_for_login_facebook;
+				SaveLoadData.saveInt("dogs_received", dogs_received, false);
 				this.can_send_dogs = true;
 				this.can_request_dogs = true;
 				// Every consumables display is refreshed so the added dogs appear at once.
-				ui_consumibles[] array = UnityEngine.Object.FindObjectsOfType<ui_consumibles>();
-				ui_consumibles[] array2 = array;
-				for (int i = 0; i < array2.Length; i++)
+				ui_consumibles[] all_consumibles = UnityEngine.Object.FindObjectsOfType<ui_consumibles>();
+				ui_consumibles[] consumibles = all_consumibles;
+				for (int i = 0; i < consumibles.Length; i++)
 				{
-					ui_consumibles ui_consumibles = array2[i];
-					ui_consumibles.update_values();
+					ui_consumibles consumible = consumibles[i];
+					consumible.update_values();
 				}
 			}
 		}
@@ -464,7 +464,7 @@ public class DHFacebook : MonoBehaviour
 
 	private void ScoresCallback(FBResult result)
 	{
-		int num = SaveLoadData.loadInt("zombies_killed", 0);
+		int zombies_killed = SaveLoadData.loadInt("zombies_killed", 0);
 		Debug.Log("ScoresCallback");
 		Debug.Log(result.Text);
 		if (result.Error != null)
@@ -474,11 +474,11 @@ public class DHFacebook : MonoBehaviour
 		else
 		{
 			DHFacebook.scores = new List<object>();
-			List<object> list = DataUtil.DeserializeScores(result.Text);
-			Debug.Log("ScoresCallback scorelist count:" + list.Count);
+			List<object> score_list = DataUtil.DeserializeScores(result.Text);
+			Debug.Log("ScoresCallback scorelist count:" + score_list.Count);
 			// An empty leaderboard leaves the previous FBParameters lists and the UI unchanged,
 			// apart from hiding the loading indicator.
-			if (list.Count == 0)
+			if (score_list.Count == 0)
 			{
 				if (this.loading_player_obj)
 				{
@@ -489,26 +489,26 @@ public class DHFacebook : MonoBehaviour
 			FBParameters.userListNames = new List<string>();
 			FBParameters.userListScores = new List<double>();
 			FBParameters.userListIDs = new List<string>();
-			FBParameters.leaderboardTotal = list.Count;
+			FBParameters.leaderboardTotal = score_list.Count;
 			FBParameters.leaderboardCount = 0;
-			foreach (object current in list)
+			foreach (object score_obj in score_list)
 			{
-				IDictionary<string, object> dictionary = (IDictionary<string, object>)current;
-				IDictionary<string, object> dictionary2 = (IDictionary<string, object>)dictionary["user"];
-				string item = (string)dictionary2["id"];
-				string text = (string)dictionary2["name"];
-				int item2 = this.getScoreFromEntry(dictionary);
+				IDictionary<string, object> entry = (IDictionary<string, object>)score_obj;
+				IDictionary<string, object> user = (IDictionary<string, object>)entry["user"];
+				string user_id = (string)user["id"];
+				string user_name = (string)user["name"];
+				int score = this.getScoreFromEntry(entry);
 				Debug.Log(string.Concat(new object[]
 				{
 					"Facebook Friend:",
-					text,
+					user_name,
 					"  score:",
-					item2
+					score
 				}));
-				FBParameters.userListNames.Add(text);
-				FBParameters.userListScores.Add((double)item2);
-				FBParameters.userListIDs.Add(item);
-				DHFacebook.scores.Add(dictionary);
+				FBParameters.userListNames.Add(user_name);
+				FBParameters.userListScores.Add((double)score);
+				FBParameters.userListIDs.Add(user_id);
+				DHFacebook.scores.Add(entry);
 			}
 			if (this.ui_container_login && this.ui_container_login != null)
 			{
@@ -524,10 +524,10 @@ public class DHFacebook : MonoBehaviour
 			{
 				// The default of 1 counts the player's own entry, so the first friend beyond the
 				// player counts as new. For example, stored 3 and 7 entries give 4 new friends.
-				int i = SaveLoadData.loadInt("maxfbfriends", 1);
-				if (FBParameters.userListScores.Count > i)
+				int max_fb_friends = SaveLoadData.loadInt("maxfbfriends", 1);
+				if (FBParameters.userListScores.Count > max_fb_friends)
 				{
-					this.newfriends = FBParameters.userListScores.Count - i;
+					this.newfriends = FBParameters.userListScores.Count - max_fb_friends;
 					if (this.fb_bg)
 					{
 						this.fb_bg.SetActive(false);
@@ -566,10 +566,10 @@ public class DHFacebook : MonoBehaviour
 		}
 	}
 
-	private int getScoreFromEntry(object obj)
+	private int getScoreFromEntry(object entry_obj)
 	{
-		IDictionary<string, object> dictionary = (IDictionary<string, object>)obj;
-		return Convert.ToInt32(dictionary["score"]);
+		IDictionary<string, object> entry = (IDictionary<string, object>)entry_obj;
+		return Convert.ToInt32(entry["score"]);
 	}
 
 	private void Update()
@@ -605,8 +605,8 @@ public class DHFacebook : MonoBehaviour
 			{
 				this.fb_bg.SetActive(false);
 			}
-			int num = SaveLoadData.loadInt("fbinitialgold", 0);
-			if (num == 1)
+			int gold_initial = SaveLoadData.loadInt("fbinitialgold", 0);
+			if (gold_initial == 1)
 			{
 				if (this.ui_container_login_gold)
 				{
@@ -654,7 +654,7 @@ public class DHFacebook : MonoBehaviour
 		}));
 		if (!this._hasPublishActions)
 		{
-			string[] array = new string[]
+			string[] permissions = new string[]
 			{
 				"publish_actions",
 				"publish_stream"
@@ -673,19 +673,19 @@ public class DHFacebook : MonoBehaviour
 		{
 			return;
 		}
-		bool flag = true;
-		if (!flag)
+		bool session_valid = true;
+		if (!session_valid)
 		{
 			Debug.Log("OnEventFacebookReauthorizationSucceeded SESION NO VALIDA");
 			return;
 		}
 		this._hasPublishPermission = true;
 		this._hasPublishActions = true;
-		bool flag2 = true;
+		bool has_user_games_activity = true;
 		Debug.Log(string.Concat(new object[]
 		{
 			"OnEventFacebookReauthorizationSucceeded  _hasUserGamesActivity: ",
-			flag2,
+			has_user_games_activity,
 			"     _hasPublishActions: ",
 			this._hasPublishActions
 		}));
@@ -693,43 +693,43 @@ public class DHFacebook : MonoBehaviour
 		{
 			PlayerPrefs.SetInt("fb_publish", 1);
 		}
-		if (flag2)
+		if (has_user_games_activity)
 		{
 			PlayerPrefs.SetInt("fb_publish", 1);
 		}
-		int num = PlayerPrefs.GetInt("fblogged");
-		if (num == 0 && flag2)
+		int fblogged = PlayerPrefs.GetInt("fblogged");
+		if (fblogged == 0 && has_user_games_activity)
 		{
 			PlayerPrefs.SetInt("fblogged", 1);
-			num = 1;
-			int num2 = SaveLoadData.loadInt("fbinitialgold", 0);
-			if (num2 == 0)
+			fblogged = 1;
+			int gold_initial = SaveLoadData.loadInt("fbinitialgold", 0);
+			if (gold_initial == 0)
 			{
 				SaveLoadData.saveInt("fbinitialgold", 1, false);
-				goldcontrol goldcontrol = UnityEngine.Object.FindObjectOfType<goldcontrol>();
-				goldcontrol.sumacoins(DeadHunter.gold_for_login_facebook, false);
-				int num3 = SaveLoadData.loadInt("dogs_received", 0);
-				num3 += DeadHunter.dogs_for_login_facebook;
-				SaveLoadData.saveInt("dogs_received", num3, false);
+				goldcontrol gold_control = UnityEngine.Object.FindObjectOfType<goldcontrol>();
+				gold_control.sumacoins(DeadHunter.gold_for_login_facebook, false);
+				int dogs_received = SaveLoadData.loadInt("dogs_received", 0);
+				dogs_received += DeadHunter.dogs_for_login_facebook;
+				SaveLoadData.saveInt("dogs_received", dogs_received, false);
 				this.can_send_dogs = true;
 				this.can_request_dogs = true;
-				ui_consumibles[] array = UnityEngine.Object.FindObjectsOfType<ui_consumibles>();
-				ui_consumibles[] array2 = array;
-				for (int i = 0; i < array2.Length; i++)
+				ui_consumibles[] all_consumibles = UnityEngine.Object.FindObjectsOfType<ui_consumibles>();
+				ui_consumibles[] consumibles = all_consumibles;
+				for (int i = 0; i < consumibles.Length; i++)
 				{
-					ui_consumibles ui_consumibles = array2[i];
-					ui_consumibles.update_values();
+					ui_consumibles consumible = consumibles[i];
+					consumible.update_values();
 				}
 			}
 		}
 		Debug.Log(string.Concat(new object[]
 		{
 			"OnEventFacebookReauthorizationSucceeded: fblogin:",
-			num,
+			fblogged,
 			"    _hasPublishActions:",
 			this._hasPublishActions
 		}));
-		if (num == 0 || !flag2)
+		if (fblogged == 0 || !has_user_games_activity)
 		{
 			this.NoConnection();
 		}
@@ -762,11 +762,11 @@ public class DHFacebook : MonoBehaviour
 		{
 			PlayerPrefs.SetInt("fb_publish", 1);
 		}
-		int num = PlayerPrefs.GetInt("fblogged");
-		if (num == 0 && this._hasPublishActions)
+		int fblogged = PlayerPrefs.GetInt("fblogged");
+		if (fblogged == 0 && this._hasPublishActions)
 		{
 			PlayerPrefs.SetInt("fblogged", 1);
-			num = 1;
+			fblogged = 1;
 		}
 		if (!this._hasPublishPermission && !this._hasPublishActions && !this.intentado_segunda_conexion_facebook)
 		{
@@ -800,24 +800,24 @@ public class DHFacebook : MonoBehaviour
 		}
 	}
 
-	private void alertButtonClicked(string text)
+	private void alertButtonClicked(string button_text)
 	{
-		Debug.Log("alert button clicked: " + text);
+		Debug.Log("alert button clicked: " + button_text);
 	}
 
 	private void aceptar_reward_newfriends()
 	{
-		moneycontrol moneycontrol = UnityEngine.Object.FindObjectOfType<moneycontrol>();
+		moneycontrol money_control = UnityEngine.Object.FindObjectOfType<moneycontrol>();
 		// Without a moneycontrol in the scene, nothing is saved or paid and the panel stays open.
-		if (moneycontrol)
+		if (money_control)
 		{
-			int num = SaveLoadData.loadInt("maxfbfriends", 1);
-			int val = Mathf.Max(num, FBParameters.userListScores.Count);
-			SaveLoadData.saveInt("maxfbfriends", val, false);
+			int max_fb_friends = SaveLoadData.loadInt("maxfbfriends", 1);
+			int new_max_fb_friends = Mathf.Max(max_fb_friends, FBParameters.userListScores.Count);
+			SaveLoadData.saveInt("maxfbfriends", new_max_fb_friends, false);
 			// With 4 new friends and a cap of 3, 3 times money_for_each_fb_friend is paid. The
 			// stored maximum never decreases, so the same friends are not rewarded twice.
-			int num2 = Mathf.Min(DeadHunter.max_friends_rewards, this.newfriends);
-			moneycontrol.sumacoins(num2 * DeadHunter.money_for_each_fb_friend, false);
+			int rewarded_friends = Mathf.Min(DeadHunter.max_friends_rewards, this.newfriends);
+			money_control.sumacoins(rewarded_friends * DeadHunter.money_for_each_fb_friend, false);
 			this.newfriends = 0;
 			this.ui_panel_newfriends.SetActive(false);
 			this.ui_btn_getnewfriends_reward.text = "+" + DeadHunter.money_for_each_fb_friend;
@@ -848,13 +848,13 @@ public class DHFacebook : MonoBehaviour
 		this.id_selected = idselected;
 		this.id_selected_pos = this.players_ids.IndexOf(idselected);
 		this.check_player_request_dogs();
-		foreach (fb_player_info current in this.players_info_scripts)
+		foreach (fb_player_info player_info in this.players_info_scripts)
 		{
-			if (current.ui_id_string != this.id_selected)
+			if (player_info.ui_id_string != this.id_selected)
 			{
-				current.isselected = false;
+				player_info.isselected = false;
 			}
-			current.update_info();
+			player_info.update_info();
 		}
 		// Tapping one's own row opens the panel only when gifts are waiting there.
 		if (this.id_selected == FBParameters.userId && this.players_info_scripts[this.id_selected_pos].situation != 2)
@@ -902,12 +902,12 @@ public class DHFacebook : MonoBehaviour
 					{
 						this.appexit.namesfromdogs = new List<string>();
 					}
-					foreach (string current2 in this.dog_received_friendsnames)
+					foreach (string friend_name in this.dog_received_friendsnames)
 					{
-						string text = current2 + " " + LoadLanguage.gettext("send you a dog") + "!";
+						string dog_message = friend_name + " " + LoadLanguage.gettext("send you a dog") + "!";
 						if (this.appexit)
 						{
-							this.appexit.namesfromdogs.Add(text);
+							this.appexit.namesfromdogs.Add(dog_message);
 						}
 					}
 				}
@@ -923,15 +923,15 @@ public class DHFacebook : MonoBehaviour
 		// The collect cooldown uses one shared "last_dog_get" time, not a per-friend time. Until
 		// it runs out, the get button stays hidden and this method reschedules itself every
 		// second.
-		int num = PlayerPrefs.GetInt("last_dog_get", 0) + DeadHunter.GetOneDogEverySeconds;
-		int num2 = num - (int)ConvertTime.convert_seconds(DateTime.Now);
-		int num3 = num2 / 3600;
-		int num4 = num2 % 3600 / 60;
-		int num5 = num2 % 3600 % 60;
-		string text = (num5 <= 9) ? ("0" + num5) : (string.Empty + num5);
-		num4 = ((num4 <= 0) ? 0 : num4);
-		string text2 = (num4 <= 9) ? ("0" + num4) : (string.Empty + num4);
-		if (num2 > 0)
+		int next_get_time = PlayerPrefs.GetInt("last_dog_get", 0) + DeadHunter.GetOneDogEverySeconds;
+		int seconds_left = next_get_time - (int)ConvertTime.convert_seconds(DateTime.Now);
+		int hours = seconds_left / 3600;
+		int minutes = seconds_left % 3600 / 60;
+		int seconds = seconds_left % 3600 % 60;
+		string seconds_text = (seconds <= 9) ? ("0" + seconds) : (string.Empty + seconds);
+		minutes = ((minutes <= 0) ? 0 : minutes);
+		string minutes_text = (minutes <= 9) ? ("0" + minutes) : (string.Empty + minutes);
+		if (seconds_left > 0)
 		{
 			this.can_get_dogs = false;
 			this.ui_btn_getdog.SetActive(false);
@@ -955,11 +955,11 @@ public class DHFacebook : MonoBehaviour
 			{
 				LoadLanguage.gettext("wait"),
 				" ",
-				num3,
+				hours,
 				":",
-				text2,
+				minutes_text,
 				":",
-				text,
+				seconds_text,
 				" ",
 				LoadLanguage.gettext("to receive a dog")
 			});
@@ -970,9 +970,9 @@ public class DHFacebook : MonoBehaviour
 	private void check_can_get_dog()
 	{
 		// This repeats the check in counterdown_getdogs without touching the UI.
-		int num = PlayerPrefs.GetInt("last_dog_get", 0) + DeadHunter.GetOneDogEverySeconds;
-		int num2 = num - (int)ConvertTime.convert_seconds(DateTime.Now);
-		if (num2 > 0)
+		int next_get_time = PlayerPrefs.GetInt("last_dog_get", 0) + DeadHunter.GetOneDogEverySeconds;
+		int seconds_left = next_get_time - (int)ConvertTime.convert_seconds(DateTime.Now);
+		if (seconds_left > 0)
 		{
 			this.can_get_dogs = false;
 		}
@@ -986,10 +986,10 @@ public class DHFacebook : MonoBehaviour
 	{
 		this.id_selected = string.Empty;
 		this.id_selected_pos = 0;
-		foreach (fb_player_info current in this.players_info_scripts)
+		foreach (fb_player_info player_info in this.players_info_scripts)
 		{
-			current.isselected = false;
-			current.update_info();
+			player_info.isselected = false;
+			player_info.update_info();
 		}
 		this.ui_panel.transform.parent = null;
 		this.ui_panel.SetActive(false);
@@ -1001,9 +1001,9 @@ public class DHFacebook : MonoBehaviour
 		// players_ids and players_info_scripts line up again.
 		if (this.players_obj.Count > 0)
 		{
-			foreach (GameObject current in this.players_obj)
+			foreach (GameObject player_obj in this.players_obj)
 			{
-				UnityEngine.Object.Destroy(current);
+				UnityEngine.Object.Destroy(player_obj);
 			}
 		}
 		this.player_template.SetActive(false);
@@ -1017,34 +1017,34 @@ public class DHFacebook : MonoBehaviour
 		// the index plus 1.
 		for (int i = 0; i < FBParameters.userListScores.Count; i++)
 		{
-			GameObject gameObject = null;
+			GameObject row = null;
 			if (this.ScoreListType == DHFacebook.PLAYER_LIST.VERTICAL)
 			{
 				// The row spacing here (9 vertical, 50 horizontal) must match the ContentLength
 				// formula below, or scrolling misses rows.
-				gameObject = (UnityEngine.Object.Instantiate(this.player_template, this.player_template.transform.position - new Vector3(0f, (float)(9 * i), 0f), Quaternion.identity) as GameObject);
+				row = (UnityEngine.Object.Instantiate(this.player_template, this.player_template.transform.position - new Vector3(0f, (float)(9 * i), 0f), Quaternion.identity) as GameObject);
 			}
 			else
 			{
-				gameObject = (UnityEngine.Object.Instantiate(this.player_template, this.player_template.transform.position + new Vector3((float)(50 * i), 0f), Quaternion.identity) as GameObject);
+				row = (UnityEngine.Object.Instantiate(this.player_template, this.player_template.transform.position + new Vector3((float)(50 * i), 0f), Quaternion.identity) as GameObject);
 			}
-			this.players_obj.Add(gameObject);
-			gameObject.name = "player" + i;
-			gameObject.SetActive(true);
-			gameObject.transform.parent = this.content_list;
-			fb_player_info component = gameObject.GetComponent<fb_player_info>();
-			component.myfacebook = this;
-			this.players_info_scripts.Add(component);
+			this.players_obj.Add(row);
+			row.name = "player" + i;
+			row.SetActive(true);
+			row.transform.parent = this.content_list;
+			fb_player_info row_info = row.GetComponent<fb_player_info>();
+			row_info.myfacebook = this;
+			this.players_info_scripts.Add(row_info);
 			this.players_pos.Add(i);
-			component.ui_pos_string = i + 1 + string.Empty;
+			row_info.ui_pos_string = i + 1 + string.Empty;
 			this.players_names.Add(FBParameters.userListNames[i]);
-			component.ui_name_string = FBParameters.userListNames[i];
+			row_info.ui_name_string = FBParameters.userListNames[i];
 			this.players_ids.Add(FBParameters.userListIDs[i]);
-			component.ui_id_string = FBParameters.userListIDs[i];
+			row_info.ui_id_string = FBParameters.userListIDs[i];
 			this.players_scores.Add(FBParameters.userListScores[i]);
-			component.ui_score_string = FBParameters.userListScores[i] + string.Empty;
-			component.situation = 0;
-			component.update_info();
+			row_info.ui_score_string = FBParameters.userListScores[i] + string.Empty;
+			row_info.situation = 0;
+			row_info.update_info();
 		}
 		if (this.ScoreListType == DHFacebook.PLAYER_LIST.VERTICAL)
 		{
@@ -1069,38 +1069,38 @@ public class DHFacebook : MonoBehaviour
 			// The send cooldown is kept per friend under "last_dog_send_to" plus id_selected. With
 			// nothing selected, the key has no id and default 0, so the cooldown reads as elapsed.
 			// For example, last 1000, interval 3600 and now 1500 leave 3100 s, shown as 0:51:40.
-			int num = PlayerPrefs.GetInt("last_dog_send_to" + this.id_selected, 0) + DeadHunter.OneDogEverySeconds;
-			int num2 = num - (int)ConvertTime.convert_seconds(DateTime.Now);
+			int next_send_time = PlayerPrefs.GetInt("last_dog_send_to" + this.id_selected, 0) + DeadHunter.OneDogEverySeconds;
+			int seconds_left = next_send_time - (int)ConvertTime.convert_seconds(DateTime.Now);
 			Debug.Log(string.Concat(new object[]
 			{
 				"id_selected:",
 				this.id_selected,
 				"    nexttimesenddog:",
-				num,
+				next_send_time,
 				"    timetonextsend:",
-				num2
+				seconds_left
 			}));
-			if (num2 > 0)
+			if (seconds_left > 0)
 			{
 				// Hours are not zero-padded and minutes are clamped at 0. Seconds below 10 get a
 				// leading "0".
-				int num3 = num2 / 3600;
-				int num4 = num2 % 3600 / 60;
-				int num5 = num2 % 3600 % 60;
-				string text = (num5 <= 9) ? ("0" + num5) : (string.Empty + num5);
-				num4 = ((num4 <= 0) ? 0 : num4);
-				string text2 = (num4 <= 9) ? ("0" + num4) : (string.Empty + num4);
+				int hours = seconds_left / 3600;
+				int minutes = seconds_left % 3600 / 60;
+				int seconds = seconds_left % 3600 % 60;
+				string seconds_text = (seconds <= 9) ? ("0" + seconds) : (string.Empty + seconds);
+				minutes = ((minutes <= 0) ? 0 : minutes);
+				string minutes_text = (minutes <= 9) ? ("0" + minutes) : (string.Empty + minutes);
 				this.can_send_dogs = false;
 				base.Invoke("counterdown", 1f);
 				this.btn_senddog_text = string.Concat(new object[]
 				{
 					LoadLanguage.gettext("wait"),
 					" ",
-					num3,
+					hours,
 					":",
-					text2,
+					minutes_text,
 					":",
-					text,
+					seconds_text,
 					" ",
 					LoadLanguage.gettext("for send dog to friend")
 				});
@@ -1128,8 +1128,8 @@ public class DHFacebook : MonoBehaviour
 
 	private void check_player_request_dogs()
 	{
-		bool flag = EncryptedPlayerPrefs.HasKey("last_dog_date_request" + this.id_selected);
-		if (flag)
+		bool has_request_date = EncryptedPlayerPrefs.HasKey("last_dog_date_request" + this.id_selected);
+		if (has_request_date)
 		{
 			// With a stored time, the next request time is that time plus
 			// RequestOneDogEverySeconds. The difference in seconds is measured from now.
@@ -1139,13 +1139,13 @@ public class DHFacebook : MonoBehaviour
 		{
 			// The first time a friend is seen, the stored time is set one full interval in the
 			// past. The difference then comes out negative and a request is allowed at once.
-			int num = (int)ConvertTime.convert_seconds(DateTime.Now) - DeadHunter.RequestOneDogEverySeconds;
-			EncryptedPlayerPrefs.SetInt("last_dog_date_request" + this.id_selected, num);
-			this.lastdog_request_date = num;
+			int past_request_date = (int)ConvertTime.convert_seconds(DateTime.Now) - DeadHunter.RequestOneDogEverySeconds;
+			EncryptedPlayerPrefs.SetInt("last_dog_date_request" + this.id_selected, past_request_date);
+			this.lastdog_request_date = past_request_date;
 			this.can_request_dogs = true;
 		}
-		long num2 = ConvertTime.convert_seconds(DateTime.Now);
-		this.diference_inseconds_request = (long)this.lastdog_request_date - num2;
+		long now = ConvertTime.convert_seconds(DateTime.Now);
+		this.diference_inseconds_request = (long)this.lastdog_request_date - now;
 		base.CancelInvoke("counterdown_request");
 		this.counterdown_request();
 	}
@@ -1167,12 +1167,12 @@ public class DHFacebook : MonoBehaviour
 		// reset_request_dogs already shows the interval minus one. For example, 3600 shows
 		// 0:59:59.
 		this.diference_inseconds_request -= 1L;
-		int num = (int)this.diference_inseconds_request / 3600;
-		int num2 = (int)this.diference_inseconds_request % 3600 / 60;
-		int num3 = (int)this.diference_inseconds_request % 3600 % 60;
-		string text = (num3 <= 9) ? ("0" + num3) : (string.Empty + num3);
-		num2 = ((num2 <= 0) ? 0 : num2);
-		string text2 = (num2 <= 9) ? ("0" + num2) : (string.Empty + num2);
+		int hours = (int)this.diference_inseconds_request / 3600;
+		int minutes = (int)this.diference_inseconds_request % 3600 / 60;
+		int seconds = (int)this.diference_inseconds_request % 3600 % 60;
+		string seconds_text = (seconds <= 9) ? ("0" + seconds) : (string.Empty + seconds);
+		minutes = ((minutes <= 0) ? 0 : minutes);
+		string minutes_text = (minutes <= 9) ? ("0" + minutes) : (string.Empty + minutes);
 		if (this.diference_inseconds_request > 0L)
 		{
 			this.can_request_dogs = false;
@@ -1181,11 +1181,11 @@ public class DHFacebook : MonoBehaviour
 			{
 				LoadLanguage.gettext("wait"),
 				" ",
-				num,
+				hours,
 				":",
-				text2,
+				minutes_text,
 				":",
-				text,
+				seconds_text,
 				" ",
 				LoadLanguage.gettext("for request dog to friend")
 			});
@@ -1238,10 +1238,10 @@ public class DHFacebook : MonoBehaviour
 
 	private void invitefriends()
 	{
-		bool flag = true;
+		bool can_invite = true;
 		if (PlayerPrefs.GetInt("fblogged") == 1)
 		{
-			if (flag)
+			if (can_invite)
 			{
 				this.myfbstate = DHFacebook.FACEBOOK_STATE.INVITEFRIENDS;
 				Dictionary<string, string> hashtable = new Dictionary<string, string>
@@ -1286,11 +1286,11 @@ public class DHFacebook : MonoBehaviour
 
 	public void invitetoafriend(string idfriend)
 	{
-		bool flag = true;
-		if (PlayerPrefs.GetInt("fblogged") == 1 && flag)
+		bool can_invite = true;
+		if (PlayerPrefs.GetInt("fblogged") == 1 && can_invite)
 		{
 			this.myfbstate = DHFacebook.FACEBOOK_STATE.INVITEFRIENDS;
-			Dictionary<string, string> dictionary = new Dictionary<string, string>
+			Dictionary<string, string> request_params = new Dictionary<string, string>
 			{
 				{
 					"app_id",
@@ -1317,7 +1317,7 @@ public class DHFacebook : MonoBehaviour
 					idfriend
 				}
 			};
-			FB.AppRequest(dictionary["message"], new string[] { idfriend }, null, null, new int?(1), dictionary["data"], dictionary["title"], new FacebookDelegate(this.inviteFriendsCompletedEvent));
+			FB.AppRequest(request_params["message"], new string[] { idfriend }, null, null, new int?(1), request_params["data"], request_params["title"], new FacebookDelegate(this.inviteFriendsCompletedEvent));
 		}
 		else
 		{
@@ -1334,17 +1334,17 @@ public class DHFacebook : MonoBehaviour
 		}
 		this.ui_panel.SetActive(false);
 		this.myfbstate = DHFacebook.FACEBOOK_STATE.REQUESTLIFE;
-		string text = LoadLanguage.gettext("Dog for Z Hunter");
-		string text2 = FBParameters.userName + " " + LoadLanguage.gettext("wants a Dog");
-		Dictionary<string, string> dictionary = new Dictionary<string, string>
+		string title = LoadLanguage.gettext("Dog for Z Hunter");
+		string message = FBParameters.userName + " " + LoadLanguage.gettext("wants a Dog");
+		Dictionary<string, string> request_params = new Dictionary<string, string>
 		{
 			{
 				"title",
-				text
+				title
 			},
 			{
 				"message",
-				text2
+				message
 			},
 			{
 				"data",
@@ -1369,7 +1369,7 @@ public class DHFacebook : MonoBehaviour
 		};
 		// The request dialog targets only the selected friend, tagged with requestgift_keyword.
 		// Its completion resets that friend's request cooldown.
-		FB.AppRequest(text2, to, null, null, new int?(1), FBParameters.requestgift_keyword, text, new FacebookDelegate(this.dialogCompletedEvent));
+		FB.AppRequest(message, to, null, null, new int?(1), FBParameters.requestgift_keyword, title, new FacebookDelegate(this.dialogCompletedEvent));
 	}
 
 	private void onRequestDogCompleted(FBResult result)
@@ -1384,17 +1384,17 @@ public class DHFacebook : MonoBehaviour
 			return;
 		}
 		this.myfbstate = DHFacebook.FACEBOOK_STATE.SENDLIFE;
-		string text = LoadLanguage.gettext("Send a dog!");
-		string text2 = FBParameters.userName + LoadLanguage.gettext(" sent you a dog");
-		Dictionary<string, string> dictionary = new Dictionary<string, string>
+		string title = LoadLanguage.gettext("Send a dog!");
+		string message = FBParameters.userName + LoadLanguage.gettext(" sent you a dog");
+		Dictionary<string, string> request_params = new Dictionary<string, string>
 		{
 			{
 				"title",
-				text
+				title
 			},
 			{
 				"message",
-				text2
+				message
 			},
 			{
 				"data",
@@ -1419,27 +1419,27 @@ public class DHFacebook : MonoBehaviour
 		};
 		// The gift is tagged with gift_keyword, which update_notifications_ui uses to recognise
 		// received dogs.
-		FB.AppRequest(text2, to, null, null, new int?(1), FBParameters.gift_keyword, text, new FacebookDelegate(this.dialogCompletedEvent));
+		FB.AppRequest(message, to, null, null, new int?(1), FBParameters.gift_keyword, title, new FacebookDelegate(this.dialogCompletedEvent));
 	}
 
 	private void sendDogFromRequests()
 	{
-		string text = this.players_info_scripts[this.id_selected_pos].notification_id;
+		string notification_id = this.players_info_scripts[this.id_selected_pos].notification_id;
 		Debug.Log("ENVIAR PERRO a:" + this.id_selected);
-		int num = (int)ConvertTime.convert_seconds(DateTime.Now);
+		int now = (int)ConvertTime.convert_seconds(DateTime.Now);
 		// The send time is stored before the notification check, so the per-friend cooldown starts
 		// whether this answered a request or was a plain gift.
-		PlayerPrefs.SetInt("last_dog_send_to" + this.id_selected, num);
+		PlayerPrefs.SetInt("last_dog_send_to" + this.id_selected, now);
 		Debug.Log(string.Concat(new object[]
 		{
 			"NEXT DOG TO :",
 			this.id_selected,
 			"   :",
-			num
+			now
 		}));
-		if (FBParameters.notification_id.Contains(text))
+		if (FBParameters.notification_id.Contains(notification_id))
 		{
-			int index = FBParameters.notification_id.IndexOf(text);
+			int index = FBParameters.notification_id.IndexOf(notification_id);
 			// Answering a friend's dog request also restarts the visible send countdown.
 			if (FBParameters.notification_type[index] == FBParameters.requestgift_keyword)
 			{
@@ -1463,7 +1463,7 @@ public class DHFacebook : MonoBehaviour
 			{
 				// In sample mode the notifications are local only, so nothing is deleted on the
 				// server.
-				this.deleteAppRequest(text);
+				this.deleteAppRequest(notification_id);
 			}
 		}
 		else if (this.can_send_dogs)
@@ -1482,19 +1482,19 @@ public class DHFacebook : MonoBehaviour
 		{
 			return;
 		}
-		int num = 0;
-		// The loop stops at the first gift request it finds and removes, so num is at most 1 per
+		int dogs_found = 0;
+		// The loop stops at the first gift request it finds and removes, so dogs_found is at most 1 per
 		// call before the max_dogs_received_facebook_each_time cap applies.
 		for (int i = 0; i < this.dog_received_requestids.Count; i++)
 		{
-			string text = this.dog_received_requestids[i];
-			Debug.Log("RECIBIR PERRO:" + text);
-			if (FBParameters.notification_id.Contains(text))
+			string request_id = this.dog_received_requestids[i];
+			Debug.Log("RECIBIR PERRO:" + request_id);
+			if (FBParameters.notification_id.Contains(request_id))
 			{
-				int index = FBParameters.notification_id.IndexOf(text);
+				int index = FBParameters.notification_id.IndexOf(request_id);
 				if (FBParameters.notification_type[index] == FBParameters.gift_keyword)
 				{
-					num++;
+					dogs_found++;
 					FBParameters.notification_id.RemoveAt(index);
 					FBParameters.notification_friendid.RemoveAt(index);
 					FBParameters.notification_fromid.RemoveAt(index);
@@ -1502,33 +1502,33 @@ public class DHFacebook : MonoBehaviour
 					FBParameters.notifications_counter--;
 					if (!this.sample_notifications)
 					{
-						this.deleteAppRequest(text);
+						this.deleteAppRequest(request_id);
 					}
 					break;
 				}
 			}
 		}
-		int num2 = SaveLoadData.loadInt("dogs_received", 0);
-		num2 += Mathf.Min(num, DeadHunter.max_dogs_received_facebook_each_time);
-		SaveLoadData.saveInt("dogs_received", num2, false);
+		int dogs_received = SaveLoadData.loadInt("dogs_received", 0);
+		dogs_received += Mathf.Min(dogs_found, DeadHunter.max_dogs_received_facebook_each_time);
+		SaveLoadData.saveInt("dogs_received", dogs_received, false);
 		// The collect time is stored even when no matching gift was found, which restarts the
 		// shared cooldown.
-		int val = (int)ConvertTime.convert_seconds(DateTime.Now);
-		PlayerPrefs.SetInt("last_dog_get", val);
+		int now = (int)ConvertTime.convert_seconds(DateTime.Now);
+		PlayerPrefs.SetInt("last_dog_get", now);
 		this.check_can_get_dog();
-		ui_consumibles[] array = UnityEngine.Object.FindObjectsOfType<ui_consumibles>();
-		ui_consumibles[] array2 = array;
-		for (int j = 0; j < array2.Length; j++)
+		ui_consumibles[] all_consumibles = UnityEngine.Object.FindObjectsOfType<ui_consumibles>();
+		ui_consumibles[] consumibles = all_consumibles;
+		for (int j = 0; j < consumibles.Length; j++)
 		{
-			ui_consumibles ui_consumibles = array2[j];
-			ui_consumibles.update_values();
+			ui_consumibles consumible = consumibles[j];
+			consumible.update_values();
 		}
 		// Received gifts are shown on the player's own row, so that row is reset to situation 0
 		// here.
-		int index2 = this.players_ids.IndexOf(FBParameters.userId);
-		this.players_info_scripts[index2].situation = 0;
-		this.players_info_scripts[index2].notification_id = string.Empty;
-		this.players_info_scripts[index2].update_info();
+		int my_index = this.players_ids.IndexOf(FBParameters.userId);
+		this.players_info_scripts[my_index].situation = 0;
+		this.players_info_scripts[my_index].notification_id = string.Empty;
+		this.players_info_scripts[my_index].update_info();
 		this.ui_panel.SetActive(false);
 	}
 
@@ -1567,11 +1567,11 @@ public class DHFacebook : MonoBehaviour
 			// holds no requests.
 			this.isApprequestCompleted = true;
 			DHFacebook.appRequests = new List<object>();
-			List<object> list = DataUtil.DeserializeAppRequest(result.Text);
-			Debug.Log("onFBAppRequestComplete requestList count:" + list.Count);
+			List<object> request_list = DataUtil.DeserializeAppRequest(result.Text);
+			Debug.Log("onFBAppRequestComplete requestList count:" + request_list.Count);
 			Debug.Log("onFBAppRequestComplete: " + result.Text);
 			// With no requests, the previous notification lists are left as they were.
-			if (list.Count == 0)
+			if (request_list.Count == 0)
 			{
 				return;
 			}
@@ -1580,32 +1580,32 @@ public class DHFacebook : MonoBehaviour
 			FBParameters.notification_type = new List<string>();
 			FBParameters.notification_friendid = new List<string>();
 			FBParameters.notification_fromid = new List<string>();
-			foreach (object current in list)
+			foreach (object request_obj in request_list)
 			{
-				IDictionary<string, object> dictionary = (IDictionary<string, object>)current;
-				IDictionary<string, object> dictionary2 = (IDictionary<string, object>)dictionary["from"];
-				IDictionary<string, object> dictionary3 = (IDictionary<string, object>)dictionary["to"];
+				IDictionary<string, object> request = (IDictionary<string, object>)request_obj;
+				IDictionary<string, object> from_user = (IDictionary<string, object>)request["from"];
+				IDictionary<string, object> to_user = (IDictionary<string, object>)request["to"];
 				// Only requests that carry a data field are kept. Its value is compared against
 				// gift_keyword and requestgift_keyword.
-				if (dictionary.ContainsKey("data"))
+				if (request.ContainsKey("data"))
 				{
-					string text = (string)dictionary["data"];
-					string item = (string)dictionary["id"];
-					string item2 = (string)dictionary2["id"];
-					string item3 = (string)dictionary3["id"];
+					string request_type = (string)request["data"];
+					string request_id = (string)request["id"];
+					string from_id = (string)from_user["id"];
+					string to_id = (string)to_user["id"];
 					FBParameters.notifications_counter++;
-					FBParameters.notification_id.Add(item);
-					FBParameters.notification_type.Add(text);
-					FBParameters.notification_fromid.Add(item2);
-					FBParameters.notification_friendid.Add(item3);
+					FBParameters.notification_id.Add(request_id);
+					FBParameters.notification_type.Add(request_type);
+					FBParameters.notification_fromid.Add(from_id);
+					FBParameters.notification_friendid.Add(to_id);
 					Debug.Log(string.Concat(new string[]
 					{
 						"Facebook Request:",
-						text,
+						request_type,
 						"  userfromId:",
-						item2,
+						from_id,
 						" userto:",
-						item3
+						to_id
 					}));
 				}
 			}
@@ -1637,13 +1637,13 @@ public class DHFacebook : MonoBehaviour
 					// would be -1.
 					if (this.players_ids.Contains(FBParameters.notification_fromid[i]))
 					{
-						int index = this.players_ids.IndexOf(FBParameters.userId);
-						this.players_info_scripts[index].situation = 2;
-						this.players_info_scripts[index].notification_id = FBParameters.notification_id[i];
-						this.players_info_scripts[index].update_info();
+						int my_index = this.players_ids.IndexOf(FBParameters.userId);
+						this.players_info_scripts[my_index].situation = 2;
+						this.players_info_scripts[my_index].notification_id = FBParameters.notification_id[i];
+						this.players_info_scripts[my_index].update_info();
 						this.dog_received_requestids.Add(FBParameters.notification_id[i]);
-						int index2 = this.players_ids.IndexOf(FBParameters.notification_fromid[i]);
-						this.dog_received_friendsnames.Add(this.players_info_scripts[index2].ui_name_string);
+						int from_index = this.players_ids.IndexOf(FBParameters.notification_fromid[i]);
+						this.dog_received_friendsnames.Add(this.players_info_scripts[from_index].ui_name_string);
 					}
 				}
 			}
@@ -1652,10 +1652,10 @@ public class DHFacebook : MonoBehaviour
 				Debug.Log(FBParameters.notification_fromid[i] + " te pide un perro");
 				if (this.players_ids.Contains(FBParameters.notification_fromid[i]))
 				{
-					int index3 = this.players_ids.IndexOf(FBParameters.notification_fromid[i]);
-					this.players_info_scripts[index3].situation = 1;
-					this.players_info_scripts[index3].notification_id = FBParameters.notification_id[i];
-					this.players_info_scripts[index3].update_info();
+					int requester_index = this.players_ids.IndexOf(FBParameters.notification_fromid[i]);
+					this.players_info_scripts[requester_index].situation = 1;
+					this.players_info_scripts[requester_index].notification_id = FBParameters.notification_id[i];
+					this.players_info_scripts[requester_index].update_info();
 				}
 			}
 		}
