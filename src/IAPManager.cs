@@ -463,24 +463,7 @@ public class IAPManager : MonoBehaviour
     /// </summary>
     /// <param name="index">The index of the pack in the list of packs</param>
     public static GameObject InstantiatePanelPrefab(int index) {
-        Pack p = GetPack(index);
-        if(!string.IsNullOrEmpty(p.UIPanelPrefab)) {
-            if(p.Bundle) {
-                AssetBundle ab = AssetBundleLoaderManager.getAssetBundle(ServerOffersLoader.BUNDLE_NAME);
-                UnityEngine.Object go = ab.Load(p.UIPanelPrefab);
-                if(go) {
-                    return UnityEngine.Object.Instantiate(go) as GameObject;
-                }
-            } else {
-                UnityEngine.Object go = Resources.Load(string.Format("Prefabs/{0}", p.UIPanelPrefab));
-                if(go) {
-                    return UnityEngine.Object.Instantiate(go) as GameObject;
-                }
-            }
-            return null;
-        } else {
-            return null;
-        }
+        return InstantiatePanelPrefab(GetPack(index));
 	}
 
     /// <summary>
