@@ -233,10 +233,7 @@ public class AndroidTouchButtons : MonoBehaviour
 						} 
 						else if(hc && hc.btn_more_energy.activeSelf)
 						{
-							if(hc.btn_more_energy.activeSelf)
-							{
-								hc.SendMessage("hide_more_energy", SendMessageOptions.DontRequireReceiver);
-							}
+							hc.SendMessage("hide_more_energy", SendMessageOptions.DontRequireReceiver);
 						}else if (wsc && wsc.ui_confirmar_compra.activeSelf)
 						{
 							wsc.SendMessage("close_purchase_question",  SendMessageOptions.DontRequireReceiver);
