@@ -432,8 +432,7 @@ public class DHFacebook : MonoBehaviour
 				this.can_send_dogs = true;
 				this.can_request_dogs = true;
 				// Every consumables display is refreshed so the added dogs appear at once.
-				ui_consumibles[] all_consumibles = UnityEngine.Object.FindObjectsOfType<ui_consumibles>();
-				ui_consumibles[] consumibles = all_consumibles;
+				ui_consumibles[] consumibles = UnityEngine.Object.FindObjectsOfType<ui_consumibles>();
 				for (int i = 0; i < consumibles.Length; i++)
 				{
 					ui_consumibles consumible = consumibles[i];
@@ -713,8 +712,7 @@ public class DHFacebook : MonoBehaviour
 				SaveLoadData.saveInt("dogs_received", dogs_received, false);
 				this.can_send_dogs = true;
 				this.can_request_dogs = true;
-				ui_consumibles[] all_consumibles = UnityEngine.Object.FindObjectsOfType<ui_consumibles>();
-				ui_consumibles[] consumibles = all_consumibles;
+				ui_consumibles[] consumibles = UnityEngine.Object.FindObjectsOfType<ui_consumibles>();
 				for (int i = 0; i < consumibles.Length; i++)
 				{
 					ui_consumibles consumible = consumibles[i];
@@ -1516,8 +1514,7 @@ public class DHFacebook : MonoBehaviour
 		int now = (int)ConvertTime.convert_seconds(DateTime.Now);
 		PlayerPrefs.SetInt("last_dog_get", now);
 		this.check_can_get_dog();
-		ui_consumibles[] all_consumibles = UnityEngine.Object.FindObjectsOfType<ui_consumibles>();
-		ui_consumibles[] consumibles = all_consumibles;
+		ui_consumibles[] consumibles = UnityEngine.Object.FindObjectsOfType<ui_consumibles>();
 		for (int j = 0; j < consumibles.Length; j++)
 		{
 			ui_consumibles consumible = consumibles[j];
