@@ -53,7 +53,9 @@ public class LoadOneTimeOffer : MonoBehaviour {
 	/// </summary>
 	public static void flurryCancelLastOffer(){
 		if(offerToShow != -1){
-            Metricas.flurry_logOfertaOneTime(WeaponsManager.arma_name[OneTime_arma_ofertada_IDs[offerToShow]], OneTime_porcentage_ofertado[offerToShow].ToString(), "RechazadaDespuesVerOferta", string.Empty);
+			// offerToShow is the offer's ID; its row is where that ID stands in the lists.
+			int row = OneTime_ofertaID.IndexOf(offerToShow);
+            Metricas.flurry_logOfertaOneTime(WeaponsManager.arma_name[OneTime_arma_ofertada_IDs[row]], OneTime_porcentage_ofertado[row].ToString(), "RechazadaDespuesVerOferta", string.Empty);
 		}
 	}
 
